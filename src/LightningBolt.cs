@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using UnityEngine;
+using static Pools;
+
+public class LightningBolt : Projectile
+{
+    public GameObject target;
+    
+    public override void Update()
+    {
+        elapsed += Time.deltaTime;
+        if (elapsed >= 0.1f)
+        {
+            elapsed = 0;
+            ReleaseProjectile();
+            return;
+        }
+    }
+
+    protected override void OnTriggerEnter2D(Collider2D collision)
+    {
+        // Damage applies only through monster hitboxes and only when a Player was assigned.
+        if (collision.tag == "MonsterHitBox")
+        {
+            if (Player == null)
+            {
+                return;
+            }
+            collision.GetComponent<HitBoxDetection>().monster.TakeDamage(GetDamageCalculation(), Pools.GameManager.CommonEffectsIndex.lightningBoltDamage);
+
+            return;
+        }
+    }
+    /// <summary>
+    /// Returns the raw damage field that the spawner assigns.
+    /// </summary>
+    public override int GetDamageCalculation()
+    {
+        return damage;
+    }
+
+    /// <summary>
+    /// Same chaining as ChainLightning.SpawnChainLightning but the first jump applies no shock;
+    /// deeper jumps run the ChainLightning version, which does.
+    /// </summary>
+    public void SpawnChainLightning(List<Enemies> target_list, Enemies target, int damage)
+    {
+        List<Enemies> target_temp = new List<Enemies>();
+
+        bool new_target;
+        foreach (Enemies i in GameManager.Instance.EnemiesList)
+        {
+            new_target = true;
+            foreach (Enemies t in target_list)
+            {
+                if (i == t)
+                {
+                    new_target = false;
+                    break;
+                }
+            }
+
+            if (new_target && Vector2.Distance(target.transform.position, i.transform.position) < 5 * GlobalData.Instance.ProjectileSize)
+            {
+                // inside range, time to hit
+                target_temp.Add(i);
+            }
+        }
+        List<Enemies> tempTargetList = new List<Enemies>();
+        tempTargetList.AddRange(target_list);
+        tempTargetList.AddRange(target_temp);
+
+        foreach (Enemies i in target_temp)
+        {
+            ChainLightning tempLightning = GameManager.Instance.Pool.GetObject("ChainLightningParent").GetComponent<ChainLightning>();
+            i.TakeDamage(damage, Pools.GameManager.CommonEffectsIndex.lightningBoltDamage);
+
+            tempLightning.FindMiddle(target, i);
+            tempLightning.sprite_image.color = new Color(125, 255, 255, 1);
+            tempLightning.SpawnChainLightning(tempTargetList, i, damage / 2);
+        }
+    }
+
+    
+}

@@ -1,0 +1,123 @@
+using System;
+using UnityEngine;
+using TMPro;
+
+/// <summary>
+/// Poison Mist places a damaging cloud at the cursor. Rune 2 replaces the cloud with a tornado, and
+/// rune 3 adds two extra clouds near the player.
+/// </summary>
+public class PoisonMistSpell : Spells
+{
+    public PoisonMistSpell()
+    {
+        SpellName = "Poison Mist";
+        RuneName1 = "Confusing Mist";
+        RuneName2 = "Poison Tornado";
+        RuneName3 = "Mist Storm";
+        ManaCost = 5;
+        SpellCooldown = 4 * GlobalData.Instance.AttackSpeed;
+        Rune1Unlocked = GlobalData.Instance.PoisonMistRune1Unlocked;
+        Rune2Unlocked = GlobalData.Instance.PoisonMistRune2Unlocked;
+        Rune3Unlocked = GlobalData.Instance.PoisonMistRune3Unlocked;
+        Damage1 = (GameManager.Instance.Player.GetDamageCalculation(1, 1) + 2) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage = Damage1;
+        // This is an else-if chain, unlike the other spells, so only the first active rune among
+        // 1, 2 and 3 changes the cost and cooldown.
+        if (GlobalData.Instance.PoisonMistRune1)
+        {
+            ManaCost = 8;
+            SpellCooldown = 6 * GlobalData.Instance.AttackSpeed;
+        }
+        else if (GlobalData.Instance.PoisonMistRune2)
+        {
+            ManaCost = 10;
+            SpellCooldown = 5 * GlobalData.Instance.AttackSpeed;
+        }
+        else if (GlobalData.Instance.PoisonMistRune3)
+        {
+            ManaCost = 8;
+            SpellCooldown = 4 * GlobalData.Instance.AttackSpeed;
+        }
+        ManaCost += GlobalData.Instance.PoisonAttackPower / 4 + GlobalData.Instance.AttackPower / 2;
+
+
+
+    }
+    public override void ShowToolTip()
+    {
+        GameManager.Instance.ShowToolTip(SpellName, "Create a poison cloud that deals damage to enemies in it and poisons them" + "\nMana Cost: " + ManaCost.ToString() + "\nCooldown: " + SpellCooldown.ToString() + "\nDamage: " + Damage1.ToString() + " damage every second in the mist");
+        base.ShowToolTip();
+    }
+    public override void ShowRuneToolTip(int RuneIndex)
+    {
+        if (RuneIndex == 1)
+        {
+            // The tooltip methods assign ManaCost. After a rune tooltip has been shown, later
+            // casts and tooltips use that value instead of the one computed in the constructor.
+            ManaCost = 15;
+            GameManager.Instance.ShowToolTip(RuneName1, "Create a poison cloud that deals damage to enemies in it and poisons them" + "\nMana Cost: " + ManaCost.ToString() + "\nCooldown: " + SpellCooldown.ToString() + "\nDamage: " + Damage1.ToString() + " damage every second in the mist");
+        }
+        else if (RuneIndex == 2)
+        {
+            ManaCost = 12;
+            GameManager.Instance.ShowToolTip(RuneName2, "Create a poison cloud that deals damage to enemies in it and poisons them" + "\nMana Cost: " + ManaCost.ToString() + "\nCooldown: " + SpellCooldown.ToString() + "\nDamage: " + Damage1.ToString() + " damage every second in the mist");
+        }
+
+        else if (RuneIndex == 3)
+        {
+            ManaCost = 10;
+            GameManager.Instance.ShowToolTip(RuneName3, "Create a poison cloud that deals damage to enemies in it and poisons them" + "\nMana Cost: " + ManaCost.ToString() + "\nCooldown: " + SpellCooldown.ToString() + "\nDamage: " + Damage1.ToString() + " damage every second in the mist");
+        }
+        else
+            ShowToolTip();
+        base.ShowToolTip();
+    }
+    public override int CastSpell(GameObject target, Vector3 MousePosition)
+    {
+        GameManager.Instance.SoundManager.GetComponent<SoundManager>().PlaySFX("Venom1");
+        if (GlobalData.Instance.MasterOfTheElementsRune > 0)
+        {
+            GameManager.Instance.Player.MasterofPoisonTimer = 0;
+            GameManager.Instance.Player.MasterofPoison = true;
+        }
+
+        // No Amplification bonus is applied to this spell. It uses only Damage and the spell
+        // multiplier.
+        FinalDamage = (int)(Damage * GetDamageMultiplyer());
+        if (GlobalData.Instance.PoisonMistRune2)
+        {
+            PoisonTornado tmp = GameManager.Instance.Pool.GetObject("PoisonTornado").GetComponent<PoisonTornado>();
+            tmp.damage = FinalDamage;
+            tmp.transform.position = MousePosition;
+            tmp.Initialize(MousePosition);
+        }
+        else
+        {
+            PoisonMist tmp = GameManager.Instance.Pool.GetObject("PoisonMist").GetComponent<PoisonMist>();
+            tmp.damage = this.FinalDamage;
+            tmp.InitializeLocation(MousePosition);
+        }
+        // This is checked separately from the tornado branch, so rune 3 adds to whatever main
+        // cloud or tornado was already cast.
+        if (GlobalData.Instance.PoisonMistRune3)
+        {
+
+            // The offsets range from -60 to 59, and multiplying by 0.1 places each extra cloud up
+            // to about 6 units from the player on each axis.
+            int rando = UnityEngine.Random.Range(-60, 60);
+            int rando2 = UnityEngine.Random.Range(-60, 60);
+            PoisonMist tmp = GameManager.Instance.Pool.GetObject("PoisonMist").GetComponent<PoisonMist>();
+            tmp.damage = this.FinalDamage;
+            // Passing the player to this InitializeLocation overload ties these clouds to the
+            // player, unlike the main cloud, which is placed by location only.
+            tmp.InitializeLocation(GameManager.Instance.Player.transform.position + new Vector3(rando * 0.1f, rando2 * 0.1f, 0), GameManager.Instance.Player);
+            rando = UnityEngine.Random.Range(-60, 60);
+            rando2 = UnityEngine.Random.Range(-60, 60);
+            PoisonMist tmp1 = GameManager.Instance.Pool.GetObject("PoisonMist").GetComponent<PoisonMist>();
+            tmp1.damage = this.FinalDamage;
+            tmp1.InitializeLocation(GameManager.Instance.Player.transform.position + new Vector3(rando * 0.1f, rando2 * 0.1f, 0), GameManager.Instance.Player);
+        }
+
+        return ChargeManaCost();
+    }
+}
