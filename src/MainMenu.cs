@@ -120,9 +120,8 @@ public class MainMenu : MonoBehaviour
         GlobalData.Instance.ProjectileSize = 0;
         GlobalData.Instance.CooldownReduction = 0;
         GlobalData.Instance.Duration = 0;
-        // Luck is assigned to itself, so it is the one stat in this block that is not reset and
-        // keeps its value into the new game.
-        GlobalData.Instance.Luck = GlobalData.Instance.Luck;
+        // Luck is reset with the other stats, so none of it carries into the new game.
+        GlobalData.Instance.Luck = 0;
         // Minion counts at 0 make every MinionHandler disable itself in Start, so no minion slot
         // shows until these are raised.
         GlobalData.Instance.WarriorMinionCount = 0;

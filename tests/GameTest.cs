@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test plays through the host as a player would: it starts a scene and sends input lines.
+/// Saves go to a folder of the test's own.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    readonly string saves = Path.Combine(Path.GetTempPath(), "wizard-test-" + Guid.NewGuid().ToString("N"));
+
+    protected GameTest()
+    {
+        Application.persistentDataPath = saves;
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(saves)) Directory.Delete(saves, true);
+    }
+
+    protected static void Start(int buildIndex) => Host.Start(buildIndex);
+
+    protected static void Do(params string[] lines)
+    {
+        foreach (string line in lines) Host.Handle(line);
+    }
+
+    protected static GameObject Obj(string name) => GameObject.Find(name);
+
+    protected static GlobalData Data => GlobalData.Instance;
+
+    /// <summary>What the game wrote to standard output while the lines ran.</summary>
+    protected static string Output(params string[] lines)
+    {
+        TextWriter console = Console.Out;
+        StringWriter captured = new StringWriter();
+        Console.SetOut(captured);
+        try { Do(lines); }
+        finally { Console.SetOut(console); }
+        return captured.ToString();
+    }
+}
