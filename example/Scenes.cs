@@ -7,7 +7,7 @@ static class Scenes
 {
     public static void Register()
     {
-        SceneManager.Register(1, MainMenu);
+        SceneManager.Register((int)GameManager.SceneCodes.StartMenu, MainMenu);
     }
 
     /// <summary>

@@ -18,7 +18,8 @@ public abstract class GameManager : Singleton<GameManager>
         LunaDamage,
         WarriorDamage,ArcherDamage,MageDamage,GhostDamage,
         GrimDamage,NibblesDamage,GooeyDamage,TheThingDamage,FrostyDamage,TinselDamage,HalogiDamage,DragonDamage,LeopaldDamage,BeatDamage,
-        shockDamage,vaporizeDamage,BoilingBloodDamage
+        shockDamage,vaporizeDamage,BoilingBloodDamage,
+        None
     }
 
     public enum BookImageIndex{
@@ -30,6 +31,11 @@ public abstract class GameManager : Singleton<GameManager>
                                             FirewheelImage,LightningBoltImage,OverchargeImage,LightningRodImage,
                                             burnDebuffImage, confusionDebuffImage,drainlifeDebuffImage,fearDebuffImage,SlowDebuffImage,poisonDebuffImage,
                                             ShockDebuffImage,ChillDebuffImage}
+
+    /// <summary>
+    /// The debuff icons among the spell images, under the names Enemies gives its debuffs.
+    /// </summary>
+    public enum SpellImageIndex { Fire = ResourcesIndex.burnDebuffImage, Confusion, DrainLife, Fear, Slow, Poison, Shock, Chill }
 
     
     public enum DamageType{Dark,Poison,Fire,Ice,Lightning}

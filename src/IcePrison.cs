@@ -51,7 +51,7 @@ public class IcePrison : Projectile
 
             // Freeze is added only when the enemy is not already frozen, so repeat hits do not
             // stack or refresh it.
-            if (!enemy.CheckForDebuffDamage("Frozen"))
+            if (!enemy.CheckForDebuff("Frozen"))
             {
                 // Freeze lasts 2 seconds times the Duration multiplier.
                 Debuff frozen = new FrozenDebuff(enemy, 2f * GlobalData.Instance.Duration);

@@ -149,7 +149,7 @@ public class Player : MonoBehaviour
 
     #region targeting
 
-    Vector2 mousetarget;
+    public Vector2 mousetarget;
 
     #endregion
 

@@ -11,11 +11,11 @@ public class PoisonDebuff : Debuff
     private float timeSinceTick;
     private float tickDamage;
     private float DamageTotal;
-    public PoisonDebuff(Enemies target, float duration, float tickTime, float tickDamage) : base(target, duration)
+    public PoisonDebuff(Enemies target, float time, float DamageTimer, float tickDamage) : base(target, time)
     {
         debuffName = "Poison";
         this.tickDamage = tickDamage * (1 + GlobalData.Instance.DebuffDamage);
-        this.tickTime = tickTime;
+        this.tickTime = DamageTimer;
         timeSinceTick = 0;
 
         if (target != null)

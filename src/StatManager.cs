@@ -10,6 +10,23 @@ using UnityEngine.InputSystem;
 /// </summary>
 public class StatManager : MonoBehaviour
 {
+    /// <summary>
+    /// One total for each GameManager.CommonEffectsIndex, in the same order, so AddDamage takes the
+    /// int value of either.
+    /// </summary>
+    public enum DamageType
+    {
+        Default, DrainLife, ShadowBolt, PoisonNova, PoisonMist, PoisonOoze, RayOfFrost, IcePrison, FrostArmor,
+        FlameSlash, Fireball, FireWheel, LightningBolt, Overload, LightningRod, DrainLifeDebuff, ChainDebuff,
+        PoisonDebuff, PoisonPool, Confusion, Burn, Explode, Luna, Warrior, Archer, Mage, Ghost, Grim, Nibbles,
+        Gooey, TheThing, Frosty, Tinsel, Halogi, Dragon, Leopald, Beat, Shock, Vaporize, BoilingBlood
+    }
+
+    /// <summary>
+    /// Damage from effects with no total of their own, counted with the total they belong to.
+    /// </summary>
+    public enum Damage { Confusion = DamageType.Confusion, FrostChain = DamageType.Frosty }
+
     [SerializeField]
     public GameObject DamageStatsMenu;
     [SerializeField]

@@ -161,3 +161,17 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine
+{
+    public class AudioClip : Object { }
+
+    /// <summary>A device stand-in: it plays nothing and records each clip it was asked to play.</summary>
+    public class AudioSource : Behaviour
+    {
+        /// <summary>Stand-in only: the clips played, oldest first.</summary>
+        public readonly System.Collections.Generic.List<AudioClip> PlayedClips = new System.Collections.Generic.List<AudioClip>();
+
+        public void PlayOneShot(AudioClip clip) => PlayedClips.Add(clip);
+    }
+}

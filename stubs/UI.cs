@@ -61,7 +61,7 @@ namespace UnityEngine.InputSystem
     }
 }
 
-// Only imported by the scripts; no type of these is used.
-namespace Pathfinding { }
-namespace UnityEngine.Tilemaps { }
-namespace UnityEngine.UIElements { }
+// Only imported by the scripts, which use no type of them; a namespace needs one type to exist.
+namespace Pathfinding { internal static class Namespace { } }
+namespace UnityEngine.Tilemaps { internal static class Namespace { } }
+namespace UnityEngine.UIElements { internal static class Namespace { } }
