@@ -8,6 +8,8 @@ static class Scenes
     public static void Register()
     {
         SceneManager.Register((int)GameManager.SceneCodes.StartMenu, MainMenu);
+        SceneManager.Register((int)GameManager.SceneCodes.MissionSelect, Hub.Build);
+        Round.Register();
     }
 
     /// <summary>

@@ -443,8 +443,8 @@ public class CombatManager : GameManager
             NekoWafferSlots.GetComponentInChildren<TextMeshProUGUI>().text = NumberOfNekoWaffers.ToString() + " / " + GlobalData.Instance.MaxNumberOfNekoWaffers;
             Health.GetComponentInChildren<TextMeshProUGUI>().text = Player.Health.ToString();
         }
-        // The dash moves toward (0,0) in Player's miniDash coordinates and sets immune. Clearing
-        // immune is left to Player.
+        // The dash moves toward (0,0) in Player's miniDash coordinates and sets immune. The
+        // player's movement carries the dash out and clears immune.
         if (Input.GetKeyDown(KeyCode.Space) && CanUseDash)
         {
             CanUseDash = false;

@@ -112,7 +112,7 @@ public class FlameSlashSpell : Spells
         if (GlobalData.Instance.FlameSlashRune3)
         {
             // The dash aims at the live mouse world position, not the MousePosition argument, and
-            // marks the player immune; ending the dash is left to Player.
+            // marks the player immune; the player's movement carries the dash out and ends it.
             GameManager.Instance.Player.dashLocation = PlayerAim.GetMouseWorldPosition();
             GameManager.Instance.Player.dash = true;
             GameManager.Instance.Player.immune = true;

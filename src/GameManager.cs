@@ -402,7 +402,7 @@ public abstract class GameManager : Singleton<GameManager>
                   this.ScrollList.GetComponent<ScrollList>().AddItem("Fire Power:   " + GlobalData.Instance.FireAttackPower.ToString());
                   this.ScrollList.GetComponent<ScrollList>().AddItem("Ice Power:   " + GlobalData.Instance.IceAttackPower.ToString());
                   this.ScrollList.GetComponent<ScrollList>().AddItem("Lightning Power:   " + GlobalData.Instance.LightningAttackPower.ToString());
-                  this.ScrollList.GetComponent<ScrollList>().AddItem("Minion Power:   " + GlobalData.Instance.MinionPower.ToString());
+                  this.ScrollList.GetComponent<ScrollList>().AddItem("Minion Power:   " + GlobalData.Instance.MinionDamage.ToString());
                   this.ScrollList.GetComponent<ScrollList>().AddItem("Projectile Size:   " + GlobalData.Instance.ProjectileSize.ToString());
                   this.ScrollList.GetComponent<ScrollList>().AddItem("Cooldown Reduction:   " + GlobalData.Instance.CooldownReduction.ToString());
                   this.ScrollList.GetComponent<ScrollList>().AddItem("Attack Speed:   " + GlobalData.Instance.AttackSpeed.ToString());

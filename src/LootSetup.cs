@@ -664,7 +664,7 @@ public class LootSetup : MonoBehaviour
         }
         if (commoneffectIndex == CommonEffectsIndex.MinionAttack)
         {
-            GlobalData.Instance.MinionPower += 2;
+            GlobalData.Instance.MinionDamage += 2;
             return;
         }
         if (commoneffectIndex == CommonEffectsIndex.Damage)
@@ -729,7 +729,7 @@ public class LootSetup : MonoBehaviour
         }
         if (uncommoneffectIndex == UncommonEffectsIndex.MinionAttack)
         {
-            GlobalData.Instance.MinionPower += 4;
+            GlobalData.Instance.MinionDamage += 4;
             return;
         }
         if (uncommoneffectIndex == UncommonEffectsIndex.Damage)
@@ -855,7 +855,7 @@ public class LootSetup : MonoBehaviour
         }
         if (rareeffectIndex == RareEffectsIndex.MinionAttack)
         {
-            GlobalData.Instance.MinionPower += 6;
+            GlobalData.Instance.MinionDamage += 6;
             return;
         }
         if (rareeffectIndex == RareEffectsIndex.Damage)

@@ -74,8 +74,8 @@ public class OverLoadSpell : Spells
         if (GlobalData.Instance.OverChargeRune1)
         {
             GameManager.Instance.Player.teleport = true;
-            // The dash target is the cursor position at the moment of casting. The Player handles
-            // the move itself when it sees the teleport flag.
+            // The dash target is the cursor position at the moment of casting. The player's
+            // movement makes the jump when it sees the teleport flag.
             GameManager.Instance.Player.dashLocation = MousePosition;
         }
         if (GlobalData.Instance.OverChargeRune2)

@@ -219,9 +219,7 @@ public class Player : MonoBehaviour
         poisonAttackPower = GlobalData.Instance.PoisonAttackPower + GlobalData.Instance.UpgradedPoisonAttackPowerLevels;
         fireAttackPower = GlobalData.Instance.FireAttackPower + GlobalData.Instance.UpgradedFireAttackPowerLevels;
         iceAttackPower = GlobalData.Instance.IceAttackPower + GlobalData.Instance.UpgradedIceAttackPowerLevels;
-        // Lightning power adds the minion damage upgrade levels rather than a lightning-specific
-        // level.
-        lightningAttackPower = GlobalData.Instance.LightningAttackPower + GlobalData.Instance.UpgradedMinionDamageLevels;
+        lightningAttackPower = GlobalData.Instance.LightningAttackPower + GlobalData.Instance.UpgradedLightningAttackPowerLevels;
         minionPower = GlobalData.Instance.MinionDamage + GlobalData.Instance.UpgradedMinionDamageLevels;
         debuffPower = GlobalData.Instance.DebuffDamage;
         // The base 5 is added to the saved crit chance and luck. The value is compared against

@@ -25,9 +25,10 @@ public class ScrollListItem : MonoBehaviour
             Singleton<GameManager>.Instance.MoveToolTip(Input.mousePosition.x - 300, Input.mousePosition.y);
         }
         var loot = new LootSetup();
-        // infoIndex must be a valid index into UniqueRareText. A fresh LootSetup is built on every
-        // hover.
-        var showText = loot.UniqueRareText[this.infoIndex];
+        // Uncommon runes are numbered in UniqueUncommonText and the others in UniqueRareText, so
+        // the row's rune name picks the list. A fresh LootSetup is built on every hover.
+        string runeName = this.TextPrefab.GetComponentInChildren<TextMeshProUGUI>().text.Split(':')[0].Replace(" ", "");
+        var showText = System.Enum.IsDefined(typeof(LootSetup.UncommonEffectsText), runeName) ? loot.UniqueUncommonText[this.infoIndex] : loot.UniqueRareText[this.infoIndex];
         Singleton<GameManager>.Instance.ShowToolTip(showText);
     }
     public void StoppedHoverOverRuneInfo()

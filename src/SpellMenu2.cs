@@ -69,10 +69,10 @@ public class SpellMenu2 : MonoBehaviour
             Spell2Index = GlobalData.Instance.SelectedSpellindex2;
             Spell3Index = GlobalData.Instance.SelectedSpellindex3;
             Spell4Index = GlobalData.Instance.SelectedSpellindex4;
-            CurrentSpellIndex1 = GlobalData.Instance.SelectedSpellRune1;
-            CurrentSpellIndex2 = GlobalData.Instance.SelectedSpellRune2;
-            CurrentSpellIndex3 = GlobalData.Instance.SelectedSpellRune3;
-            CurrentSpellIndex4 = GlobalData.Instance.SelectedSpellRune4;
+            CurrentSpellIndex1 = GlobalData.Instance.SelectedSpellindex1;
+            CurrentSpellIndex2 = GlobalData.Instance.SelectedSpellindex2;
+            CurrentSpellIndex3 = GlobalData.Instance.SelectedSpellindex3;
+            CurrentSpellIndex4 = GlobalData.Instance.SelectedSpellindex4;
         }
     }
 

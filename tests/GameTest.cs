@@ -32,6 +32,17 @@ public abstract class GameTest : IDisposable
 
     protected static GameObject Obj(string name) => GameObject.Find(name);
 
+    /// <summary>A new game from the main menu, which lands in the hub.</summary>
+    protected static void NewGame()
+    {
+        Start(1);
+        Do("MainMenu.NewGameButton", "wait 0.1");
+    }
+
+    protected static GameManager Manager => Singleton<GameManager>.Instance;
+
+    protected static string Text(GameObject go) => go.GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
+
     protected static GlobalData Data => GlobalData.Instance;
 
     /// <summary>What the game wrote to standard output while the lines ran.</summary>
