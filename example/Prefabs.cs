@@ -29,7 +29,70 @@ static class Prefabs
             Shot<Fireball>("Projectile"),
         };
         all.AddRange(Summons());
+        all.AddRange(Spells());
         return all.ToArray();
+    }
+
+    /// <summary>What the fifteen spells cast, by element.</summary>
+    static IEnumerable<GameObject> Spells()
+    {
+        yield return Area<DrainLifeAura>("DrainLifeAura", 2.5f, 6);
+        yield return Shot<ShadowBolt>("ShadowBolt");
+        yield return Area<ShadowExplosion>("ShadowExplosion", 0.1f);
+        yield return Area<Chain>("Chain", 0.1f);
+
+        yield return Shot<PoisonNova>("PoisonNova");
+        yield return Area<PoisonWall>("MuckWall", 1, 3);
+        yield return Rod<PoisonMass>("PoisonMass");
+        yield return Area<PoisonPool>("PoisonPool", 1.5f, 4);
+        yield return Area<PoisonMist>("PoisonMist", 2, 4);
+        yield return Area<PoisonTornado>("PoisonTornado", 1.5f, 4);
+        yield return Shot<PoisonOoze>("PoisonOoze");
+        yield return Area<GiantOoze>("GiantOoze", 1.5f, 4);
+        yield return Shot<Oozlings>("SmallOoze");
+        yield return Rod<OozeSpitter>("OozeSpitter");
+        yield return Shot<PoisonBall>("PoisonBall");
+        yield return Shot<PoisonBall>("PoisonBallGooey");
+
+        yield return Shot<IceShard>("IceShard");
+        yield return Area<IcePrison>("IcePrison", 2, 3);
+        FrozenCoreparent core = Obj<FrozenCoreparent>("FrozenCoreParent");
+        core.child = Projectile<FrozenCore>("FrozenCore", 1, 4);
+        core.child.transform.SetParent(core.transform, false);
+        core.child.parent = core.gameObject;
+        yield return Prefab(core.gameObject);
+        yield return Area<FrostAura>("FrostAura", 2.5f, 6);
+        yield return Area<RayOfFrost>("RayOfFrost", 0.5f, 1);
+
+        yield return Area<FlameSlash>("FlameSlash", 1, 1);
+        yield return Shot<BigFireBall>("BigFireBall");
+        yield return Area<Explosion>("Explosion", 2, 0.5f);
+        yield return Area<HeatCore>("HeatCore", 2, 4);
+        yield return Prefab(Projectile<FireWheel>("FireWheel", 0.5f, 6, 3).gameObject);
+        yield return Area<FireBreath>("FireBreath", 1.5f, 1);
+
+        yield return Area<LightningBolt>("LightningBolt", 1);
+        ChainLightning chain = Projectile<ChainLightning>("ChainLightningParent", 0.1f, 0.3f);
+        chain.sprite_image = Obj<SpriteRenderer>("Bolt", chain.gameObject);
+        yield return Prefab(chain.gameObject);
+        yield return Area<ShockNova>("ShockNova", 3, 0.5f);
+        yield return Rod<LightningRod>("LightningRod");
+        yield return Shot<LightningRodBolt>("LightningRodBolt");
+    }
+
+    /// <summary>An effect that stays where it is put, with a trigger over its area.</summary>
+    static GameObject Area<T>(string name, float radius, float duration = 3) where T : Projectile, new() =>
+        Prefab(Projectile<T>(name, radius, duration).gameObject);
+
+    /// <summary>A summon that a spell leaves behind: a rod, a mass or a spitter.</summary>
+    static GameObject Rod<T>(string name) where T : Summons, new()
+    {
+        T rod = Obj<T>(name);
+        rod.aggroRange = 8;
+        rod.attackRange = 6;
+        rod.AttackCooldown = rod.DefaultAttackCooldown = 1;
+        rod.Damage = 3;
+        return Prefab(rod.gameObject);
     }
 
     /// <summary>

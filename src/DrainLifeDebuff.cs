@@ -28,6 +28,7 @@ public class DrainLifeDebuff : Debuff
     }
     public DrainLifeDebuff(Enemies target, float duration, float tickTime, float tickDamage, int spreadAmount) : base(target, duration)
     {
+        debuffName = "DrainLife";
         Enemytarget = target;
         this.tickDamage = tickDamage * (1 + GlobalData.Instance.DebuffDamage);
         this.tickTime = tickTime;

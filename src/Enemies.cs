@@ -755,11 +755,15 @@ public abstract class Enemies : MonoBehaviour
         }
         if (proj != null) // aka was the monster killed by a spell?
         { //if we died and were in an aoe effect
-            // Only HeatCore or PoisonPool projectiles are removed from, and both are read as a
-            // HeatCore component.
-            if (proj.name.Contains("HeatCore") || proj.name.Contains("PoisonPool"))
+            // Only HeatCore or PoisonPool projectiles are removed from, each through its own
+            // component.
+            if (proj.name.Contains("HeatCore"))
             {
                 proj.GetComponent<HeatCore>().RemoveEnemy(this);
+            }
+            else if (proj.name.Contains("PoisonPool"))
+            {
+                proj.GetComponent<PoisonPool>().RemoveEnemy(this);
             }
         }
         if (GlobalData.Instance.VaporizeRune > 0)

@@ -27,7 +27,7 @@ public class Fireball : Projectile
 
         // Damage is recomputed from the player for this damage type when it hits, not taken from
         // the damage field.
-        collision.GetComponent<Enemies>().TakeDamage(this.Player.GetDamageCalculation((int)damageType), GameManager.CommonEffectsIndex.basicDamage);
+        enemy.TakeDamage(this.Player.GetDamageCalculation((int)damageType), GameManager.CommonEffectsIndex.basicDamage);
 
         ReleaseProjectile();
     }

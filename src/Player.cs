@@ -378,8 +378,8 @@ public class Player : MonoBehaviour
                 FireWheelTimer = 0;
                 firewheelcount++;
                 FireWheel fire = Singleton<GameManager>.Instance.Pool.GetObject("FireWheel").GetComponent<FireWheel>();
-                Damage = Singleton<GameManager>.Instance.Player.GetDamageCalculation((int)DamageType.Fire, 1)+4;
-                Damage *= Singleton<GameManager>.Instance.Player.GetDamageMultiplyer(); 
+                fire.damage = Singleton<GameManager>.Instance.Player.GetDamageCalculation((int)DamageType.Fire, 1)+4;
+                fire.damage *= Singleton<GameManager>.Instance.Player.GetDamageMultiplyer(); 
                 if (startingposition == 0)
                 {
                     fire.Initialize(this, 120);

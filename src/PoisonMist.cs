@@ -5,6 +5,7 @@ public class PoisonMist : Projectile
     public void  InitializeLocation(Vector3 spawnLocation)
     {
         SetScale();
+        Player = Singleton<GameManager>.Instance.Player;
         elapsed = 0;
         // The mist is placed below the spawn point by 1.4 units per unit of projectile size;
         // SetScale runs first.

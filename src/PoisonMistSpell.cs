@@ -108,8 +108,8 @@ public class PoisonMistSpell : Spells
             int rando2 = UnityEngine.Random.Range(-60, 60);
             PoisonMist tmp = GameManager.Instance.Pool.GetObject("PoisonMist").GetComponent<PoisonMist>();
             tmp.damage = this.FinalDamage;
-            // Passing the player to this InitializeLocation overload ties these clouds to the
-            // player, unlike the main cloud, which is placed by location only.
+            // This InitializeLocation overload places these clouds on the point itself, unlike the
+            // main cloud, which sits below its point.
             tmp.InitializeLocation(GameManager.Instance.Player.transform.position + new Vector3(rando * 0.1f, rando2 * 0.1f, 0), GameManager.Instance.Player);
             rando = UnityEngine.Random.Range(-60, 60);
             rando2 = UnityEngine.Random.Range(-60, 60);

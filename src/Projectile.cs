@@ -163,7 +163,7 @@ public abstract class Projectile : MonoBehaviour
     public Enemies GetEnemy(Collider2D collision){
         Enemies localMonster = null;
 
-        if(collision.tag=="HitBox"){
+        if(collision.tag=="MonsterHitBox"){
             localMonster = collision.GetComponent<HitBoxDetection>().monster;
         } else if(collision.tag == "Monster"){
             localMonster = collision.GetComponent<Enemies>();
