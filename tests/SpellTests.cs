@@ -107,7 +107,8 @@ public class SpellTests : GameTest
     [Fact]
     public void IceSpellsHitFreezeAndArmor()
     {
-        CastsWithEachRune(6, "Ray of Frost Damage", "Ray of Frost Damage", "Ray of Frost Damage", "Ray of Frost Damage");
+        // Hail Storm (rune 1) throws its shards at random points, which may miss.
+        CastsWithEachRune(6, "Ray of Frost Damage", "IceShard", "Ray of Frost Damage", "Ray of Frost Damage");
         CastsWithEachRune(7, "Frozen", "Frozen", "Frozen", "Ice Prison Damage");
         CastsWithEachRune(8, "FrostArmor", "Invulnerable", "FrostAura", "Frost Armor Damage");
     }
@@ -129,5 +130,112 @@ public class SpellTests : GameTest
         Cast();
         Assert.Equal(new Vector2(2.5f, 0), (Vector2)Player.transform.position);
         CastsWithEachRune(14, "Lightning Rod Damage", "LightningRod", "Lightning Rod Damage", "LightningRod");
+    }
+
+    static void EnterDungeon()
+    {
+        NewGame();
+        Do("GameManager.MapSelection 1", "GameManager.SelectDifficulty 1", "GameManager.StartSceneMission", "wait 0.3");
+    }
+
+    [Fact]
+    public void ManaCostAndCooldownFollowTheRuneAttackSpeedAndPowers()
+    {
+        EnterDungeon();
+        Data.AttackSpeed = 2;
+        Data.PoisonAttackPower = 8;
+        Data.AttackPower = 4;
+        Spells mist = new PoisonMistSpell();
+        Assert.Equal(5 + 2 + 2, mist.ManaCost);
+        Assert.Equal(8, mist.SpellCooldown);
+        Data.PoisonMistRune1 = true;
+        mist = new PoisonMistSpell();
+        Assert.Equal(8 + 2 + 2, mist.ManaCost);
+        Assert.Equal(12, mist.SpellCooldown);
+
+        // With Nibbles summoned and its second passive, 40% of the cost is paid by the slot and a
+        // fifth of it in health.
+        Data.Selectedsummon1 = 1;
+        Data.NibblesPassive2Unlocked = true;
+        Player.Health = 50;
+        Assert.Equal(7, mist.GetManaCost());
+        Assert.Equal(7, mist.ChargeManaCost());
+        Assert.Equal(48, Player.Health);
+    }
+
+    [Fact]
+    public void DamageAddsTheElementsPowerAndACritDoublesIt()
+    {
+        EnterDungeon();
+        Data.FireAttackPower = 7;
+        Player.critChance = -1;
+        Assert.Equal((7 + Player.Damage) / 2, Player.GetDamageCalculation(2, 2));
+        Player.critChance = 100;
+        Assert.Equal((7 + Player.Damage) / 2 * 2, Player.GetDamageCalculation(2, 2));
+
+        // Seeker wheels that hit are replaced by the player's fire wheel timer, which must not
+        // raise the player's own damage.
+        Equip(11, 2);
+        int damage = Player.Damage;
+        Assert.Contains("Fire Wheel Damage", Cast());
+        Assert.Equal(damage, Player.Damage);
+    }
+
+    [Fact]
+    public void DebuffsTickOnlyOnceAStrongerOneReplacesTheirDamageAndTheyExpire()
+    {
+        EnterDungeon();
+        Enemies spider = Manager.Pool.GetObject("Spider").GetComponent<Enemies>();
+        spider.Spawn(1);
+        spider.transform.position = new Vector3(40, 0, 0);
+        Do("wait 0.02");
+        spider.stun = true;
+        spider.health.MaxVal = 1000;
+        spider.health.CurrentValue = 1000;
+        Player.critChance = -1;
+        spider.AddDebuff(new PoisonDebuff(spider, 3, 1, 10));
+        Do("wait 0.05");
+        spider.AddDebuff(new PoisonDebuff(spider, 3, 1, 50));
+        Do("wait 1");
+        Assert.Equal(990, spider.health.CurrentValue);
+        Assert.True(spider.CheckForDebuffDamage("Poison", 20));
+        Do("wait 1");
+        Assert.Equal(970, spider.health.CurrentValue);
+        Do("wait 1.1");
+        Assert.False(spider.CheckForDebuff("Poison"));
+
+        spider.AddDebuff(new ShadowResidueDebuff(spider, 1, 25));
+        Do("wait 0.05");
+        Assert.True(spider.CheckForDebuffStacks("ShadowResidue", 10));
+        Assert.Equal(30, spider.ReturnDebuffStacks("ShadowResidue"));
+
+        spider.AddDebuff(new DrainLifeDebuff(spider, 5, 1, 1, 0));
+        Do("wait 0.05");
+        Assert.True(spider.CheckForDebuff("DrainLife"));
+    }
+
+    [Fact]
+    public void BuffsEndWithTheirTimeAndTakeTheirFlagAlong()
+    {
+        EnterDungeon();
+        Player.AddBuff(new FrostArmor(Player, 1));
+        Player.AddBuff(new OverLoad(Player, 2));
+        Do("wait 0.5");
+        Assert.True(Player.frostArmor && Player.overLoad);
+        Do("wait 0.6");
+        Assert.False(Player.frostArmor);
+        Assert.True(Player.overLoad);
+        Do("wait 1");
+        Assert.False(Player.overLoad);
+        Assert.Empty(Player.buffs);
+    }
+
+    [Fact]
+    public void AShotThatTouchesOnlyAHitBoxFindsItsMonster()
+    {
+        EnterDungeon();
+        Enemies spider = Manager.Pool.GetObject("Spider").GetComponent<Enemies>();
+        Projectile shot = Manager.Pool.GetObject("Projectile").GetComponent<Projectile>();
+        Assert.Same(spider, shot.GetEnemy(spider.transform.GetChild(0).GetComponent<Collider2D>()));
     }
 }
