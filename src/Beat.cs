@@ -70,7 +70,7 @@ public class Beat : Pets
 
         // The groove timer runs only while the player lacks groove, so a new groove is granted a
         // full cooldown after the old one ends, not while it lasts.
-        if (GlobalData.Instance.TheThingPassive2Unlocked && !Singleton<GameManager>.Instance.Player.groove)
+        if (GlobalData.Instance.BeatPassive2Unlocked && !Singleton<GameManager>.Instance.Player.groove)
         {
             GrooveTimer += Time.deltaTime;
 
