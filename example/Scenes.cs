@@ -10,6 +10,7 @@ static class Scenes
         SceneManager.Register((int)GameManager.SceneCodes.StartMenu, MainMenu);
         SceneManager.Register((int)GameManager.SceneCodes.MissionSelect, Hub.Build);
         Round.Register();
+        Shop.Register();
     }
 
     /// <summary>

@@ -1336,8 +1336,8 @@ public class LootSetup : MonoBehaviour
     }
 
     /// <summary>
-    /// Maps the weighted element to its uncommon rune: dark to SoulPower, poison to Vulnerable, ice
-    /// to CorrosiveBite, fire to Gasoline, lightning to Reaction. Uses the same band layout as
+    /// Maps the weighted element to its uncommon rune: dark to SoulPower, poison to CorrosiveBite,
+    /// ice to Vulnerable, fire to Gasoline, lightning to Reaction. Uses the same band layout as
     /// switchElement.
     /// </summary>
     public int UncommonElementPool()
@@ -1385,11 +1385,11 @@ public class LootSetup : MonoBehaviour
         }
         if (poison)
         {
-            type = (int)UncommonEffectsIndex.Vulnerable;
+            type = (int)UncommonEffectsIndex.CorrosiveBite;
         }
         if (ice)
         {
-            type = (int)UncommonEffectsIndex.CorrosiveBite;
+            type = (int)UncommonEffectsIndex.Vulnerable;
         }
         if (fire)
         {
