@@ -23,6 +23,7 @@ static class Round
         CombatManager combat = Obj<CombatManager>("GameManager");
         combat.gameObject.AddComponent<ObjectPool>().objectPrefabs = Prefabs.All();
         GameObject canvas = Common.Manager(combat);
+        Common.SpellMenu(combat, canvas);
 
         GameObject aim = Obj("Aim", combat.Player.gameObject);
         combat.playerAim = aim.AddComponent<PlayerAim>();

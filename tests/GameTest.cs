@@ -18,9 +18,11 @@ public abstract class GameTest : IDisposable
         Application.persistentDataPath = saves;
     }
 
+    /// <summary>A script that threw fails the test, whatever it checked.</summary>
     public void Dispose()
     {
         if (Directory.Exists(saves)) Directory.Delete(saves, true);
+        Assert.Empty(Engine.Exceptions);
     }
 
     protected static void Start(int buildIndex) => Host.Start(buildIndex);
