@@ -15,7 +15,6 @@ namespace UnityEngine
 
     public class StateMachineBehaviour : ScriptableObject
     {
-        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
@@ -47,11 +46,7 @@ namespace UnityEngine
         /// <summary>Stand-in only: an animation event that calls the method when the clip ends.</summary>
         public void AddEvent(string state, string methodName) => states.First(s => s.name == state).events.Add(methodName);
 
-        /// <summary>Stand-in only: the state playing now, or null.</summary>
-        public string CurrentState => current?.name;
-
         public void SetBool(string name, bool value) => parameters[name] = value;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && (bool)v;
         public void SetTrigger(string name) => triggers.Add(name);
 
         internal override void AfterClone()
@@ -111,7 +106,6 @@ namespace UnityEngine
         {
             current = state;
             stateTime = 0;
-            foreach (StateMachineBehaviour b in state.behaviours) b.OnStateEnter(this, new AnimatorStateInfo { length = state.length }, 0);
         }
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static int frameCount { get; private set; }
 
         // Inside FixedUpdate Unity reports the fixed step.
@@ -25,14 +24,13 @@ namespace UnityEngine
         {
             frameCount++;
             frameDelta = dt;
-            unscaledTime += dt;
             time += dt * timeScale;
         }
 
         internal static void Reset()
         {
             timeScale = 1;
-            time = unscaledTime = frameDelta = 0;
+            time = frameDelta = 0;
             frameCount = 0;
         }
     }

@@ -98,7 +98,7 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
 
         internal override Vector2 Extents => new Vector2(size.x * Scale.x / 2, size.y * Scale.y / 2);
     }
@@ -126,7 +126,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
         public float distance { get; internal set; }
         public Transform transform => collider?.transform;
 
@@ -189,7 +188,7 @@ namespace UnityEngine
             {
                 float? t = dir == Vector2.zero ? (c.Contains(origin) ? 0 : (float?)null) : c.Cast(origin, dir);
                 if (t is float d && d <= distance && (best.collider == null || d < best.distance))
-                    best = new RaycastHit2D { collider = c, distance = d, point = origin + dir * d };
+                    best = new RaycastHit2D { collider = c, distance = d };
             }
             return best;
         }
