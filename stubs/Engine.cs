@@ -48,7 +48,7 @@ namespace UnityEngine
         /// Builds objects as a scene or prefab is built: no Awake or OnEnable runs until the action
         /// has set every field, then each active object wakes in creation order.
         /// </summary>
-        public static void Build(Action action)
+        internal static void Build(Action action)
         {
             building++;
             try { action(); }
