@@ -43,6 +43,21 @@ public abstract class GameTest : IDisposable
 
     protected static GameManager Manager => Singleton<GameManager>.Instance;
 
+    /// <summary>From the hub: picks a map (1 dungeon, 2 forest) and a difficulty and starts.</summary>
+    protected static void StartMission(int map, int difficulty)
+    {
+        Do("GameManager.MapSelection " + map, "GameManager.SelectDifficulty " + difficulty, "GameManager.StartSceneMission", "wait 0.3");
+    }
+
+    /// <summary>A spider from the round's pool, spawned for wave 1 and put at a point.</summary>
+    protected static Enemies Spider(Vector3 position)
+    {
+        Enemies spider = Manager.Pool.GetObject("Spider").GetComponent<Enemies>();
+        spider.Spawn(1);
+        spider.transform.position = position;
+        return spider;
+    }
+
     protected static string Text(GameObject go) => go.GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
 
     protected static GlobalData Data => GlobalData.Instance;

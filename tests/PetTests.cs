@@ -12,15 +12,15 @@ public class PetTests : GameTest
         { "Grim", "Nibbles", "Gooey", "The Thing", "Frosty", "Tinsel", "Halogi", "Dragon", "Leopald", "Beat" };
 
     /// <summary>Picks the two summons in the hub's minion menu and starts the forest.</summary>
-    static void EnterWith(int summon1, int summon2, string map = "2", System.Action unlock = null)
+    static void EnterWith(int summon1, int summon2, int map = 2, System.Action unlock = null)
     {
         NewGame();
         unlock?.Invoke();
         Do("GameManager.ShowPauseMenu", "GameManager.ShowMinionMenu",
            "GameManager.ShowMinioInfonMenu " + summon1, "GameManager.Summon1Button",
            "GameManager.ShowMinioInfonMenu " + summon2, "GameManager.Summon2Button",
-           "GameManager.CloseMinionMenu", "GameManager.ClosePauseMenu",
-           "GameManager.MapSelection " + map, "GameManager.SelectDifficulty 2", "GameManager.StartSceneMission", "wait 0.3");
+           "GameManager.CloseMinionMenu", "GameManager.ClosePauseMenu");
+        StartMission(map, 2);
         Player.MaxHealth = Player.Health = 100000;
     }
 
@@ -52,10 +52,8 @@ public class PetTests : GameTest
     [Fact]
     public void TheThingStrikesBackAtWhatHurtsThePlayer()
     {
-        EnterWith(3, 0, "1", () => Data.TheThingPassive1Unlocked = true);
-        Enemies spider = Manager.Pool.GetObject("Spider").GetComponent<Enemies>();
-        spider.Spawn(1);
-        spider.transform.position = new Vector3(30, 30, 0);
+        EnterWith(3, 0, 1, () => Data.TheThingPassive1Unlocked = true);
+        Enemies spider = Spider(new Vector3(30, 30, 0));
         Player.TakeDamage(5, spider);
         Assert.True(spider.health.CurrentValue < spider.health.MaxVal);
         Assert.Contains("The Thing Damage: ", DamageList());
@@ -64,21 +62,21 @@ public class PetTests : GameTest
     [Fact]
     public void UnlockedSkillsAndPassivesSwitchOn()
     {
-        EnterWith(2, 0, "1");
+        EnterWith(2, 0, 1);
         Do("wait 0.05");
         Assert.False(Combat.Summon1.HasSkill2);
         Assert.False(Combat.Summon2.HasSkill1);
 
-        EnterWith(2, 0, "1", () => Data.GooeySkill2Unlocked = Data.GrimSkill2Unlocked = true);
+        EnterWith(2, 0, 1, () => Data.GooeySkill2Unlocked = Data.GrimSkill2Unlocked = true);
         Do("wait 0.05");
         Assert.True(Combat.Summon1.HasSkill2);
         Assert.True(Combat.Summon2.HasSkill1);
 
         // Beat's groove comes with its own second passive, not The Thing's.
-        EnterWith(9, 0, "1", () => Data.TheThingPassive2Unlocked = true);
+        EnterWith(9, 0, 1, () => Data.TheThingPassive2Unlocked = true);
         Do("wait 11");
         Assert.False(Player.groove);
-        EnterWith(9, 0, "1", () => Data.BeatPassive2Unlocked = true);
+        EnterWith(9, 0, 1, () => Data.BeatPassive2Unlocked = true);
         Do("wait 11");
         Assert.True(Player.groove);
     }
@@ -89,7 +87,7 @@ public class PetTests : GameTest
         NewGame();
         Data.WarriorMinionCount = 2;
         Data.ArcherMinionCount = 1;
-        Do("GameManager.MapSelection 1", "GameManager.SelectDifficulty 2", "GameManager.StartSceneMission", "wait 0.3");
+        StartMission(1, 2);
         Assert.False(Obj("MageSlot") != null);
         Do("wait 10.1");
         Assert.Equal(1, Combat.NumberOfMinions1);
@@ -107,7 +105,7 @@ public class PetTests : GameTest
         NewGame();
         Data.PartyTimeRune = 1;
         Data.WarriorMinionCount = 3;
-        Do("GameManager.MapSelection 1", "GameManager.SelectDifficulty 2", "GameManager.StartSceneMission", "wait 0.3");
+        StartMission(1, 2);
         Assert.Equal(3, Combat.NumberOfMinions1);
     }
 
@@ -117,14 +115,12 @@ public class PetTests : GameTest
         NewGame();
         Data.ChillOfTheGraveRune = 20;
         Data.WillowWispRune = 10;
-        Do("GameManager.MapSelection 1", "GameManager.SelectDifficulty 2", "GameManager.StartSceneMission", "wait 0.3");
+        StartMission(1, 2);
         int summons = Manager.SummonsList.Count;
         (string debuff, string minion)[] deaths = { ("Chill", null), ("Burn", "WillowWisp"), ("DrainLife", "Ghost") };
         foreach (var (debuff, minion) in deaths)
         {
-            Enemies spider = Manager.Pool.GetObject("Spider").GetComponent<Enemies>();
-            spider.Spawn(1);
-            spider.transform.position = new Vector3(30, 30, 0);
+            Enemies spider = Spider(new Vector3(30, 30, 0));
             Do("wait 0.05");
             if (debuff == "Chill") spider.AddDebuff(new ChillDebuff(spider, 5, 1));
             if (debuff == "Burn") spider.AddDebuff(new FireDebuff(spider, 5, 1, 10));

@@ -12,7 +12,7 @@ public class RoundTests : GameTest
     static void EnterRound()
     {
         NewGame();
-        Do("GameManager.MapSelection 2", "GameManager.SelectDifficulty 2", "GameManager.StartSceneMission", "wait 0.3");
+        StartMission(2, 2);
         Assert.Equal(3, SceneManager.LoadedScene);
     }
 
@@ -265,7 +265,7 @@ public class RoundTests : GameTest
     {
         NewGame();
         Data.UpgradedLightningAttackPowerLevels = 4;
-        Do("GameManager.MapSelection 2", "GameManager.SelectDifficulty 2", "GameManager.StartSceneMission", "wait 0.3");
+        StartMission(2, 2);
         Assert.Equal(4, Player.GetDamageDebuffCalculation(4, 1));
     }
 

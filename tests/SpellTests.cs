@@ -22,12 +22,10 @@ public class SpellTests : GameTest
         Do("GameManager.ShowSpellMenu", "SpellMenu.SelectSpell 1", "SpellItem" + spell + ".clicked2");
         if (rune > 0) Do("Slot1Rune" + rune + ".clickedRune 1");
         Do("GameManager.CloseSpellMenu", "GameManager.ClosePauseMenu");
-        Do("GameManager.MapSelection 1", "GameManager.SelectDifficulty 1", "GameManager.StartSceneMission", "wait 0.3");
+        StartMission(1, 1);
         spiders = new[] { new Vector3(2.5f, 0), new Vector3(3, 1), new Vector3(3, -1), new Vector3(1, -1.5f), new Vector3(1, 0.5f) }.Select(p =>
         {
-            Enemies spider = Manager.Pool.GetObject("Spider").GetComponent<Enemies>();
-            spider.Spawn(1);
-            spider.transform.position = p;
+            Enemies spider = Spider(p);
             spider.health.CurrentValue = spiderHealth;
             Manager.EnemiesList.Add(spider);
             return spider;
@@ -135,7 +133,7 @@ public class SpellTests : GameTest
     static void EnterDungeon()
     {
         NewGame();
-        Do("GameManager.MapSelection 1", "GameManager.SelectDifficulty 1", "GameManager.StartSceneMission", "wait 0.3");
+        StartMission(1, 1);
     }
 
     [Fact]
@@ -185,9 +183,7 @@ public class SpellTests : GameTest
     public void DebuffsTickOnlyOnceAStrongerOneReplacesTheirDamageAndTheyExpire()
     {
         EnterDungeon();
-        Enemies spider = Manager.Pool.GetObject("Spider").GetComponent<Enemies>();
-        spider.Spawn(1);
-        spider.transform.position = new Vector3(40, 0, 0);
+        Enemies spider = Spider(new Vector3(40, 0, 0));
         Do("wait 0.02");
         spider.stun = true;
         spider.health.MaxVal = 1000;

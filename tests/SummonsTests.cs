@@ -13,7 +13,7 @@ public class SummonsTests : GameTest
     static void EnterDungeon()
     {
         NewGame();
-        Do("GameManager.MapSelection 1", "GameManager.SelectDifficulty 1", "GameManager.StartSceneMission", "wait 0.3");
+        StartMission(1, 1);
         Assert.Equal(6, SceneManager.LoadedScene);
     }
 
@@ -29,9 +29,7 @@ public class SummonsTests : GameTest
 
     static Enemies Spider(float x, float health = 20)
     {
-        Enemies spider = Manager.Pool.GetObject("Spider").GetComponent<Enemies>();
-        spider.Spawn(1);
-        spider.transform.position = Far + new Vector3(x, 0, 0);
+        Enemies spider = Spider(Far + new Vector3(x, 0, 0));
         spider.health.CurrentValue = health;
         spider.stun = true;
         Manager.EnemiesList.Add(spider);
