@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 /// <summary>
 /// The host, in Unity's place: registers a builder for each scene, loads the first one and turns
@@ -33,6 +35,12 @@ public static class Host
     }
 
     static void Frame() => Engine.Step(FrameTime);
+
+    /// <summary>The click line that each Button's onClick calls, as the scene file wires it.</summary>
+    static readonly Dictionary<string, Button> Buttons = new Dictionary<string, Button>();
+
+    /// <summary>Wires a button to a click line: while the button is off, as in Unity, the line does nothing.</summary>
+    public static void OnClick(GameObject button, string line) => Buttons[line] = button.GetComponent<Button>();
 
     /// <summary>One input line: an event, then the frame that it happens in.</summary>
     public static void Handle(string line)
@@ -77,6 +85,7 @@ public static class Host
     // Object.Method [arg]: a button's click, calling the public handler on the named object.
     static void Click(string target, string[] args)
     {
+        string line = string.Join(" ", args.Prepend(target));
         int dot = target.LastIndexOf('.');
         GameObject go = dot > 0 ? GameObject.Find(target.Substring(0, dot)) : null;
         string name = target.Substring(dot + 1);
@@ -85,6 +94,11 @@ public static class Host
             MethodInfo method = b.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
                 .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
             if (method == null) continue;
+            if (Buttons.TryGetValue(line, out Button button) && button != null && !(button.interactable && button.gameObject.activeInHierarchy))
+            {
+                Console.Error.WriteLine(button.name + " is off: " + line);
+                return;
+            }
             object[] values = method.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
             try { method.Invoke(b, values); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }

@@ -54,6 +54,10 @@ static class Hub
         hub.Passive2 = Obj<Button>("Passive2", hub.minionInfo).gameObject;
         hub.Passive3 = Obj<Button>("Passive3", hub.minionInfo).gameObject;
         hub.Passive4 = Obj<Button>("Passive4", hub.minionInfo).gameObject;
+        // The second skill and the four passives are purchase indices 1 to 5.
+        GameObject[] skills = { hub.Ability2, hub.Passive1, hub.Passive2, hub.Passive3, hub.Passive4 };
+        for (int i = 0; i < skills.Length; i++)
+            Host.OnClick(skills[i], "GameManager.ShowMinionPurchaseMenu " + (i + 1));
         hub.MinionPurchaseMenu = Labelled("MinionPurchaseMenu", canvas, false);
         MinionPurchase purchase = hub.MinionPurchaseMenu.AddComponent<MinionPurchase>();
         Set(purchase, "GameManagerMenu", hub.gameObject);

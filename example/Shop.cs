@@ -28,6 +28,8 @@ static class Shop
         shop.chest1 = Stand(Round.Chest("Chest1", null, 1, true), -3);
         shop.chest2 = Stand(Round.Chest("Chest2", null, 2, true), 0);
         shop.chest3 = Stand(Round.Chest("Chest3", null, 3, true), 3);
+        foreach (GameObject chest in new[] { shop.chest1, shop.chest2, shop.chest3 })
+            Host.OnClick(chest.GetComponent<LootSetup>().ButtonText, chest.name + ".ShopButton");
 
         Reroll reroll = Stand(Obj("Reroll"), 0, -3).AddComponent<Reroll>();
         reroll.toolTip = Obj("RerollToolTip", reroll.gameObject, false);
@@ -36,6 +38,7 @@ static class Shop
         reroll.MoneyTextText = Labelled("RerollPrice", reroll.toolTip);
         reroll.ButtonText = Labelled("RerollButton", reroll.toolTip);
         reroll.ButtonText.AddComponent<Button>();
+        Host.OnClick(reroll.ButtonText, "Reroll.RerollButton");
         reroll.ShopManager = shop.gameObject;
 
         // The exit leads back to the rounds of the same map.

@@ -135,6 +135,11 @@ public class HubTests : GameTest
         Assert.True(Data.FrostyPassive1Unlocked);
         Assert.Equal(5, Data.numberOfCurrentIcePages);
         Assert.False(Manager.Passive1.GetComponent<Button>().interactable);
+        // The bought skill's button is off: its click no longer opens the purchase.
+        Do("GameManager.CloseMinionInfoMenu", "GameManager.ShowMinioInfonMenu 4", "GameManager.ShowMinionPurchaseMenu 2");
+        Assert.False(Manager.MinionPurchaseMenu.activeSelf);
+        Do("GameManager.ShowMinionPurchaseMenu 3");
+        Assert.True(Manager.MinionPurchaseMenu.activeSelf);
     }
 
     [Fact]

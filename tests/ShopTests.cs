@@ -22,10 +22,17 @@ public class ShopTests : GameTest
         EnterShop(5);
         LootSetup chest = Shop.chest2.GetComponent<LootSetup>();
         chest.Rarity = 1;
+        chest.commoneffectIndex = LootSetup.CommonEffectsIndex.DarkAttack;
+        float dark = Data.DarkAttackPower;
         Do("move 0 1", "wait 0.5", "move 0 0");
         Assert.True(chest.toolTip.activeSelf);
         Assert.Equal("10 Money", Text(chest.MoneyTextText));
         Assert.False(chest.ButtonText.GetComponent<Button>().interactable);
+        // The button is off, so its click buys nothing.
+        Do("Chest2.ShopButton", "wait 0.05");
+        Assert.Equal(5, Data.Money);
+        Assert.Equal(dark, Data.DarkAttackPower);
+        Assert.True(Shop.chest2.activeSelf);
 
         Data.Money = 60;
         chest.Rarity = 3;
@@ -50,6 +57,8 @@ public class ShopTests : GameTest
         Assert.False(Shop.chest1.activeSelf);
         Reroll reroll = Obj("Reroll").GetComponent<Reroll>();
         Do("Reroll.RerollButton");
+        Assert.Equal(35, Data.Money);
+        Do("move 0 -1", "wait 0.5", "move 0 0", "Reroll.RerollButton");
         Assert.Equal(25, Data.Money);
         Assert.Equal("20 Money", Text(reroll.MoneyTextText));
         Assert.True(Shop.chest1.activeSelf && Shop.chest2.activeSelf && Shop.chest3.activeSelf);
