@@ -56,7 +56,7 @@ namespace UnityEngine
             set => dataPath = value;
         }
 
-        static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WizardGame");
+        static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "WizardGame");
 
         public static void Quit() => Engine.QuitRequested = true;
     }
@@ -143,7 +143,6 @@ namespace UnityEngine
 
     public class SpriteRenderer : Behaviour
     {
-        public Sprite sprite;
         public Color color = Color.white;
     }
 
@@ -164,12 +163,9 @@ namespace UnityEngine
 {
     public class AudioClip : Object { }
 
-    /// <summary>A device stand-in: it plays nothing and records each clip it was asked to play.</summary>
+    /// <summary>A device stand-in: it plays nothing.</summary>
     public class AudioSource : Behaviour
     {
-        /// <summary>Stand-in only: the clips played, oldest first.</summary>
-        public readonly System.Collections.Generic.List<AudioClip> PlayedClips = new System.Collections.Generic.List<AudioClip>();
-
-        public void PlayOneShot(AudioClip clip) => PlayedClips.Add(clip);
+        public void PlayOneShot(AudioClip clip) { }
     }
 }

@@ -374,7 +374,6 @@ namespace UnityEngine
             co.frame = Time.frameCount;
             object current = co.routine.Current;
             if (current is WaitForSeconds w) co.waitFor = Time.time + w.seconds;
-            else if (current is IEnumerator nested) co.waitFor = StartCoroutine(co.owner, nested);
             else co.waitFor = current;
         }
 
@@ -386,8 +385,6 @@ namespace UnityEngine
                 bool ready = co.waitFor switch
                 {
                     float until => Time.time >= until,
-                    Coroutine nested => nested.done,
-                    AsyncOperation op => op.isDone,
                     _ => true,
                 };
                 if (ready) Advance(co);

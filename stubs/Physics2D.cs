@@ -9,7 +9,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
 
         public Rigidbody2D attachedRigidbody
         {
@@ -24,7 +23,7 @@ namespace UnityEngine
             }
         }
 
-        internal Vector2 Center => transform.TransformPoint(offset);
+        internal Vector2 Center => transform.position;
         internal Vector2 Scale => new Vector2(Math.Abs(transform.lossyScale.x), Math.Abs(transform.lossyScale.y));
         internal bool Live => !destroyed && enabled && gameObject.activeInHierarchy;
 
@@ -127,7 +126,6 @@ namespace UnityEngine
     {
         public Collider2D collider { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform => collider?.transform;
 
         public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
