@@ -23,7 +23,7 @@ public class ShopTests : GameTest
         LootSetup chest = Shop.chest2.GetComponent<LootSetup>();
         chest.Rarity = 1;
         chest.commoneffectIndex = LootSetup.CommonEffectsIndex.DarkAttack;
-        float dark = Data.DarkAttackPower;
+        int dark = Data.DarkAttackPower;
         Do("move 0 1", "wait 0.5", "move 0 0");
         Assert.True(chest.toolTip.activeSelf);
         Assert.Equal("10 Money", Text(chest.MoneyTextText));
