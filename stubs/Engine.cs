@@ -14,7 +14,7 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
+        static readonly List<Object> doomed = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static int building;
         static float fixedTime;
@@ -112,12 +112,11 @@ namespace UnityEngine
 
         static void EndFrame()
         {
-            foreach (var pair in doomed.ToArray())
+            foreach (Object obj in doomed.ToArray())
             {
-                if (pair.Value > Time.time) continue;
-                doomed.Remove(pair);
-                if (pair.Key is GameObject go) DestroyNow(go);
-                else if (pair.Key is Component c) DestroyComponent(c);
+                doomed.Remove(obj);
+                if (obj is GameObject go) DestroyNow(go);
+                else if (obj is Component c) DestroyComponent(c);
             }
             SceneManager.EndFrame();
             Input.EndFrame();
@@ -210,9 +209,9 @@ namespace UnityEngine
             return null;
         }
 
-        internal static void Destroy(Object obj, float t)
+        internal static void Destroy(Object obj)
         {
-            if (obj != null) doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+            if (obj != null) doomed.Add(obj);
         }
 
         internal static void DestroyNow(GameObject go)
