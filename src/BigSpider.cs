@@ -19,6 +19,7 @@ public class BigSpider : Enemies
     {
         base.Spawn(spawnHealth);
         SpecialAttackTimer = 0;
+        charging = false;
     }
 
     public override void AttackAction()

@@ -21,12 +21,12 @@ public class CameraAdjustments : MonoBehaviour
     }
 
     /// <summary>
-    /// Half-height is subtracted on both axes. Example: with size 5, the camera x stays between -95
-    /// and 95.
+    /// Half-height is kept from the box on y and half-width on x. Example: with size 5 and a 16:9
+    /// view, the camera x stays between -91.1 and 91.1.
     /// </summary>
     private void Update() {
         camY = Mathf.Clamp(followTransform.position.y, yMin + camOrthsize, yMax - camOrthsize);
-        camX = Mathf.Clamp(followTransform.position.x, xMin + camOrthsize, xMax - camOrthsize);
+        camX = Mathf.Clamp(followTransform.position.x, xMin + camOrthsize * mainCam.aspect, xMax - camOrthsize * mainCam.aspect);
         transform.position = new Vector3(camX, camY, transform.position.z);
     }
 }

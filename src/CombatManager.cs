@@ -269,7 +269,7 @@ public class CombatManager : GameManager
     /// </summary>
     public void ClearMonsters()
     {
-        for (int i = 0; i < EnemiesList.Count; i++)
+        for (int i = EnemiesList.Count - 1; i >= 0; i--)
         {
             Enemies a = EnemiesList[i];
             Instance.RemoveMonster(a);
@@ -306,10 +306,11 @@ public class CombatManager : GameManager
         // boss killed.
         if ((roundWon == true && bossRound == false) || (finishedSpawning == true && bossKilled == true && bossRound == true))
         {
-            // generatedLoot only turns true inside GenerateLoot, which runs after the coroutine's
-            // three-second wait.
+            // generatedLoot turns true here, so the round-won steps run once; GenerateLoot sets it
+            // again after the coroutine's three-second wait.
             if (generatedLoot == false)
             {
+                generatedLoot = true;
                 StatManager.GetComponent<StatManager>().showDamage();
                 ClearMonsters();
                 StartCoroutine(StartRoundWon());

@@ -522,6 +522,10 @@ public abstract class Enemies : MonoBehaviour
 
                 }
             }
+            else if (critchance <= playercritchance) //other damage types keep the normal crit
+            {
+                temp = temp * 2;
+            }
         } else {
 
             if (critchance <= playercritchance) //double damage
@@ -658,9 +662,9 @@ public abstract class Enemies : MonoBehaviour
 
             if (frostChain)
             {
-                // This assigns the global list by reference instead of copying it, so EnemyList
-                // now is the same list as GameManager's EnemiesList.
-                EnemyList = GameManager.Instance.EnemiesList;
+                // A copy of the global list, so clearing EnemyList on the next Spawn leaves
+                // GameManager's EnemiesList alone.
+                EnemyList = new List<Enemies>(GameManager.Instance.EnemiesList);
                 foreach (Enemies enemy in EnemyList)
                 {
                     if (this == enemy) continue;
@@ -1035,9 +1039,10 @@ public abstract class Enemies : MonoBehaviour
     }
     public void AddDebuff(Debuff debuff)
     {
-        // Only one debuff of each runtime type may exist; a second add of the same type is
-        // dropped, so stacking has to go through CheckForDebuffStacks or SetDebuffStacks instead.
-        if (debuffs.Exists(x => x.GetType() == debuff.GetType()) == false)
+        // Only one debuff of each runtime type may exist, active or staged; a second add of the
+        // same type is dropped, so stacking has to go through CheckForDebuffStacks or
+        // SetDebuffStacks instead.
+        if (debuffs.Exists(x => x.GetType() == debuff.GetType()) == false && newdebuffs.Exists(x => x.GetType() == debuff.GetType()) == false)
         {
             AddDebuffIcon(debuff);
             // Staged rather than added directly, so CheckForDebuff and ReturnDebuffStacks will not

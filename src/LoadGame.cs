@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 public class LoadGame : MonoBehaviour
@@ -10,7 +11,9 @@ public class LoadGame : MonoBehaviour
         if (File.Exists(Application.persistentDataPath + "/gamesave.save"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(Application.persistentDataPath + "/gamesave.save", FileMode.Open);
+            // Only the Save class may come out of the file, so a replaced file builds no other type.
+            bf.Binder = new SaveBinder();
+            using FileStream file = File.Open(Application.persistentDataPath + "/gamesave.save", FileMode.Open);
             Save save = (Save)bf.Deserialize(file);
             file.Close();
 
@@ -256,6 +259,17 @@ public class LoadGame : MonoBehaviour
         else
         {
             Debug.Log("No game saved!");
+        }
+    }
+
+    /// <summary>Resolves the one class a save file holds, Save, and refuses any other type.</summary>
+    class SaveBinder : SerializationBinder
+    {
+        public override System.Type BindToType(string assemblyName, string typeName)
+        {
+            if (typeName == typeof(Save).FullName)
+                return typeof(Save);
+            throw new SerializationException("Not a save file: " + typeName);
         }
     }
 }

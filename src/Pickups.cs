@@ -18,12 +18,13 @@ public class Pickups : MonoBehaviour
     private float speed;
 
     /// <summary>
-    /// Called each time a pooled pickup is reused: it resets the speed and registers the pickup
-    /// with CombatManager again.
+    /// Called each time a pooled pickup is reused: it resets the speed and the absorb flag and
+    /// registers the pickup with CombatManager again.
     /// </summary>
     public void Drop(Vector3 position)
     {
         transform.position = position;
+        GetAbsorbed = false;
         Singleton<GameManager>.Instance.GetComponent<CombatManager>().PickupList.Add(this);
         speed = 6;
     }

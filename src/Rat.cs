@@ -27,9 +27,9 @@ public class Rat : Enemies
             return;
         }
 
-        // Target is the player-to-rat vector as a world position, not a point beyond the rat; the
-        // heading only points away from the player when the player is near the origin.
-        this.TravelLocation = this.transform.position - Player.transform.position;
+        // Target is a point beyond the rat along the player-to-rat vector, so it heads away from
+        // the player.
+        this.TravelLocation = this.transform.position + (this.transform.position - Player.transform.position);
 
         transform.position = Vector2.MoveTowards(transform.position, TravelLocation, speed * Time.deltaTime);
     }
@@ -49,6 +49,7 @@ public class Rat : Enemies
                 // kill.
                 GameManager.Instance.gameObject.GetComponent<CombatManager>().specialChest = true;
                 DropItem();
+                EscapeTimer = 0f;
                 Release();
                 IsActive = false;
             }

@@ -34,7 +34,7 @@ public class SceneTransition : MonoBehaviour
             GameObject toolTipTitle = this.toolTip.transform.GetChild(0).gameObject; //Title is index 0
             GameObject toolTipDescription = this.toolTip.transform.GetChild(1).gameObject; //Description is index 1
 
-            toolTipTitle.GetComponentInChildren<TextMeshProUGUI>().text = "";
+            toolTipTitle.GetComponentInChildren<TextMeshProUGUI>().text = TitleText;
             toolTipDescription.GetComponentInChildren<TextMeshProUGUI>().text = InfoText;
             this.toolTip.SetActive(true);
         }

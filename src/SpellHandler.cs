@@ -115,11 +115,12 @@ public class SpellHandler : MonoBehaviour
             }
 
             // Finishing zeroes the timer, so any overshoot past SpellCooldown is lost, and it
-            // hides the countdown text.
+            // hides the countdown text and empties the mask.
             if (SpellTimer >= SpellCooldown || reset)
             {
                 CanCastSpell = true;
                 SpellTimer = 0f;
+                Value = 0f;
                 reset = false;
                 TimerText.SetActive(false);
             }

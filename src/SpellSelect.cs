@@ -49,6 +49,7 @@ public class SpellSelect : MonoBehaviour
     /// number set here decides which GlobalData pair AcceptSpellSelectMenu writes.
     /// </summary>
     public void defaultSpellList (int slotIndex){ // get a default spelllist
+        SpellList.RemoveAllSpells(); // the list of the last opening is emptied first
         DarkSpellList();
         SlotIndex = slotIndex; // get the index of the spell being replaced
     }

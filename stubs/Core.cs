@@ -112,6 +112,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
+        public float aspect => (float)Screen.width / Screen.height;
 
         public static Camera main => Engine.Objects.Where(g => g.activeInHierarchy && g.CompareTag("MainCamera"))
             .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
