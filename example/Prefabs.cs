@@ -181,7 +181,7 @@ static class Prefabs
         yield return Pet<TheThing>("TheThing", thing => { thing.StunCooldown = 2; });
         yield return Pet<Frosty>("Frosty", frosty => { Set(frosty, "FrostNovaRange", 4); Set(frosty, "FrozenHeartCooldown", 10f); });
         yield return Pet<Pets>("Tinsel");
-        yield return Pet<Halogi>("Halogi", halogi => { Set(halogi, "SlamRange", 3); Set(halogi, "FlameRange", 4); });
+        yield return Pet<Halogi>("Halogi", halogi => { Set(halogi, "SlamRange", 3); Set(halogi, "FlameRange", 4); Set(halogi, "FlameAuraDuration", 5f); });
         yield return Pet<Draco>("Draco", draco =>
         {
             Set(draco, "MinimumRange", 3f);

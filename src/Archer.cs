@@ -28,6 +28,7 @@ public class Archer : Pets
                 GlobalData.Instance.SoulInfusionArcherCount += 1;
             }
             this.releaseObject();
+            return;
         }
 
         // Once the round is won, targeting and attacking stop, but the lifetime above still counts

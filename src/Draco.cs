@@ -391,6 +391,8 @@ public class Draco : Pets
         if (Math.Abs(x) < 0.01 && Math.Abs(y) < 0.01)
         {
             Idle = true;
+            Right = false;
+            Left = false;
             animator.SetBool("Idle", true);
             animator.SetBool("Left", false);
             animator.SetBool("Right", false);

@@ -34,9 +34,6 @@ public class Halogi : Pets
         }
 
         this.FlameAura = false;
-        // FlameAuraDuration is zeroed at start, overriding any serialized value, so the aura ends
-        // on its first update unless something sets the duration later.
-        this.FlameAuraDuration = 0;
         EnemiesList.Clear();
         RemoveEnemiesList.Clear();
         this.FlameAuraTime = 0;
@@ -259,14 +256,10 @@ public class Halogi : Pets
                     Debuff burn = new FireDebuff(enemy, 2 * GlobalData.Instance.Duration, 1 / GlobalData.Instance.AttackSpeed, totalDamage);
                     enemy.GetComponent<Enemies>().AddDebuff(burn);
 
-                    //VAPORIZE RUNE
+                    //VAPORIZE RUNE: an existing Vaporize is fed below, once a hit
                     if (GlobalData.Instance.VaporizeRune > 0)
                     {
-                        if (enemy.CheckForDebuff("Vaporize"))
-                        {
-                            enemy.CheckForDebuffDamage("Vaporize", (int)(totalDamage * 20 * 1f / 100));
-                        }
-                        else if (enemy.CheckForDebuff("Chill"))
+                        if (!enemy.CheckForDebuff("Vaporize") && enemy.CheckForDebuff("Chill"))
                         {
                             //transform into vaporize from chill as it is a burn and its not already vaporize;
                             Debuff vaporize = new VaporizeDebuff(enemy, 2 * GlobalData.Instance.Duration, (totalDamage) * 20f / 100);

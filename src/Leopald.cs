@@ -272,7 +272,7 @@ public class Leopald : Pets
         float x;
         float y;
 
-        if (MainTarget != null)
+        if (MainTarget != null && MainTarget.IsActive)
         {
             x = this.transform.position.x - MainTarget.transform.position.x;
             y = this.transform.position.y - MainTarget.transform.position.y;
@@ -288,6 +288,8 @@ public class Leopald : Pets
         if (System.Math.Abs(x) < 0.01f && System.Math.Abs(y) < 0.01f)
         {
             Idle = true;
+            Right = false;
+            Left = false;
             animator.SetBool("Idle", true);
             animator.SetBool("Left", false);
             animator.SetBool("Right", false);

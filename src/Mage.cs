@@ -31,8 +31,7 @@ public class Mage : Pets
                 GlobalData.Instance.SoulInfusionMageCount++;
             }
             releaseObject();
-
-
+            return;
         }
 
         // Once the round is won the mage stops targeting, moving and attacking but keeps aging and

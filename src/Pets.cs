@@ -126,6 +126,8 @@ public class Pets : Summons
         if (Math.Abs(x) < 0.01 && Math.Abs(y) < 0.01)
         {
             Idle = true;
+            Right = false;
+            Left = false;
             animator.SetBool("Idle", true);
             animator.SetBool("Left", false);
             animator.SetBool("Right", false);

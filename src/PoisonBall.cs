@@ -37,9 +37,7 @@ public class PoisonBall : Projectile
                     location = new UnityEngine.Vector3(x - 9, y + 10.5f, 0);
                     break;
                 case 7:
-                    // This case scales the whole vector, target coordinates included, by 3, so it
-                    // is not an offset from the target like the other seven cases.
-                    location = 3 * new UnityEngine.Vector3(x + 9, y - 10.5f, 0);
+                    location = new UnityEngine.Vector3(x + 9, y - 10.5f, 0);
                     break;
                 #endregion
                 default:

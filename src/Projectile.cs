@@ -131,6 +131,7 @@ public abstract class Projectile : MonoBehaviour
         SetScale();
         Enemy = null;
         Summon = summon;
+        location = mouseTarget;
     }
 
     public void ReleaseProjectile(){
@@ -145,10 +146,9 @@ public abstract class Projectile : MonoBehaviour
 	/// Update code for every projectile, moves it towards its location.
 	/// </summary>
     public virtual void moveToLocation(){
-        // Reaching the end point returns the object to the pool without resetting elapsed, unlike
-        // ReleaseProjectile.
+        // Reaching the end point returns the object to the pool, with elapsed reset for its next use.
         if(transform.position==location){
-            Singleton<GameManager>.Instance.Pool.ReleaseObject(gameObject);   
+            ReleaseProjectile();
             return;
         }
         transform.position = Vector3.MoveTowards(transform.position, location, Time.deltaTime * ProjectileSpeed);

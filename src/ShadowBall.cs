@@ -13,6 +13,7 @@ public class ShadowBall : Projectile
 
     public override void Update()
     {
+        this.elapsed += Time.deltaTime;
         if ((this.elapsed >= 10))
         {
             this.elapsed = 0;
