@@ -14,11 +14,11 @@ public class Chain : Projectile
 
     public override void Update()
     {
-        // The release is not followed by a return, so the rest of this frame still runs on the
-        // dead enemy.
+        // The release ends this frame's work, so nothing more runs on the dead enemy.
         if (Enemy.health.CurrentValue <= 0)
         {
             ReleaseProjectile();
+            return;
         }
         elapsed += Time.deltaTime;
         if (elapsed >= 5 * GlobalData.Instance.Duration)
@@ -29,6 +29,7 @@ public class Chain : Projectile
             Enemy.AlternateMove = false;
             Enemy.chainSpeed = false;
             ReleaseProjectile();
+            return;
         }
         distance = Vector2.Distance(hitArea, Enemy.transform.position);
         if (chainPull)

@@ -48,7 +48,7 @@ public class ChainLightning : Projectile
             i.GetComponent<Enemies>().AddDebuff(shock);
             
             tempLightning.FindMiddle(target, i);
-            tempLightning.sprite_image.color = new Color(125, 255, 255, 1);
+            tempLightning.sprite_image.color = new Color(125 / 255f, 1, 1, 1);
             tempLightning.SpawnChainLightning(tempTargetList, i, damage / 2);
         }
     }

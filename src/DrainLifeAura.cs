@@ -74,7 +74,7 @@ public class DrainLifeAura : Projectile
     }
     public override int GetDamageCalculation()
     {
-        foreach (Enemies enemy in EnemiesList)
+        foreach (Enemies enemy in new HashSet<Enemies>(EnemiesList))
         {
             enemy.TakeDamage(damage, this);
             GameManager.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, 1);
@@ -102,11 +102,10 @@ public class DrainLifeAura : Projectile
     }
     private void AddInList(Enemies enemy)
     {
-        // An enemy entering through several colliders is counted once, so it is hit once per tick.
-        if (!EnemiesList.Contains(enemy))
-        {
-            EnemiesList.Add(enemy);
-        }
+        // An enemy is listed once for each of its colliders inside, so it stays listed until the
+        // last one leaves, even when one leaves and another enters in the same frame; each tick
+        // hits it once.
+        EnemiesList.Add(enemy);
     }
     protected override void OnTriggerEnter2D(Collider2D collision)
     {

@@ -20,8 +20,7 @@ public class DrainLifeDebuff : Debuff
         if (Enemytarget == null){
             Enemytarget = target.GetComponent<Enemies>();
         }
-        // DebuffDamage is applied here and again on each tick, so it counts twice. Example: 10
-        // with 0.5 gives 15 stored and 22.5 per hit.
+        // DebuffDamage is applied here once. Example: 10 with 0.5 gives 15 per hit.
         this.tickDamage = tickDamage * (1 + GlobalData.Instance.DebuffDamage);
         this.tickTime = tickTime;
         SpreadAmount = spreadAmount;
@@ -48,12 +47,12 @@ public class DrainLifeDebuff : Debuff
                 if (GlobalData.Instance.DrainLifeRune3 == true){
                     Enemytarget.drainlife = true;
                 }
-                DamageTotal = tickDamage * (1 + GlobalData.Instance.DebuffDamage);
+                DamageTotal = tickDamage;
                 Enemytarget.TakeDebuffDamage(DamageTotal, GameManager.CommonEffectsIndex.DrainLifeDebuffDamage);
             }
 
             // Spreading stops once SpreadAmount reaches zero.
-            if(GlobalData.Instance.DrainLifeRune2 == true && SpreadAmount > 0)
+            if(GlobalData.Instance.DrainLifeRune2 == true && SpreadAmount > 0 && Enemytarget != null)
             {
                 CheckForDebuffSpread();
             }
@@ -87,8 +86,8 @@ public class DrainLifeDebuff : Debuff
             if (Vector2.Distance(Enemytarget.transform.position, target.transform.position) < 3)
             {
                 // The child gets a fixed 5s duration and 1s tick, and its spread is one less than
-                // the parent's.
-                Debuff debuff = new DrainLifeDebuff(target, 5f, 1f, tickDamage, SpreadAmount - 1);
+                // the parent's. Its constructor applies DebuffDamage, so it gets the damage before it.
+                Debuff debuff = new DrainLifeDebuff(target, 5f, 1f, tickDamage / (1 + GlobalData.Instance.DebuffDamage), SpreadAmount - 1);
                 SpreadAmount--; 
                 target.GetComponent<Enemies>().AddDebuff(debuff);
                 return;

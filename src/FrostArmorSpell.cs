@@ -178,8 +178,8 @@ public class FrostArmorSpell : Spells
         return ChargeManaCost();
     }
     /// <summary>
-    /// Preview of the cost, without side effects. Blood Power applies here only with summon 1
-    /// selected, but ChargeManaCost applies it regardless, so the two can disagree.
+    /// Preview of the cost, without side effects. Blood Power applies here whatever the summon, as
+    /// in ChargeManaCost.
     /// </summary>
     public override int GetManaCost()
     {
@@ -193,13 +193,13 @@ public class FrostArmorSpell : Spells
 
                 Cost = (int)(ManaCost * .6f);
             }
-            if (GlobalData.Instance.BloodPowerRune > 0)
-            {
-                // Each Blood Power level divides by an extra 0.15. For example level 2 gives 6 /
-                // 1.3 = 4.6, truncated to 4.
-                Cost = (int)((float)Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f)));
+        }
+        if (GlobalData.Instance.BloodPowerRune > 0)
+        {
+            // Each Blood Power level divides by an extra 0.15. For example level 2 gives 6 /
+            // 1.3 = 4.6, truncated to 4.
+            Cost = (int)((float)Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f)));
 
-            }
         }
 
         if (GlobalData.Instance.AmplificationRune > 0)
@@ -243,7 +243,7 @@ public class FrostArmorSpell : Spells
             Cost = (int)NewCost;
             // Health pays the part of the cost that Blood Power removed. If health cannot cover
             // it, health is set to 1 instead, so this step never kills the player.
-            if (GameManager.Instance.Player.Health > NewCost)
+            if (GameManager.Instance.Player.Health > OldCost - (int)NewCost)
             {
                 GameManager.Instance.Player.Health -= OldCost - (int)NewCost;
 

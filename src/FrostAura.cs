@@ -101,13 +101,10 @@ public class FrostAura : Projectile
                 {
                     Debuff chill = new ChillDebuff(item, 3 * GlobalData.Instance.Duration, 1);
                     item.GetComponent<Enemies>().AddDebuff(chill);
+                    // An existing Vaporize is fed below, once a tick.
                     if (GlobalData.Instance.VaporizeRune > 0)
                     {
-                        if (item.CheckForDebuff("Vaporize"))
-                        {
-                            item.CheckForDebuffDamage("Vaporize", (int)(damage * 0.2f));
-                        }
-                        else if (item.CheckForDebuff("Burn"))
+                        if (!item.CheckForDebuff("Vaporize") && item.CheckForDebuff("Burn"))
                         {
                             Debuff vaporize = new VaporizeDebuff(item, 2 * GlobalData.Instance.Duration, (damage * 0.2f));
                             item.GetComponent<Enemies>().AddDebuff(vaporize);

@@ -104,9 +104,8 @@ public class IcePrisonSpell : Spells
             icePrison.SetScale();
             icePrison.transform.position = cEnemies.transform.position + new Vector3(0, -2.5f * GlobalData.Instance.ProjectileSize);
 
-            // Returns the raw ManaCost without calling ChargeManaCost, so no health deduction or
-            // stack scaling applies to the area variant.
-            return (ManaCost);
+            // Charged like every other cast, so the cost matches GetManaCost.
+            return ChargeManaCost();
         }
 
         // The freeze lasts 5 s times the global duration multiplier.
@@ -144,11 +143,11 @@ public class IcePrisonSpell : Spells
 
                 Cost = (int)(ManaCost * .6f);
             }
-            if (GlobalData.Instance.BloodPowerRune > 0)
-            {
-                Cost = (int)((float)Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f)));
+        }
+        if (GlobalData.Instance.BloodPowerRune > 0)
+        {
+            Cost = (int)((float)Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f)));
 
-            }
         }
 
         if (GlobalData.Instance.AmplificationRune > 0)
@@ -186,8 +185,8 @@ public class IcePrisonSpell : Spells
             float NewCost = (float)Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f));
             int OldCost = Cost;
             Cost = (int)NewCost;
-            // If health does not exceed the reduced cost, health is set to 1 rather than reduced.
-            if (GameManager.Instance.Player.Health > NewCost)
+            // If health does not exceed the health part, health is set to 1 rather than reduced.
+            if (GameManager.Instance.Player.Health > OldCost - (int)NewCost)
             {
                 GameManager.Instance.Player.Health -= OldCost - (int)NewCost;
 

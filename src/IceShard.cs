@@ -17,8 +17,7 @@ public class IceShard : Projectile
         var playerX = player.transform.position.x;
         var playerY = player.transform.position.y;
 
-        // Eight spawn points around the player. Index 7 multiplies the whole vector, player
-        // position included, by 3. Indexes outside 0-7 leave location unchanged.
+        // Eight spawn points around the player. Indexes outside 0-7 leave location unchanged.
         switch (index)
         {
             case 0: location = new Vector3(playerX, playerY + 9, 0); break;
@@ -28,7 +27,7 @@ public class IceShard : Projectile
             case 4: location = new Vector3(playerX - 9, playerY, 0); break;
             case 5: location = new Vector3(playerX - 10.5f, playerY - 10.5f, 0); break;
             case 6: location = new Vector3(playerX - 9, playerY + 10.5f, 0); break;
-            case 7: location = 3 * new Vector3(playerX + 9, playerY - 10.5f, 0); break;
+            case 7: location = new Vector3(playerX + 9, playerY - 10.5f, 0); break;
         }
         // The three flags select which damage effect index a hit reports; exactly one or none is
         // set per initializer.
@@ -54,7 +53,7 @@ public class IceShard : Projectile
             case 4: location = new Vector3(locaitonX - 9, locationY, 0); break;
             case 5: location = new Vector3(locaitonX - 10.5f, locationY - 10.5f, 0); break;
             case 6: location = new Vector3(locaitonX - 9, locationY + 10.5f, 0); break;
-            case 7: location = 3 * new Vector3(locaitonX + 9, locationY - 10.5f, 0); break;
+            case 7: location = new Vector3(locaitonX + 9, locationY - 10.5f, 0); break;
         }
         FrostArmorDamage = false;
         IcePrisonDamage = false;
@@ -107,7 +106,7 @@ public class IceShard : Projectile
             case 4: location = new Vector3(playerX - 9, playerY, 0); break;
             case 5: location = new Vector3(playerX - 10.5f, playerY - 10.5f, 0); break;
             case 6: location = new Vector3(playerX - 9, playerY + 10.5f, 0); break;
-            case 7: location = 3 * new Vector3(playerX + 9, playerY - 10.5f, 0); break;
+            case 7: location = new Vector3(playerX + 9, playerY - 10.5f, 0); break;
         }
         IcePrisonDamage = true;
         FrostArmorDamage = false;
@@ -146,17 +145,14 @@ public class IceShard : Projectile
         if (Random.Range(0, 100) <= 5)
         {
             // Chill is added only when the enemy lacks a chill at 1 stack; a Burn enemy newly
-            // chilled gets Vaporize for 2 seconds times Duration.
+            // chilled gets Vaporize for 2 seconds times Duration. An existing Vaporize is fed
+            // below, once a hit.
             if (!enemy.CheckForDebuffStacks("Chill", 1))
             {
                 var debuffThing = new ChillDebuff(enemy, 3f * GlobalData.Instance.Duration, 1);
                 enemy.GetComponent<Enemies>().AddDebuff(debuffThing);
 
-                if (GlobalData.Instance.VaporizeRune > 0 && enemy.CheckForDebuff("Vaporize"))
-                {
-                    enemy.CheckForDebuffDamage("Vaporize", (int)(GetDamageCalculation() * .2f));
-                }
-                else if (GlobalData.Instance.VaporizeRune > 0 && enemy.CheckForDebuff("Burn"))
+                if (GlobalData.Instance.VaporizeRune > 0 && !enemy.CheckForDebuff("Vaporize") && enemy.CheckForDebuff("Burn"))
                 {
                     Debuff vaporize = new VaporizeDebuff(enemy, 2f * GlobalData.Instance.Duration, GetDamageCalculation() * .2f);
                     enemy.GetComponent<Enemies>().AddDebuff(vaporize);
@@ -218,10 +214,10 @@ public class IceShard : Projectile
     public override void moveToLocation()
     {
         // Exact position equality works because MoveTowards lands exactly on the target once
-        // within one step.
+        // within one step. The release resets elapsed for the shard's next use.
         if (this.transform.position == this.location)
         {
-            Pools.GameManager.Instance.Pool.ReleaseObject(this.gameObject);
+            ReleaseProjectile();
             return;
         }
         transform.position = Vector3.MoveTowards(transform.position, location, Time.deltaTime * ProjectileSpeed);

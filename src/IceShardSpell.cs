@@ -81,7 +81,7 @@ public class IceShardSpell : Spells
                 float NewCost = (float)Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f));
                 int OldCost = Cost;
                 Cost = (int)NewCost;
-                if (GameManager.Instance.Player.Health > NewCost)
+                if (GameManager.Instance.Player.Health > OldCost - (int)NewCost)
                 {
                     GameManager.Instance.Player.Health -= OldCost - (int)NewCost;
                    
@@ -192,7 +192,7 @@ public class IceShardSpell : Spells
             float NewCost = (float)Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f));
             int OldCost = Cost;
             Cost = (int)NewCost;
-            if (GameManager.Instance.Player.Health > NewCost)
+            if (GameManager.Instance.Player.Health > OldCost - (int)NewCost)
             {
                 GameManager.Instance.Player.Health -= OldCost - (int)NewCost;
 

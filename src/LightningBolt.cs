@@ -76,7 +76,7 @@ public class LightningBolt : Projectile
             i.TakeDamage(damage, Pools.GameManager.CommonEffectsIndex.lightningBoltDamage);
 
             tempLightning.FindMiddle(target, i);
-            tempLightning.sprite_image.color = new Color(125, 255, 255, 1);
+            tempLightning.sprite_image.color = new Color(125 / 255f, 1, 1, 1);
             tempLightning.SpawnChainLightning(tempTargetList, i, damage / 2);
         }
     }

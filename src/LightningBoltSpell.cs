@@ -114,8 +114,8 @@ public class LightningBoltSpell : Spells
         if (GlobalData.Instance.LightningBoltRune1)
         {
             // The target is picked at random from every enemy, which is why ValidTarget accepts a
-            // null target for this rune. Random.Range with an int maximum excludes that maximum,
-            // so an empty EnemiesList would make the index invalid.
+            // null target for this rune, as long as EnemiesList is not empty. Random.Range with an
+            // int maximum excludes that maximum.
             int i = UnityEngine.Random.Range(0, GameManager.Instance.EnemiesList.Count);
 
             GameManager.Instance.EnemiesList[i].GetComponent<Enemies>().TakeDamage(this.FinalDamage, GameManager.CommonEffectsIndex.lightningBoltDamage);
@@ -227,11 +227,11 @@ public class LightningBoltSpell : Spells
     }
     public override bool ValidTarget(GameObject target)
     {
-        // Rune 1 picks its own random target, so any click counts as valid. All other variants
-        // need a target object.
+        // Rune 1 picks its own random target, so any click counts as valid while an enemy is
+        // there to pick. All other variants need a target object.
         if (GlobalData.Instance.LightningBoltRune1)
         {
-            return true;
+            return GameManager.Instance.EnemiesList.Count > 0;
         }
         if (target == null)
             return false;

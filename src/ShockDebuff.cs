@@ -58,8 +58,7 @@ public class ShockDebuff : Debuff
             EnemyList = Singleton<GameManager>.Instance.EnemiesList;
             foreach (Enemies nearby_enemy in EnemyList)
             {
-                // conductivityCount is never reset, so the chain limit covers the debuff's whole
-                // life, not each tick.
+                // conductivityCount is reset on each tick, so the chain limit covers one hit.
                 if (conductivityCount >= GlobalData.Instance.ConductivityRune)
                 {
                     break;
@@ -115,6 +114,7 @@ public class ShockDebuff : Debuff
                     // Mutating DamageTotal leaves it at the chain value until the next tick
                     // recalculates it.
                     DamageTotal *= 0.3f * GlobalData.Instance.ConductivityRune;
+                    conductivityCount = 0;
                     EnemyList = Singleton<GameManager>.Instance.EnemiesList;
                     foreach (Enemies nearby_enemy in EnemyList)
                     {

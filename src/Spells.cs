@@ -59,8 +59,8 @@ public abstract class Spells
     {
         int mana = ManaCost;
         // The health-for-mana discount applies only when summon 1 is in one of the two summon
-        // slots. This method only predicts the cost. ChargeManaCost takes the health and applies
-        // BloodPower whatever the summon.
+        // slots. This method only predicts the cost. ChargeManaCost takes the health, and like
+        // here applies BloodPower whatever the summon.
         if (1 == GlobalData.Instance.Selectedsummon1 || 1 == GlobalData.Instance.Selectedsummon2)
         {
             if (GlobalData.Instance.NibblesPassive2Unlocked && GameManager.Instance.Player.Health > (int)(ManaCost*0.2f))
@@ -69,12 +69,11 @@ public abstract class Spells
                 // which takes 10 health here.
                 mana = (int)(ManaCost*0.6f);
             }
-            if(GlobalData.Instance.BloodPowerRune > 0)
-            {
-                // Example: rune level 2 divides by 1.3, so 30 becomes 23 after truncation.
-                mana = (int)(mana / (1f + (GlobalData.Instance.BloodPowerRune * 0.15f)));
-            }
-            
+        }
+        if(GlobalData.Instance.BloodPowerRune > 0)
+        {
+            // Example: rune level 2 divides by 1.3, so 30 becomes 23 after truncation.
+            mana = (int)(mana / (1f + (GlobalData.Instance.BloodPowerRune * 0.15f)));
         }
         if (GlobalData.Instance.AmplificationRune > 0)
         {
@@ -109,9 +108,9 @@ public abstract class Spells
             int prevMana = mana;
             mana = (int)modMana;
             // The mana saved by BloodPower is paid in health. Example: 30 becomes 23, so 7 health
-            // is taken. If health is not above the reduced cost, health is set to 1 instead, so
+            // is taken. If health is not above that payment, health is set to 1 instead, so
             // this payment never kills the player.
-            if(GameManager.Instance.Player.Health > modMana)
+            if(GameManager.Instance.Player.Health > prevMana - (int)modMana)
             {
                 GameManager.Instance.Player.Health -= prevMana - (int)modMana;
 
