@@ -58,9 +58,8 @@ public class Explosion : Projectile
 
                 }
             }
-            // Runs on every proc, so an existing Vaporize is fed 20% of dmg again, even right
-            // after the branch above.
-            if (GlobalData.Instance.VaporizeRune > 0)
+            // Runs when the Burn was already there; a fresh Burn fed or started Vaporize above.
+            else if (GlobalData.Instance.VaporizeRune > 0)
             {
                 if (enemy.CheckForDebuff("Vaporize"))
                 {

@@ -51,9 +51,9 @@ public class FireBreath : Projectile
                 }
             }
         }
-        // Vaporize is checked on every hit, not only when a fresh Burn was just added. Burn plus
-        // Chill starts it at 20% of dmg.
-        if (GlobalData.Instance.VaporizeRune > 0)
+        // When the Burn was already there, an existing Vaporize is fed, or Burn plus Chill starts
+        // it at 20% of dmg; a fresh Burn did that above.
+        else if (GlobalData.Instance.VaporizeRune > 0)
         {
             if (enemy.CheckForDebuff("Vaporize"))
             {

@@ -121,7 +121,7 @@ public class FireWheel : Projectile
                 }
             }
         }
-        if (GlobalData.Instance.VaporizeRune > 0)
+        else if (GlobalData.Instance.VaporizeRune > 0)
         {
             Debug.Log("Vaporize? " + enemy.CheckForDebuff("Vaporize")+ " Burn? "+ enemy.CheckForDebuff("Burn") + " Chill? " + enemy.CheckForDebuff("Chill"));
             if (enemy.CheckForDebuff("Vaporize"))

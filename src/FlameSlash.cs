@@ -122,7 +122,7 @@ public class FlameSlash : Projectile
                     }
                 }
             }
-            if (GlobalData.Instance.VaporizeRune > 0)
+            else if (GlobalData.Instance.VaporizeRune > 0)
             {
                 if (enemy.CheckForDebuff("Vaporize"))
                 {

@@ -39,9 +39,7 @@ public class PoisonNova : Projectile
                     location = new Vector3(x - 9, y + 10.5f, 0);
                     break;
                 case 7:
-                    // This case multiplies the player's coordinates by 3 as well, so the target
-                    // depends on where the player is in the world.
-                    location = 3 * new Vector3(x + 9, y - 10.5f, 0);
+                    location = new Vector3(x + 9, y - 10.5f, 0);
                     break;
                 #endregion
                 default:
@@ -85,7 +83,7 @@ public class PoisonNova : Projectile
                     location = new Vector3(x - 9, y + 10.5f, 0);
                     break;
                 case 7:
-                    location = 3 * new Vector3(x + 9, y - 10.5f, 0);
+                    location = new Vector3(x + 9, y - 10.5f, 0);
                     break;
                 #endregion
                 default:

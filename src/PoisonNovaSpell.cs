@@ -55,15 +55,14 @@ public class PoisonNovaSpell : Spells
     }
     
 	/// <summary>
-	/// The tooltip always shows Damage1 even when the first rune has raised the damage used by
-	/// casts.
+	/// The tooltip shows Damage, the one casts use, which the first rune raises.
 	/// </summary>
 	public override void ShowToolTip()
     {
         GameManager.Instance.ShowToolTip(SpellName, "Shoot 8 projectiles from around player and poisons any target hit" + 
         "\nMana Cost: " + ManaCost.ToString()  + 
         "\nCooldown: " + SpellCooldown.ToString()  + 
-        "\nDamage " + Damage1.ToString());
+        "\nDamage " + Damage.ToString());
         base.ShowToolTip();
     }
 
@@ -76,16 +75,14 @@ public class PoisonNovaSpell : Spells
         if(RuneIndex == 1)
         {
           ManaCost = 15;
-          // Index 1 shows RuneName3 and index 3 shows RuneName1, so the titles and the texts under
-          // them come from different runes.
-          GameManager.Instance.ShowToolTip(RuneName3, "Shoot 8 projectiles from around player and poisons any target hit" + 
+          GameManager.Instance.ShowToolTip(RuneName1, "Shoot 8 projectiles from around player and poisons any target hit" + 
           "\nMana Cost: " + ManaCost.ToString()  + 
           "\nCooldown: " + SpellCooldown.ToString()  + 
           "\nDamage " + Damage1.ToString());
 
         } else if (RuneIndex == 2)
         {
-          ManaCost = 12;
+          ManaCost = 20;
           GameManager.Instance.ShowToolTip(RuneName2, "Shoot 8 projectiles from around player and poisons any target hit. Also spawns a poison Mass at target location that shoots a poison nova periodically" + 
           "\nMana Cost: " + ManaCost.ToString()  + 
           "\nCooldown: " + SpellCooldown.ToString()  + 
@@ -95,7 +92,7 @@ public class PoisonNovaSpell : Spells
         else if (RuneIndex == 3)
         {
           ManaCost = 10;
-          GameManager.Instance.ShowToolTip(RuneName1, "Shoot 8 projectiles from around player and poisons any target hit. This also leaves behind poison pools that damages and poison's enemies" + 
+          GameManager.Instance.ShowToolTip(RuneName3, "Shoot 8 projectiles from around player and poisons any target hit. This also leaves behind poison pools that damages and poison's enemies" + 
           "\nMana Cost: " + ManaCost.ToString()  + 
           "\nCooldown: " + SpellCooldown.ToString()  + 
           "\nDamage " + Damage1.ToString());

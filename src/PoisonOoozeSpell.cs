@@ -75,7 +75,7 @@ public class PoisonOoozeSpell : Spells
 
         } else if (RuneIndex == 2)
         {
-          ManaCost = 12;
+          ManaCost = 15;
           GameManager.Instance.ShowToolTip(RuneName2, "Spawn 3 little oozlings to target random enemies" + 
           "\nMana Cost: " + ManaCost.ToString()  +
           "\nCooldown: " + SpellCooldown.ToString()  +
@@ -181,8 +181,8 @@ public class PoisonOoozeSpell : Spells
     }
 
     /// <summary>
-    /// Picks random entries until one is alive; an empty list makes Range return 0 and the index
-    /// fails, and a list with no live enemy never ends.
+    /// Picks random entries until one is alive; ValidTarget lets the cast through only while one
+    /// is.
     /// </summary>
     public Enemies selectRandomEnemy()
 {
@@ -203,9 +203,9 @@ public class PoisonOoozeSpell : Spells
           return false;
         }
 
-        // An empty enemy list blocks every cast, so the oozling picker never runs on an empty
-        // list.
-        if(GameManager.Instance.EnemiesList.Count <= 0){
+        // An empty enemy list blocks every cast, and the oozling rune also needs a living enemy,
+        // so the oozling picker never runs without one to pick.
+        if(GameManager.Instance.EnemiesList.Count <= 0 || (GlobalData.Instance.PoisonOozeRune2 && !GameManager.Instance.EnemiesList.Exists(enemy => enemy.Alive))){
           return false;
         }
 

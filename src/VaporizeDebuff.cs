@@ -59,7 +59,7 @@ public class VaporizeDebuff : Debuff
             foreach (var enemy in EnemyList)
             {
                 // Radius scales with ProjectileSize: at 1.5 the 2-unit range becomes 3 units.
-                if (enemy != Enemytarget && Vector2.Distance(Enemytarget.transform.position, enemy.transform.position) <= Range * GlobalData.Instance.ProjectileSize)
+                if (Enemytarget != null && enemy != Enemytarget && Vector2.Distance(Enemytarget.transform.position, enemy.transform.position) <= Range * GlobalData.Instance.ProjectileSize)
                 {
                     enemy.TakeDebuffDamage(DamageTotal, GameManager.CommonEffectsIndex.vaporizeDamage);
                     // Only the first enemy in list order that is in range is hit, not the nearest
@@ -106,7 +106,7 @@ public class VaporizeDebuff : Debuff
         }
         foreach (var enemy in EnemyList)
         {
-            if (enemy != Enemytarget && Vector2.Distance(Enemytarget.transform.position, enemy.transform.position) <= Range * GlobalData.Instance.ProjectileSize)
+            if (Enemytarget != null && enemy != Enemytarget && Vector2.Distance(Enemytarget.transform.position, enemy.transform.position) <= Range * GlobalData.Instance.ProjectileSize)
             {
                 enemy.TakeDebuffDamage(DamageTotal, GameManager.CommonEffectsIndex.vaporizeDamage);
                 break;
