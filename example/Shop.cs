@@ -45,6 +45,7 @@ static class Shop
         SceneTransition exit = Stand(Obj("Exit"), 6, 0).AddComponent<SceneTransition>();
         exit.sceneNum = scene - 2;
         exit.toolTip = shop.ToolTip;
+        exit.TitleText = "Exit";
         exit.InfoText = "Press E to go on to the next round";
         shop.MissionSceneTransition = exit;
     }

@@ -47,6 +47,7 @@ namespace UnityEngine
         public void AddEvent(string state, string methodName) => states.First(s => s.name == state).events.Add(methodName);
 
         public void SetBool(string name, bool value) => parameters[name] = value;
+        public bool GetBool(string name) => parameters.TryGetValue(name, out object value) && (bool)value;
         public void SetTrigger(string name) => triggers.Add(name);
 
         internal override void AfterClone()

@@ -60,6 +60,12 @@ public class MainMenuTests : GameTest
             Assert.True(expected.Equals(g.GetValue(Data)), g.Name);
         }
         Assert.Equal(3, SceneManager.LoadedScene);
+
+        // A save file that holds anything but a Save is refused before it is built.
+        using (var file = System.IO.File.Create(Application.persistentDataPath + "/gamesave.save"))
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(file, new System.Collections.ArrayList());
+        LoadGame load = new GameObject("Load").AddComponent<LoadGame>();
+        Assert.Throws<System.Runtime.Serialization.SerializationException>(() => load.LoadGameData());
     }
 
     [Fact]

@@ -50,6 +50,41 @@ public class PetTests : GameTest
     }
 
     [Fact]
+    public void APetThatRestedTurnsToWalkWhenThePlayerMovesOnTheSameWay()
+    {
+        foreach (var (summon1, summon2) in new[] { (5, 7), (8, 0) })
+        {
+            EnterWith(summon1, summon2, 1);
+            Do("wait 1", "move 1 0", "wait 0.5", "move 0 0", "wait 3");
+            Assert.All(Manager.SummonsList, pet => Assert.True(pet.GetComponent<Animator>().GetBool("Idle"), pet.name));
+            Do("move 1 0", "wait 0.3");
+            Assert.All(Manager.SummonsList, pet => Assert.False(pet.GetComponent<Animator>().GetBool("Idle"), pet.name));
+        }
+    }
+
+    [Fact]
+    public void HalogisFlameAuraBurnsAroundHimForItsTime()
+    {
+        EnterWith(6, 0, 1, () => Data.HalogiSkill2Unlocked = true);
+        Do("wait 0.05");
+        foreach (Pets pet in Manager.SummonsList)
+        {
+            pet.AttackCooldown = 1000;
+            pet.CanAttack = false;
+            pet.HasSkill1 = false;
+        }
+        Enemies spider = Spider(Combat.Summon1.transform.position + new Vector3(2, 0, 0));
+        Manager.EnemiesList.Add(spider);
+        Do("wait 0.02");
+        spider.stun = true;
+        spider.health.MaxVal = 1000;
+        spider.health.CurrentValue = 1000;
+        Do("wait 10");
+        Assert.True(spider.health.CurrentValue < 1000);
+        Assert.Contains("Halogi Damage: ", DamageList());
+    }
+
+    [Fact]
     public void TheThingStrikesBackAtWhatHurtsThePlayer()
     {
         EnterWith(3, 0, 1, () => Data.TheThingPassive1Unlocked = true);
@@ -107,6 +142,14 @@ public class PetTests : GameTest
         Data.WarriorMinionCount = 3;
         StartMission(1, 2);
         Assert.Equal(3, Combat.NumberOfMinions1);
+
+        // A mage's orb whose spider is gone fades after ten seconds.
+        ShadowBall orb = Manager.Pool.GetObject("ShadowBall").GetComponent<ShadowBall>();
+        Enemies spider = Spider(new Vector3(40, 40, 0));
+        orb.Initialize(spider);
+        spider.Release();
+        Do("wait 10.1");
+        Assert.False(orb.gameObject.activeSelf);
     }
 
     [Fact]

@@ -56,6 +56,10 @@ public class RoundTests : GameTest
         Assert.Equal(5, Data.numberOfCurrentPoisonPages);
         Assert.Equal(5, Data.numberOfCurrentDarkPages + Data.numberOfCurrentIcePages + Data.numberOfCurrentFirePages + Data.numberOfCurrentLightningPages);
 
+        // The round-won steps ran once: time resumed from the pause menu brings no second loot.
+        Do("key Escape", "key Escape", "wait 3.1");
+        Assert.Equal(5, Data.numberOfCurrentPoisonPages);
+
         Do("Chest1.LootButton", "wait 0.1");
         Assert.False(Combat.chest1.activeSelf);
         Do("NextRoundButton.GoToRound", "wait 0.1");
@@ -127,6 +131,13 @@ public class RoundTests : GameTest
         Do("wait 2");
         Assert.False(far.gameObject.activeSelf);
         Assert.Equal(money + 20, Data.Money);
+
+        // The coin that was drawn in stays where it is dropped the next time.
+        Manager.Pool.GetObject("Monies");
+        Assert.Same(far, Manager.Pool.GetObject("Monies").GetComponent<Pickups>());
+        far.Drop(Player.transform.position + new Vector3(8, 0, 0));
+        Do("wait 2");
+        Assert.True(far.gameObject.activeSelf);
     }
 
     [Fact]
@@ -220,6 +231,16 @@ public class RoundTests : GameTest
             spider.TakeDamage(1000, GameManager.CommonEffectsIndex.basicDamage);
             Assert.Equal(spider.Score * percent / 100, Data.CurrentScore - score);
         }
+
+        // A spider that dies in a frost chain and comes back from the pool leaves the others listed.
+        Enemies chained = Spider(new Vector3(30, 0, 0)), other = Spider(new Vector3(-30, 0, 0));
+        Manager.EnemiesList.Add(chained);
+        Manager.EnemiesList.Add(other);
+        chained.frostChain = true;
+        chained.TakeDamage(1000, GameManager.CommonEffectsIndex.basicDamage);
+        Do("wait 1");
+        chained.Spawn(1);
+        Assert.Contains(other, Manager.EnemiesList);
 
         LootSetup chest = Combat.chest1.GetComponent<LootSetup>();
         chest.Rarity = 1;

@@ -77,7 +77,9 @@ public class ShopTests : GameTest
         Data.currentWave = 5;
         Do("key E");
         Assert.Equal(5, SceneManager.LoadedScene);
-        Do("move 1 0", "wait 1.1", "move 0 0", "key E", "wait 0.3");
+        Do("move 1 0", "wait 1.1", "move 0 0");
+        Assert.Equal("Exit", Text(Manager.ToolTip.transform.GetChild(0).gameObject));
+        Do("key E", "wait 0.3");
         Assert.Equal(3, SceneManager.LoadedScene);
         Assert.Equal(5, Data.currentWave);
     }

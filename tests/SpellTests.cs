@@ -92,6 +92,41 @@ public class SpellTests : GameTest
         Equip(1, 3, 5);
         Assert.Contains("Ghost", Cast());
         CastsWithEachRune(2, "Shadowbolt Damage", "Chain", "ShadowResidue", "Shadowbolt Damage");
+
+        // A chain that runs out while its spider strays far lets the spider go.
+        EnterDungeon();
+        Enemies stray = Spider(new Vector3(40, 0, 0));
+        Do("wait 0.02");
+        stray.stun = true;
+        Chain chain = Manager.Pool.GetObject("Chain").GetComponent<Chain>();
+        chain.Enemy = stray;
+        chain.hitArea = new Vector3(30, 0, 0);
+        chain.elapsed = 4.99f;
+        Do("wait 0.05");
+        Assert.False(chain.gameObject.activeSelf);
+        Assert.False(stray.AlternateMove || stray.chainSpeed);
+
+        // The drain aura keeps hurting a spider whose hit-box comes in as its body leaves.
+        foreach (Summons summon in Manager.SummonsList)
+        {
+            summon.AttackCooldown = 1000;
+            summon.CanAttack = false;
+        }
+        Enemies spider = Spider(new Vector3(40, 40, 0));
+        spider.transform.GetChild(0).localPosition = new Vector3(4, 0, 0);
+        Do("wait 1.1");
+        spider.stun = true;
+        Vector3 centre = Player.transform.position + new Vector3(0, -2.3f, 0);
+        spider.transform.position = centre;
+        DrainLifeAura aura = Manager.Pool.GetObject("DrainLifeAura").GetComponent<DrainLifeAura>();
+        aura.damage = 1;
+        aura.Initialize(Player);
+        Do("wait 0.1");
+        spider.transform.position = centre - new Vector3(4, 0, 0);
+        Do("wait 0.05");
+        float health = spider.health.CurrentValue;
+        Do("wait 1.5");
+        Assert.True(spider.health.CurrentValue < health);
     }
 
     [Fact]
@@ -100,6 +135,20 @@ public class SpellTests : GameTest
         CastsWithEachRune(3, "Poison Nova Damage", "MuckWall", "PoisonMass", "PoisonPool");
         CastsWithEachRune(4, "Poison Debuff Damage", "Confusion", "PoisonTornado", "Poison Debuff Damage");
         CastsWithEachRune(5, "Poison Ooze Damage", "Immobilized", "SmallOoze", "OozeSpitter");
+
+        // A ball that reached its end flies its whole time when it is thrown again.
+        EnterDungeon();
+        Vector3 spot = Player.transform.position + new Vector3(0, 20, 0);
+        PoisonBall ball = Manager.Pool.GetObject("PoisonBall").GetComponent<PoisonBall>();
+        ball.transform.position = spot;
+        ball.Initialize(spot, 0);
+        Do("wait 1.5");
+        Assert.False(ball.gameObject.activeSelf);
+        Assert.Same(ball, Manager.Pool.GetObject("PoisonBall").GetComponent<PoisonBall>());
+        ball.transform.position = spot - new Vector3(0, 15, 0);
+        ball.Initialize(spot, 0);
+        Do("wait 2.5");
+        Assert.True(ball.gameObject.activeSelf);
     }
 
     [Fact]
@@ -109,6 +158,19 @@ public class SpellTests : GameTest
         CastsWithEachRune(6, "Ray of Frost Damage", "IceShard", "Ray of Frost Damage", "Ray of Frost Damage");
         CastsWithEachRune(7, "Frozen", "Frozen", "Frozen", "Ice Prison Damage");
         CastsWithEachRune(8, "FrostArmor", "Invulnerable", "FrostAura", "Frost Armor Damage");
+
+        // A shard that reached its end flies its whole time when it is thrown again.
+        EnterDungeon();
+        Vector3 at = Player.transform.position;
+        IceShard shard = Manager.Pool.GetObject("IceShard").GetComponent<IceShard>();
+        shard.Initialize(at + new Vector3(4, 0, 0), Player);
+        Do("wait 1.5");
+        Assert.False(shard.gameObject.activeSelf);
+        Assert.Same(shard, Manager.Pool.GetObject("IceShard").GetComponent<IceShard>());
+        shard.transform.position = at;
+        shard.Initialize(at + new Vector3(20, 0, 0), Player);
+        Do("wait 5.5");
+        Assert.True(shard.gameObject.activeSelf);
     }
 
     [Fact]
@@ -117,6 +179,19 @@ public class SpellTests : GameTest
         CastsWithEachRune(9, "Flame Slash Damage", "Fear", "Flame Slash Damage", "Flame Slash Damage");
         CastsWithEachRune(10, "Explosion Damage", "Explosion Damage", "Explosion Damage", "HeatCore");
         CastsWithEachRune(11, "Fire Wheel Damage", "Fire Wheel Damage", "FireWheelSeeker", "Slow");
+
+        // A fresh burn on a vaporizing spider feeds its Vaporize once.
+        EnterDungeon();
+        Data.VaporizeRune = 1;
+        Enemies spider = Spider(new Vector3(40, 0, 0));
+        Do("wait 0.02");
+        spider.AddDebuff(new VaporizeDebuff(spider, 5, 0));
+        Do("wait 0.02");
+        FireWheel wheel = Manager.Pool.GetObject("FireWheel").GetComponent<FireWheel>();
+        wheel.Initialize(Player, 0);
+        wheel.damage = 10;
+        wheel.SendMessage("OnTriggerEnter2D", spider.GetComponent<Collider2D>());
+        Assert.Equal(2, spider.debuffs.Single(d => d.debuffName == "Vaporize").GetTickDamage());
     }
 
     [Fact]
@@ -128,6 +203,41 @@ public class SpellTests : GameTest
         Cast();
         Assert.Equal(new Vector2(2.5f, 0), (Vector2)Player.transform.position);
         CastsWithEachRune(14, "Lightning Rod Damage", "LightningRod", "Lightning Rod Damage", "LightningRod");
+
+        // Lightning Bolt's first rune casts nothing once no spider is left to strike.
+        Equip(12, 1);
+        foreach (Enemies spider in spiders) spider.Release();
+        Do("mouse 2.5 0", "key Mouse1", "wait 0.1");
+        Assert.True(Player.SpellHandlerSlot1.CanCastSpell);
+    }
+
+    [Fact]
+    public void TheEighthShotOfARingFliesBesideItsCentreLikeTheOthers()
+    {
+        EnterDungeon();
+        Player.transform.position = new Vector3(20, 20, 0);
+        Vector3 spot = new Vector3(-30, 10, 0);
+        T Shot<T>() where T : Projectile => Manager.Pool.GetObject(typeof(T).Name).GetComponent<T>();
+        var shots = new List<(Projectile shot, Vector3 centre)>();
+        PoisonNova nova = Shot<PoisonNova>();
+        nova.Initialize(Player, 7);
+        shots.Add((nova, Player.transform.position));
+        nova = Shot<PoisonNova>();
+        nova.Initialize(spot, 7);
+        shots.Add((nova, spot));
+        PoisonBall ball = Shot<PoisonBall>();
+        ball.Initialize(spot, 7);
+        shots.Add((ball, spot));
+        IceShard shard = Shot<IceShard>();
+        shard.Initialize(Player, 7);
+        shots.Add((shard, Player.transform.position));
+        shard = Shot<IceShard>();
+        shard.Initialize(spot, 7);
+        shots.Add((shard, spot));
+        shard = Shot<IceShard>();
+        shard.InitializePrison(Player, 7);
+        shots.Add((shard, Player.transform.position));
+        Assert.All(shots, s => Assert.True(Vector2.Distance(s.shot.location, s.centre) < 15, s.shot.name));
     }
 
     static void EnterDungeon()
@@ -159,6 +269,16 @@ public class SpellTests : GameTest
         Assert.Equal(7, mist.GetManaCost());
         Assert.Equal(7, mist.ChargeManaCost());
         Assert.Equal(48, Player.Health);
+
+        // Blood Power lowers the cost whatever the summon, in the shown cost as in the charge.
+        Data.Selectedsummon1 = -1;
+        Data.BloodPowerRune = 2;
+        foreach (Spells spell in new Spells[] { mist, new FrostArmorSpell() })
+        {
+            int shown = spell.GetManaCost();
+            Assert.True(shown < spell.ManaCost);
+            Assert.Equal(shown, spell.ChargeManaCost());
+        }
     }
 
     [Fact]
@@ -170,6 +290,17 @@ public class SpellTests : GameTest
         Assert.Equal((7 + Player.Damage) / 2, Player.GetDamageCalculation(2, 2));
         Player.critChance = 100;
         Assert.Equal((7 + Player.Damage) / 2 * 2, Player.GetDamageCalculation(2, 2));
+
+        // A Vulnerable rune adds to the crits of frost damage and keeps those of the others.
+        Enemies spider = Spider(new Vector3(40, 0, 0));
+        Do("wait 0.02");
+        spider.stun = true;
+        spider.health.MaxVal = 1000;
+        spider.health.CurrentValue = 1000;
+        Player.critChance = 100;
+        Data.VulnerableRune = 1;
+        spider.TakeDamage(10, GameManager.CommonEffectsIndex.shadowBoltDamage);
+        Assert.Equal(980, spider.health.CurrentValue);
 
         // Seeker wheels that hit are replaced by the player's fire wheel timer, which must not
         // raise the player's own damage.
@@ -208,6 +339,39 @@ public class SpellTests : GameTest
         spider.AddDebuff(new DrainLifeDebuff(spider, 5, 1, 1, 0));
         Do("wait 0.05");
         Assert.True(spider.CheckForDebuff("DrainLife"));
+
+        // The debuff damage bonus counts once a tick, on the spider and on the one it spreads to.
+        Enemies next = Spider(new Vector3(41, 0, 0));
+        Do("wait 0.02");
+        next.stun = true;
+        next.health.MaxVal = 1000;
+        next.health.CurrentValue = 1000;
+        Manager.EnemiesList.Add(spider);
+        Manager.EnemiesList.Add(next);
+        spider.ClearAllDebuffs();
+        spider.health.CurrentValue = 1000;
+        Data.DebuffDamage = 0.5f;
+        Data.DrainLifeRune2 = true;
+        spider.AddDebuff(new DrainLifeDebuff(spider, 5, 1, 10, 1));
+        Do("wait 2.05");
+        Assert.Equal(970, spider.health.CurrentValue);
+        Assert.Equal(985, next.health.CurrentValue);
+
+        // Two debuffs of one kind added in the same frame make one.
+        spider.AddDebuff(new ChillDebuff(spider, 3, 1));
+        spider.AddDebuff(new ChillDebuff(spider, 3, 1));
+        Do("wait 0.05");
+        Assert.Single(spider.debuffs, d => d.debuffName == "Chill");
+
+        // Conductivity chains every tick of the Reaction rune's shock, not only the first.
+        spider.ClearAllDebuffs();
+        next.ClearAllDebuffs();
+        next.health.CurrentValue = 1000;
+        Data.DebuffDamage = 0;
+        Data.ReactionRune = Data.ConductivityRune = 1;
+        spider.AddDebuff(new ShockDebuff(spider, 5));
+        Do("wait 2.05");
+        Assert.Equal(998, next.health.CurrentValue);
     }
 
     [Fact]
