@@ -217,26 +217,19 @@ public class SpellTests : GameTest
         EnterDungeon();
         Player.transform.position = new Vector3(20, 20, 0);
         Vector3 spot = new Vector3(-30, 10, 0);
-        T Shot<T>() where T : Projectile => Manager.Pool.GetObject(typeof(T).Name).GetComponent<T>();
         var shots = new List<(Projectile shot, Vector3 centre)>();
-        PoisonNova nova = Shot<PoisonNova>();
-        nova.Initialize(Player, 7);
-        shots.Add((nova, Player.transform.position));
-        nova = Shot<PoisonNova>();
-        nova.Initialize(spot, 7);
-        shots.Add((nova, spot));
-        PoisonBall ball = Shot<PoisonBall>();
-        ball.Initialize(spot, 7);
-        shots.Add((ball, spot));
-        IceShard shard = Shot<IceShard>();
-        shard.Initialize(Player, 7);
-        shots.Add((shard, Player.transform.position));
-        shard = Shot<IceShard>();
-        shard.Initialize(spot, 7);
-        shots.Add((shard, spot));
-        shard = Shot<IceShard>();
-        shard.InitializePrison(Player, 7);
-        shots.Add((shard, Player.transform.position));
+        void Ring<T>(System.Action<T> initialize, Vector3 centre) where T : Projectile
+        {
+            T shot = Manager.Pool.GetObject(typeof(T).Name).GetComponent<T>();
+            initialize(shot);
+            shots.Add((shot, centre));
+        }
+        Ring<PoisonNova>(nova => nova.Initialize(Player, 7), Player.transform.position);
+        Ring<PoisonNova>(nova => nova.Initialize(spot, 7), spot);
+        Ring<PoisonBall>(ball => ball.Initialize(spot, 7), spot);
+        Ring<IceShard>(shard => shard.Initialize(Player, 7), Player.transform.position);
+        Ring<IceShard>(shard => shard.Initialize(spot, 7), spot);
+        Ring<IceShard>(shard => shard.InitializePrison(Player, 7), Player.transform.position);
         Assert.All(shots, s => Assert.True(Vector2.Distance(s.shot.location, s.centre) < 15, s.shot.name));
     }
 
