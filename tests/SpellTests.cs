@@ -75,6 +75,26 @@ public class SpellTests : GameTest
         }
     }
 
+    /// <summary>
+    /// Throws one pooled shot from the first start until it reaches its end and is freed, then
+    /// takes it again and throws it from the second start: it must still fly after the given
+    /// seconds, so its lifetime began anew.
+    /// </summary>
+    static void ReusedShotFliesItsWholeTime<T>(Vector3 firstStart, System.Action<T> firstThrow,
+        Vector3 secondStart, System.Action<T> secondThrow, float seconds) where T : Projectile
+    {
+        T shot = Manager.Pool.GetObject(typeof(T).Name).GetComponent<T>();
+        shot.transform.position = firstStart;
+        firstThrow(shot);
+        Do("wait 1.5");
+        Assert.False(shot.gameObject.activeSelf);
+        Assert.Same(shot, Manager.Pool.GetObject(typeof(T).Name).GetComponent<T>());
+        shot.transform.position = secondStart;
+        secondThrow(shot);
+        Do("wait " + seconds);
+        Assert.True(shot.gameObject.activeSelf);
+    }
+
     [Fact]
     public void DarkSpellsCommandDrainAndStrike()
     {
@@ -139,16 +159,8 @@ public class SpellTests : GameTest
         // A ball that reached its end flies its whole time when it is thrown again.
         EnterDungeon();
         Vector3 spot = Player.transform.position + new Vector3(0, 20, 0);
-        PoisonBall ball = Manager.Pool.GetObject("PoisonBall").GetComponent<PoisonBall>();
-        ball.transform.position = spot;
-        ball.Initialize(spot, 0);
-        Do("wait 1.5");
-        Assert.False(ball.gameObject.activeSelf);
-        Assert.Same(ball, Manager.Pool.GetObject("PoisonBall").GetComponent<PoisonBall>());
-        ball.transform.position = spot - new Vector3(0, 15, 0);
-        ball.Initialize(spot, 0);
-        Do("wait 2.5");
-        Assert.True(ball.gameObject.activeSelf);
+        ReusedShotFliesItsWholeTime<PoisonBall>(spot, ball => ball.Initialize(spot, 0),
+            spot - new Vector3(0, 15, 0), ball => ball.Initialize(spot, 0), 2.5f);
     }
 
     [Fact]
@@ -162,15 +174,8 @@ public class SpellTests : GameTest
         // A shard that reached its end flies its whole time when it is thrown again.
         EnterDungeon();
         Vector3 at = Player.transform.position;
-        IceShard shard = Manager.Pool.GetObject("IceShard").GetComponent<IceShard>();
-        shard.Initialize(at + new Vector3(4, 0, 0), Player);
-        Do("wait 1.5");
-        Assert.False(shard.gameObject.activeSelf);
-        Assert.Same(shard, Manager.Pool.GetObject("IceShard").GetComponent<IceShard>());
-        shard.transform.position = at;
-        shard.Initialize(at + new Vector3(20, 0, 0), Player);
-        Do("wait 5.5");
-        Assert.True(shard.gameObject.activeSelf);
+        ReusedShotFliesItsWholeTime<IceShard>(at, shard => shard.Initialize(at + new Vector3(4, 0, 0), Player),
+            at, shard => shard.Initialize(at + new Vector3(20, 0, 0), Player), 5.5f);
     }
 
     [Fact]
