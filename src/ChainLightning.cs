@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using static Pools;
 
 public class ChainLightning : Projectile
 {
@@ -42,7 +41,7 @@ public class ChainLightning : Projectile
         foreach (Enemies i in target_temp)
         {
             ChainLightning tempLightning = GameManager.Instance.Pool.GetObject("ChainLightningParent").GetComponent<ChainLightning>();
-            i.TakeDamage(damage, Pools.GameManager.CommonEffectsIndex.lightningBoltDamage);
+            i.TakeDamage(damage, GameManager.CommonEffectsIndex.lightningBoltDamage);
             // Shock lasts 4 times (1 + Duration), so Duration 1 gives 8 seconds.
             Debuff shock = new ShockDebuff(i, 4f * (1f + GlobalData.Instance.Duration));
             i.GetComponent<Enemies>().AddDebuff(shock);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-using static Pools;
 
 public class FrozenCore : Projectile
 {
@@ -42,7 +41,7 @@ public class FrozenCore : Projectile
         }
        
 
-        enemy.TakeDamage(GetDamageCalculation(), Pools.GameManager.CommonEffectsIndex.frostArmorDamage);
+        enemy.TakeDamage(GetDamageCalculation(), GameManager.CommonEffectsIndex.frostArmorDamage);
 
         // Vaporize bonus only ticks an existing Vaporize debuff for 20% of this hit; it never
         // applies one.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using static Pools;
 
 public class GiantOoze : Projectile
 {
@@ -54,7 +53,7 @@ public class GiantOoze : Projectile
         {
             return;
         }
-        enemy.TakeDamage(GetDamageCalculation(), Pools.GameManager.CommonEffectsIndex.PoisonOozeDamage);
+        enemy.TakeDamage(GetDamageCalculation(), GameManager.CommonEffectsIndex.PoisonOozeDamage);
         // Poison ticks half damage for 8 s times (1 + Duration); immobilize, FrostFever and
         // BoilingBlood also apply only if absent.
         if (!enemy.CheckForDebuffDamage("Poison", damage))

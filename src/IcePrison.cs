@@ -26,11 +26,11 @@ public class IcePrison : Projectile
         // monster; any other object must carry Enemies itself.
         if (target.name.Contains("HitBox"))
         {
-            target.GetComponent<HitBoxDetection>().monster.TakeDamage(GetDamageCalculation(), Pools.GameManager.CommonEffectsIndex.icePrisonDamage);
+            target.GetComponent<HitBoxDetection>().monster.TakeDamage(GetDamageCalculation(), GameManager.CommonEffectsIndex.icePrisonDamage);
         }
         else
         {
-            target.GetComponent<Enemies>().TakeDamage(GetDamageCalculation(), Pools.GameManager.CommonEffectsIndex.icePrisonDamage);
+            target.GetComponent<Enemies>().TakeDamage(GetDamageCalculation(), GameManager.CommonEffectsIndex.icePrisonDamage);
         }
         
     }
@@ -40,7 +40,7 @@ public class IcePrison : Projectile
         Enemies enemy = GetEnemy(collision);
         if (enemy != null)
         {
-            enemy.TakeDamage(GetDamageCalculation(), Pools.GameManager.CommonEffectsIndex.icePrisonDamage);
+            enemy.TakeDamage(GetDamageCalculation(), GameManager.CommonEffectsIndex.icePrisonDamage);
             if (GlobalData.Instance.VaporizeRune > 0)
             {
                 if (enemy.CheckForDebuff("Vaporize"))

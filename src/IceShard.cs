@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using static Pools;
 
 public class IceShard : Projectile
 {
@@ -125,19 +124,19 @@ public class IceShard : Projectile
         // Flags are checked in this order, so if several were set Frost Armor would win.
         if (FrostArmorDamage)
         {
-            enemy.TakeDamage(GetDamageCalculation(), Pools.GameManager.CommonEffectsIndex.frostArmorDamage);
+            enemy.TakeDamage(GetDamageCalculation(), GameManager.CommonEffectsIndex.frostArmorDamage);
         }
         else if (IcePrisonDamage)
         {
-            enemy.TakeDamage(GetDamageCalculation(), Pools.GameManager.CommonEffectsIndex.icePrisonDamage);
+            enemy.TakeDamage(GetDamageCalculation(), GameManager.CommonEffectsIndex.icePrisonDamage);
         }
         else if (FrostyDamage)
         {
-            enemy.TakeDamage(GetDamageCalculation(),Pools.GameManager.CommonEffectsIndex.FrostyDamage);
+            enemy.TakeDamage(GetDamageCalculation(),GameManager.CommonEffectsIndex.FrostyDamage);
         }
         else
         {
-            enemy.TakeDamage(GetDamageCalculation(), Pools.GameManager.CommonEffectsIndex.rayOfFrostDamage);
+            enemy.TakeDamage(GetDamageCalculation(), GameManager.CommonEffectsIndex.rayOfFrostDamage);
         }
 
 
@@ -180,7 +179,7 @@ public class IceShard : Projectile
             if (orignalEnemy == null)
             {
                 orignalEnemy = enemy;
-                EnemiesList = Pools.GameManager.Instance.EnemiesList;
+                EnemiesList = GameManager.Instance.EnemiesList;
                 // Keeps the last list enemy within 4 units, not the nearest; newTarget stays set
                 // from then on.
                 for (int i = 0; i < EnemiesList.Count; i++)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using static Pools;
 
 public class LightningBolt : Projectile
 {
@@ -26,7 +25,7 @@ public class LightningBolt : Projectile
             {
                 return;
             }
-            collision.GetComponent<HitBoxDetection>().monster.TakeDamage(GetDamageCalculation(), Pools.GameManager.CommonEffectsIndex.lightningBoltDamage);
+            collision.GetComponent<HitBoxDetection>().monster.TakeDamage(GetDamageCalculation(), GameManager.CommonEffectsIndex.lightningBoltDamage);
 
             return;
         }
@@ -73,7 +72,7 @@ public class LightningBolt : Projectile
         foreach (Enemies i in target_temp)
         {
             ChainLightning tempLightning = GameManager.Instance.Pool.GetObject("ChainLightningParent").GetComponent<ChainLightning>();
-            i.TakeDamage(damage, Pools.GameManager.CommonEffectsIndex.lightningBoltDamage);
+            i.TakeDamage(damage, GameManager.CommonEffectsIndex.lightningBoltDamage);
 
             tempLightning.FindMiddle(target, i);
             tempLightning.sprite_image.color = new Color(125 / 255f, 1, 1, 1);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using static Pools;
 
 public class LightningRodBolt : Projectile
 {
@@ -26,7 +25,7 @@ public class LightningRodBolt : Projectile
         }
         // Each bolt damages and shocks once, then returns to the pool.
         Debug.Log("Lightning rod bolt hit " + enemy.name);
-        enemy.TakeDamage(GetDamageCalculation(), Pools.GameManager.CommonEffectsIndex.lightningRodDamage);
+        enemy.TakeDamage(GetDamageCalculation(), GameManager.CommonEffectsIndex.lightningRodDamage);
         Debuff shock = new ShockDebuff(enemy, 4f * (1f + GlobalData.Instance.Duration));
         enemy.GetComponent<Enemies>().AddDebuff(shock);
         ReleaseProjectile();

@@ -1,5 +1,4 @@
 using UnityEngine;
-using static Pools;
 
 public class Oozlings : Projectile
 {
@@ -55,7 +54,7 @@ public class Oozlings : Projectile
         {
             return;
         }
-        enemy.TakeDamage(damage, Pools.GameManager.CommonEffectsIndex.PoisonOozeDamage);
+        enemy.TakeDamage(damage, GameManager.CommonEffectsIndex.PoisonOozeDamage);
         if (!enemy.CheckForDebuffDamage("Poison", damage)) { 
         // Poison duration uses Duration directly, not 1 + Duration as in GiantOoze.
         Debuff poison = new PoisonDebuff(enemy, 8f * GlobalData.Instance.Duration, 1f * GlobalData.Instance.AttackSpeed, damage);

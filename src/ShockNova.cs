@@ -1,5 +1,4 @@
 using UnityEngine;
-using static Pools;
 
 public class ShockNova : Projectile
 {
