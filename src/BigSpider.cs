@@ -15,9 +15,9 @@ public class BigSpider : Enemies
         SpecialAttackTimer = 0;
     }
     
-    public override void Spawn(int spawnHealth)
+    public override void Spawn(int wave)
     {
-        base.Spawn(spawnHealth);
+        base.Spawn(wave);
         SpecialAttackTimer = 0;
         charging = false;
     }

@@ -7,13 +7,13 @@ public class Cacoon : Enemies
     /// <summary>
     /// Does not call base.Spawn; sets up its own state and grows from quarter scale.
     /// </summary>
-    public override void Spawn(int spawnHealth)
+    public override void Spawn(int wave)
     {
         Spawned = true;
         Player = GameManager.Instance.Player;
         DamageTakenText.SetActive(false);
         //Update health depending on enemy's max health and wave number
-        health.MaxVal = health.BaseValue * spawnHealth;
+        health.MaxVal = health.BaseValue * wave;
         health.CurrentValue = health.MaxVal;
         health.Initialize();
         SummonTimer = 0;

@@ -271,10 +271,10 @@ public class CombatManager : GameManager
     {
         for (int i = EnemiesList.Count - 1; i >= 0; i--)
         {
-            Enemies a = EnemiesList[i];
-            Instance.RemoveMonster(a);
-            Instance.Pool.ReleaseObject(a.gameObject);
-            Instance.EnemiesList.Remove(a);
+            Enemies enemy = EnemiesList[i];
+            Instance.RemoveMonster(enemy);
+            Instance.Pool.ReleaseObject(enemy.gameObject);
+            Instance.EnemiesList.Remove(enemy);
         }
     }
     /// <summary>
@@ -538,9 +538,9 @@ public class CombatManager : GameManager
         if (wave % 4 == 0)
         {
             NextRoundButton.GetComponentInChildren<TextMeshProUGUI>().text = "Go to Shop";
-            if (GlobalData.Instance.currentScene == 3)
+            if (GlobalData.Instance.currentScene == (int)SceneCodes.Forest)
             {
-                NextRoundButton.GetComponent<SceneTransition>().sceneNum = 5;
+                NextRoundButton.GetComponent<SceneTransition>().sceneNum = (int)SceneCodes.ForestShop;
             }
         }
 
@@ -580,7 +580,7 @@ public class CombatManager : GameManager
 
         // Pages are granted only in scene 3. Poison is always the primary reward, plus one random
         // secondary element of the same amount.
-        if (GlobalData.Instance.currentScene == 3)
+        if (GlobalData.Instance.currentScene == (int)SceneCodes.Forest)
         {
             PrimaryPageWonText.GetComponentInChildren<TextMeshProUGUI>().text = "+" + pageRewardAmount.ToString() + " Poison Pages";
             GlobalData.Instance.numberOfCurrentPoisonPages += pageRewardAmount;
@@ -628,12 +628,12 @@ public class CombatManager : GameManager
         generatedLoot = true;
         // Each chest rolls 0 to 99 on its own. The special chest always gets 100, one above any
         // random roll.
-        int test2 = UnityEngine.Random.Range(0, 100);
-        int test3 = UnityEngine.Random.Range(0, 100);
-        int test4 = UnityEngine.Random.Range(0, 100);
-        chest1.GetComponent<LootSetup>().GetRarity(test2);
-        chest2.GetComponent<LootSetup>().GetRarity(test3);
-        chest3.GetComponent<LootSetup>().GetRarity(test4);
+        int chestRoll1 = UnityEngine.Random.Range(0, 100);
+        int chestRoll2 = UnityEngine.Random.Range(0, 100);
+        int chestRoll3 = UnityEngine.Random.Range(0, 100);
+        chest1.GetComponent<LootSetup>().GetRarity(chestRoll1);
+        chest2.GetComponent<LootSetup>().GetRarity(chestRoll2);
+        chest3.GetComponent<LootSetup>().GetRarity(chestRoll3);
         SpecialChest.GetComponent<LootSetup>().GetRarity(100);
         chest1.GetComponent<LootSetup>().ShowLoot();
         chest2.GetComponent<LootSetup>().ShowLoot();

@@ -79,7 +79,7 @@ public class DebuffDisplay: MonoBehaviour
         this.lastIndex = 0;
     }
 
-    public void ShowAdventure(int index)
+    public void ShowDebuff(int index)
     {
         textItems[index].SetActive(true);
     }

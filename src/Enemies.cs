@@ -615,28 +615,28 @@ public abstract class Enemies : MonoBehaviour
             //chill of the grave
             if(GlobalData.Instance.ChillOfTheGraveRune > 0)
             {
-                int temp = UnityEngine.Random.Range(0, 100);
+                int roll = UnityEngine.Random.Range(0, 100);
                 // The chance is inclusive of the bound, so rune 1 succeeds on rolls 0 to 5.
-                if (CheckForDebuff("Chill") && temp <= (GlobalData.Instance.ChillOfTheGraveRune * 5))
+                if (CheckForDebuff("Chill") && roll <= (GlobalData.Instance.ChillOfTheGraveRune * 5))
                 {
                     // The roll covers 0 to 5, splitting warriors 3 of 6, archers 2 of 6 and mages
                     // 1 of 6.
-                    temp = UnityEngine.Random.Range(0, 6);
-                    if (temp <= 2)//spawn knight
+                    roll = UnityEngine.Random.Range(0, 6);
+                    if (roll <= 2)//spawn knight
                     {
                         Pets minion = GameManager.Instance.Pool.GetObject("Warrior").GetComponent<Pets>();
                         minion.Spawn();
                         GameManager.Instance.SummonsList.AddLast(minion);
                         GameManager.Instance.GetComponent<CombatManager>().NumberOfMinions1++;
                     }
-                    if (temp == 3 || temp == 4)//spawn archer
+                    if (roll == 3 || roll == 4)//spawn archer
                     {
                         Pets minion = GameManager.Instance.Pool.GetObject("Archer").GetComponent<Pets>();
                         minion.Spawn();
                         GameManager.Instance.SummonsList.AddLast(minion);
                         GameManager.Instance.GetComponent<CombatManager>().NumberOfMinions2++;
                     }
-                    if (temp == 5)//spawn mage
+                    if (roll == 5)//spawn mage
                     {
                         Pets minion = GameManager.Instance.Pool.GetObject("Mage").GetComponent<Pets>();
                         minion.Spawn();
@@ -649,8 +649,8 @@ public abstract class Enemies : MonoBehaviour
          
             if(GlobalData.Instance.WillowWispRune > 0 && CheckForDebuff("Burn"))
             {
-                int temp3 = UnityEngine.Random.Range(0, 100);
-                if (temp3 <= GlobalData.Instance.WillowWispRune * 10) { 
+                int wispRoll = UnityEngine.Random.Range(0, 100);
+                if (wispRoll <= GlobalData.Instance.WillowWispRune * 10) { 
                     Pets wisp = GameManager.Instance.Pool.GetObject("WillowWisp").GetComponent<Pets>();
                     wisp.Spawn();
                     GameManager.Instance.SummonsList.AddLast(wisp);
@@ -678,12 +678,11 @@ public abstract class Enemies : MonoBehaviour
                     }
                 }
             }
-            // Difficulty 1 pays 80% of Score and 2 pays the full amount; any other value pays
-            // 120%.
-            if(GlobalData.Instance.DifficultyLevel == 1)
+            // Easy pays 80% of Score and normal pays the full amount; any other value pays 120%.
+            if(GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.easy)
             {
                 GlobalData.Instance.CurrentScore += (int)(Score * 0.8);
-            } else if(GlobalData.Instance.DifficultyLevel == 2)
+            } else if(GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.normal)
             {
                 GlobalData.Instance.CurrentScore += Score;
             } else
@@ -710,49 +709,49 @@ public abstract class Enemies : MonoBehaviour
             shard = GameManager.Instance.Pool.GetObject("IceShard").GetComponent<IceShard>();
             // Each of the eight shards is placed at its own offset around the body and gets its
             // own index from 0 to 7.
-            shard.damage = GameManager.Instance.Player.GetDamageCalculation(3, 2) + 1;
+            shard.damage = GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Ice, 2) + 1;
             shard.transform.position = transform.position + new Vector3(0, 1, 0);
             shard.GetComponent<IceShard>().IcePrisonDamage = true;
             shard.InitializePrison(GameManager.Instance.Player, 0);
             
             shard = GameManager.Instance.Pool.GetObject("IceShard").GetComponent<IceShard>();
-            shard.damage = GameManager.Instance.Player.GetDamageCalculation(3, 2) + 1;
+            shard.damage = GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Ice, 2) + 1;
             shard.transform.position = transform.position + new Vector3(1, 0, 0);
             shard.GetComponent<IceShard>().IcePrisonDamage = true;
             shard.InitializePrison(GameManager.Instance.Player, 1);
             
             shard = GameManager.Instance.Pool.GetObject("IceShard").GetComponent<IceShard>();
-            shard.damage = GameManager.Instance.Player.GetDamageCalculation(3, 2) + 1;
+            shard.damage = GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Ice, 2) + 1;
             shard.transform.position = transform.position + new Vector3(0.5f, 0.5f, 0);
             shard.GetComponent<IceShard>().IcePrisonDamage = true;
             shard.InitializePrison(GameManager.Instance.Player, 2);
             
             shard = GameManager.Instance.Pool.GetObject("IceShard").GetComponent<IceShard>();
-            shard.damage = GameManager.Instance.Player.GetDamageCalculation(3, 2) + 1;
+            shard.damage = GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Ice, 2) + 1;
             shard.transform.position = transform.position + new Vector3(0, -1, 0);
             shard.GetComponent<IceShard>().IcePrisonDamage = true;
             shard.InitializePrison(GameManager.Instance.Player, 3);
             
             shard = GameManager.Instance.Pool.GetObject("IceShard").GetComponent<IceShard>();
-            shard.damage = GameManager.Instance.Player.GetDamageCalculation(3, 2) + 1;
+            shard.damage = GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Ice, 2) + 1;
             shard.transform.position = transform.position + new Vector3(-1, 0, 0);
             shard.GetComponent<IceShard>().IcePrisonDamage = true;
             shard.InitializePrison(GameManager.Instance.Player, 4);
             
             shard = GameManager.Instance.Pool.GetObject("IceShard").GetComponent<IceShard>();
-            shard.damage = GameManager.Instance.Player.GetDamageCalculation(3, 2) + 1;
+            shard.damage = GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Ice, 2) + 1;
             shard.transform.position = transform.position + new Vector3(-0.5f, -0.5f, 0);
             shard.GetComponent<IceShard>().IcePrisonDamage = true;
             shard.InitializePrison(GameManager.Instance.Player, 5);
             
             shard = GameManager.Instance.Pool.GetObject("IceShard").GetComponent<IceShard>();
-            shard.damage = GameManager.Instance.Player.GetDamageCalculation(3, 2) + 1;
+            shard.damage = GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Ice, 2) + 1;
             shard.transform.position = transform.position + new Vector3(-0.5f, 0.5f, 0);
             shard.GetComponent<IceShard>().IcePrisonDamage = true;
             shard.InitializePrison(GameManager.Instance.Player, 6);
             
             shard = GameManager.Instance.Pool.GetObject("IceShard").GetComponent<IceShard>();
-            shard.damage = GameManager.Instance.Player.GetDamageCalculation(3, 2) + 1;
+            shard.damage = GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Ice, 2) + 1;
             shard.transform.position = transform.position + new Vector3(0.5f, -0.5f, 0);
             shard.GetComponent<IceShard>().IcePrisonDamage = true;
             shard.InitializePrison(GameManager.Instance.Player, 7);
@@ -899,7 +898,7 @@ public abstract class Enemies : MonoBehaviour
                 {
                     PoisonPool poisonReuse;
                     poisonReuse = GameManager.Instance.Pool.GetObject("PoisonPool").GetComponent<PoisonPool>();
-                    poisonReuse.damage = GameManager.Instance.Player.GetDamageCalculation(1, 2) + 1;
+                    poisonReuse.damage = GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Poison, 2) + 1;
                     poisonReuse.transform.position = transform.position;
                     poisonReuse.SetScale();
                     poisonReuse.InitializePoisonPool();
@@ -924,26 +923,26 @@ public abstract class Enemies : MonoBehaviour
         {
             float otherx = collision.transform.position.x;
             float othery = collision.transform.position.y;
-            Vector3 temp = new Vector3(0, 0, 0);
+            Vector3 sidestep = new Vector3(0, 0, 0);
             if (otherx > transform.position.x)
             {
-                temp.x = transform.position.x - 0.5f;
+                sidestep.x = transform.position.x - 0.5f;
             }
             else
             {
-                temp.x = transform.position.x + 0.5f;
+                sidestep.x = transform.position.x + 0.5f;
             }
 
             if (othery > transform.position.y)
             {
-                temp.y = transform.position.y - 0.5f;
+                sidestep.y = transform.position.y - 0.5f;
             }
             else
             {
-                temp.y = transform.position.y + 0.5f;
+                sidestep.y = transform.position.y + 0.5f;
             }
 
-            TravelLocation = temp;
+            TravelLocation = sidestep;
             AlternateMove = true;
         }
     }
@@ -969,28 +968,28 @@ public abstract class Enemies : MonoBehaviour
 
     public virtual void DropItem()
     {
-        int temp = UnityEngine.Random.Range(0, 100);
-        int temp2 = UnityEngine.Random.Range(0, 100);
-        int temp3 = UnityEngine.Random.Range(0, 100);
-        int rand1 = UnityEngine.Random.Range(0, 100);
+        int moneyRoll = UnityEngine.Random.Range(0, 100);
+        int healthRoll = UnityEngine.Random.Range(0, 100);
+        int manaRoll = UnityEngine.Random.Range(0, 100);
+        int lootBoxRoll = UnityEngine.Random.Range(0, 100);
         // A loot box, on 6 of 100 rolls, replaces all other drops. The other three rolls are
         // independent, so coins, health and mana can all drop together.
-        if (rand1 <= 5)
+        if (lootBoxRoll <= 5)
         {
             GameManager.Instance.Pool.GetObject("LootBox").GetComponent<Pickups>().Drop(transform.position);
             return;
         }
 
-        if (temp <= 33) //33 percent chance
+        if (moneyRoll <= 33) //33 percent chance
         {
             GameManager.Instance.Pool.GetObject("Monies").GetComponent<Pickups>().Drop(transform.position);
 
         }
-        if (temp2 <= 15) //15 percent chance
+        if (healthRoll <= 15) //15 percent chance
         {
             GameManager.Instance.Pool.GetObject("HealthPotion").GetComponent<Pickups>().Drop(transform.position);
         }
-        if (temp3 <= 25)//25 percent chance
+        if (manaRoll <= 25)//25 percent chance
         {
             GameManager.Instance.Pool.GetObject("ManaPotion").GetComponent<Pickups>().Drop(transform.position);
         }

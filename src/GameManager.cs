@@ -193,9 +193,9 @@ public abstract class GameManager : Singleton<GameManager>
     {
        // Same ordering rule as the spell images: key 0 is the first sprite returned, and
        // UpdateMinionImages and the summon buttons look minions up by these keys.
-       foreach (var spellImage in Resources.LoadAll<Sprite>("MinionImages") )
+       foreach (var minionImage in Resources.LoadAll<Sprite>("MinionImages") )
         {
-            MinionImages.Add(MinionIndex, spellImage);
+            MinionImages.Add(MinionIndex, minionImage);
             MinionIndex++;
         }
     }
@@ -205,9 +205,9 @@ public abstract class GameManager : Singleton<GameManager>
        // A local counter restarts at 0 on every call, so calling this twice tries to add key 0
        // again and Dictionary.Add throws.
        int i = 0;
-       foreach (var bookImages in Resources.LoadAll<Sprite>("BookImages") )
+       foreach (var bookImage in Resources.LoadAll<Sprite>("BookImages") )
         {
-            BookImages.Add(i, bookImages);
+            BookImages.Add(i, bookImage);
             i++;
         }
 
@@ -219,9 +219,9 @@ public abstract class GameManager : Singleton<GameManager>
        // Keys here are read back through RuneImagesIndex in ShowPauseMenu, so the loaded order has
        // to match that enum for the right icon to show.
        int i = 0;
-       foreach (var runeImages in Resources.LoadAll<Sprite>("RuneImages") )
+       foreach (var runeImage in Resources.LoadAll<Sprite>("RuneImages") )
         {
-            RuneImages.Add(i, runeImages);
+            RuneImages.Add(i, runeImage);
             i++;
         }
 
@@ -244,7 +244,7 @@ public abstract class GameManager : Singleton<GameManager>
     public void ResetGlobals()
     {
         GlobalData.Instance.currentWave = 0;
-        GlobalData.Instance.DifficultyLevel = 0;
+        GlobalData.Instance.DifficultyLevel = (int)Difficulty.notSelected;
         GlobalData.Instance.Money = 0;
         GlobalData.Instance.CurrentScore = 0;
         GlobalData.Instance.ManaIncrease= 0;
@@ -1132,7 +1132,7 @@ public abstract class GameManager : Singleton<GameManager>
     /// </summary>
     public void StartSceneMission()
     {
-        if(GlobalData.Instance.DifficultyLevel==0)
+        if(GlobalData.Instance.DifficultyLevel==(int)Difficulty.notSelected)
         {
             return;
         }
@@ -1200,9 +1200,9 @@ public abstract class GameManager : Singleton<GameManager>
         // mission select and not to the scene the player was in.
         GlobalData.Instance.currentScene = (int)SceneCodes.MissionSelect;
         this.SaveGame();
-        // This loads scene 1, the same value as SceneCodes.StartMenu, even though MissionSelect
-        // was just recorded as the current scene.
-        Instance.LoadingScene.LoadScene(1);        
+        // This loads the start menu, even though MissionSelect was just recorded as the current
+        // scene.
+        Instance.LoadingScene.LoadScene((int)SceneCodes.StartMenu);        
 
     }
 

@@ -418,7 +418,7 @@ public class Player : MonoBehaviour
         // once, then clears itself so the next frame does nothing.
         if(shockNovaDamage == true)
         {
-            float divisor = 1.0f;
+            float multiplier = 1.0f;
             ShockNova shock = Singleton<GameManager>.Instance.Pool.GetObject("ShockNova").GetComponent<ShockNova>();
             shock.SetScale();
             shock.Initialize(Singleton<GameManager>.Instance.Player);
@@ -428,15 +428,15 @@ public class Player : MonoBehaviour
                 int stacksofAmp = Singleton<GameManager>.Instance.Player.getBuffStacks("Amplification");
                 if(stacksofAmp > 0)
                 {
-                    // Despite its name, divisor multiplies damage. For example, 2 Amplification
-                    // stacks with rune level 1 give 1 + 2*1*0.25 = 1.5.
-                    divisor = 1 + stacksofAmp * GlobalData.Instance.AmplificationRune * 0.25f;
+                    // For example, 2 Amplification stacks with rune level 1 give 1 + 2*1*0.25 =
+                    // 1.5.
+                    multiplier = 1 + stacksofAmp * GlobalData.Instance.AmplificationRune * 0.25f;
                 }
             }
 
             float damage = (Singleton<GameManager>.Instance.Player.GetDamageCalculation((int)DamageType.Lightning, 1) + 2);
             damage *= Singleton<GameManager>.Instance.Player.GetDamageMultiplyer();
-            damage *= divisor;
+            damage *= multiplier;
             foreach(Enemies enemy in Singleton<GameManager>.Instance.EnemiesList)
             {
                 // The radius scales with ProjectileSize. With size 1, enemies closer than 3 units
@@ -462,7 +462,7 @@ public class Player : MonoBehaviour
                 if(enemy.CheckForDebuff("Shock"))
                 {
                     enemy.TakeDamage(damage, GameManager.CommonEffectsIndex.shockDamage);
-                    Singleton<GameManager>.Instance.StatManager.GetComponent<StatManager>().AddDamage((int)damage, 37);
+                    Singleton<GameManager>.Instance.StatManager.GetComponent<StatManager>().AddDamage((int)damage, (int)StatManager.DamageType.Shock);
                 }
             }
 
@@ -796,8 +796,7 @@ public class Player : MonoBehaviour
     {
         // The damagetype argument is not read. Damage is Damage plus, with Conflux, a quarter of
         // each element power per rune level, each part truncated.
-        int damagecalc = 1;
-        damagecalc = Damage;
+        int damagecalc = Damage;
         if(GlobalData.Instance.ConfluxOfElementsRune > 0)
         {
             damagecalc += (int)(darkAttackPower * (0.25 * GlobalData.Instance.ConfluxOfElementsRune));
@@ -839,23 +838,23 @@ public class Player : MonoBehaviour
         // It uses integer division, so (6+10)/3 gives 5, and a divisor of 0 throws
         // DivideByZeroException. Any type outside 0..4 uses plain Damage with no divisor.
         int damagecalc = 0;
-        if (damagetype == 0)
+        if (damagetype == (int)DamageType.Dark)
         {
             damagecalc = (GlobalData.Instance.DarkAttackPower + Damage) / divisor;
         }
-        else if (1 == damagetype)
+        else if ((int)DamageType.Poison == damagetype)
         {
             damagecalc = (GlobalData.Instance.PoisonAttackPower + Damage) / divisor;
         }
-        else if (2 == damagetype)
+        else if ((int)DamageType.Fire == damagetype)
         {
             damagecalc = (GlobalData.Instance.FireAttackPower + Damage) / divisor;
         }
-        else if (3 == damagetype)
+        else if ((int)DamageType.Ice == damagetype)
         {
             damagecalc = (GlobalData.Instance.IceAttackPower + Damage) / divisor;
         }
-        else if (4 == damagetype)
+        else if ((int)DamageType.Lightning == damagetype)
         {
             damagecalc = (GlobalData.Instance.LightningAttackPower + Damage) / divisor;
         }
@@ -877,23 +876,23 @@ public class Player : MonoBehaviour
     {
         int damagecalc = 1;
 
-        if (damagetype == 0)
+        if (damagetype == (int)DamageType.Dark)
         {
             damagecalc = darkAttackPower / 4;
         }
-        else if (1 == damagetype)
+        else if ((int)DamageType.Poison == damagetype)
         {
             damagecalc = poisonAttackPower / 4;
         }
-        else if (2 == damagetype)
+        else if ((int)DamageType.Fire == damagetype)
         {
             damagecalc = fireAttackPower / 4;
         }
-        else if (3 == damagetype)
+        else if ((int)DamageType.Ice == damagetype)
         {
             damagecalc = iceAttackPower / 4;
         }
-        else if (4 == damagetype)
+        else if ((int)DamageType.Lightning == damagetype)
         {
             damagecalc = lightningAttackPower / 4;
         }
@@ -914,23 +913,23 @@ public class Player : MonoBehaviour
     {
         int damagecalc = 1;
 
-        if (damagetype == 0)
+        if (damagetype == (int)DamageType.Dark)
         {
             damagecalc = darkAttackPower / divisor;
         }
-        else if (1 == damagetype)
+        else if ((int)DamageType.Poison == damagetype)
         {
             damagecalc = poisonAttackPower / divisor;
         }
-        else if (2 == damagetype)
+        else if ((int)DamageType.Fire == damagetype)
         {
             damagecalc = fireAttackPower / divisor;
         }
-        else if (3 == damagetype)
+        else if ((int)DamageType.Ice == damagetype)
         {
             damagecalc = iceAttackPower / divisor;
         }
-        else if (4 == damagetype)
+        else if ((int)DamageType.Lightning == damagetype)
         {
             damagecalc = lightningAttackPower / divisor;
         }
@@ -1199,21 +1198,21 @@ public class Player : MonoBehaviour
         {
             foreach(var buff in buffsToRemove)
             {
-                int iter = 0;
-                bool tgoal = false;
+                int index = 0;
+                bool found = false;
                 // Removal is by buffName. Only the first buff with a matching name is removed for
                 // each queued entry.
-                foreach(var tempbuffs in buffs)
+                foreach(var item in buffs)
                 {
-                    if(tempbuffs.buffName == buff.buffName)
+                    if(item.buffName == buff.buffName)
                     {
-                        tgoal = true;
+                        found = true;
                         break;
                     }
-                    iter++;
+                    index++;
                 }
-                if (tgoal == true)
-                    buffs.RemoveAt(iter);
+                if (found == true)
+                    buffs.RemoveAt(index);
             }
             buffsToRemove.Clear();
         }

@@ -19,10 +19,10 @@ public class QueenSpider : Enemies
     public SceneTransition HubSceneTransition;
 
     /// <summary>
-    /// Boss health ignores spawnHealth and always starts at the base value, so it does not scale
-    /// with the wave.
+    /// Boss health ignores the wave and always starts at the base value, so it does not scale
+    /// with it.
     /// </summary>
-    public override void Spawn(int spawnHealth)
+    public override void Spawn(int wave)
     {
         Spawned = true;
         Player = GameManager.Instance.Player;

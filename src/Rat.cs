@@ -60,8 +60,8 @@ public class Rat : Enemies
     public override void DropItem()
     {
         GameObject item = GameManager.Instance.Pool.GetObject("LootBox");
-        Pickups p = item.GetComponent<Pickups>();
+        Pickups pickup = item.GetComponent<Pickups>();
 
-        p.Drop(this.transform.position);
+        pickup.Drop(this.transform.position);
     }
 }

@@ -140,11 +140,11 @@ public class WaveManager : MonoBehaviour
     {
 
         float multiplier;
-        if (GlobalData.Instance.DifficultyLevel == 1)
+        if (GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.easy)
         {
             multiplier = 1.00f;
         }
-        else if (GlobalData.Instance.DifficultyLevel == 2)
+        else if (GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.normal)
         {
             multiplier = 1.15f;
         }
