@@ -232,9 +232,9 @@ public class HubManager : GameManager
 
     public void AcceptRunePurchaseMenu(int spellIndex, int runeIndex)
     {
-        // can_purchase stays true only when no purchase branch went through. In that case, the
+        // nothingBought stays true only when no purchase branch went through. In that case, the
         // tooltip below shows the shortage message.
-        bool can_purchase = true;
+        bool nothingBought = true;
         string notEnoughPages = "";
         // Spells come in groups of three per element: 0-2 Dark, 3-5 Poison, 6-8 Ice, 9-11 Fire and
         // 12-14 Lightning. Each rune costs a flat 25 pages of that element.
@@ -245,7 +245,7 @@ public class HubManager : GameManager
                 GlobalData.Instance.numberOfCurrentDarkPages = GlobalData.Instance.numberOfCurrentDarkPages-25;
                 DarkPages.GetComponentInChildren<TextMeshProUGUI>().text = GlobalData.Instance.numberOfCurrentDarkPages.ToString();
                 UnlockRune(spellIndex, runeIndex);
-                can_purchase = false;
+                nothingBought = false;
             }
             else
             {
@@ -260,7 +260,7 @@ public class HubManager : GameManager
                 GlobalData.Instance.numberOfCurrentPoisonPages = GlobalData.Instance.numberOfCurrentPoisonPages-25;
                 PoisonPages.GetComponentInChildren<TextMeshProUGUI>().text = GlobalData.Instance.numberOfCurrentPoisonPages.ToString();
                 UnlockRune(spellIndex, runeIndex);
-                can_purchase = false;
+                nothingBought = false;
             }
             else
             {
@@ -275,7 +275,7 @@ public class HubManager : GameManager
                 GlobalData.Instance.numberOfCurrentIcePages = GlobalData.Instance.numberOfCurrentIcePages-25;
                 IcePages.GetComponentInChildren<TextMeshProUGUI>().text = GlobalData.Instance.numberOfCurrentIcePages.ToString();
                 UnlockRune(spellIndex, runeIndex);
-                can_purchase = false;
+                nothingBought = false;
             }
             else
             {
@@ -290,7 +290,7 @@ public class HubManager : GameManager
                 GlobalData.Instance.numberOfCurrentFirePages = GlobalData.Instance.numberOfCurrentFirePages-25;
                 FirePages.GetComponentInChildren<TextMeshProUGUI>().text = GlobalData.Instance.numberOfCurrentFirePages.ToString();
                 UnlockRune(spellIndex, runeIndex);
-                can_purchase = false;
+                nothingBought = false;
             }
             else
             {
@@ -305,7 +305,7 @@ public class HubManager : GameManager
                 GlobalData.Instance.numberOfCurrentLightningPages = GlobalData.Instance.numberOfCurrentLightningPages-25;
                 LightningPages.GetComponentInChildren<TextMeshProUGUI>().text = GlobalData.Instance.numberOfCurrentLightningPages.ToString();
                 UnlockRune(spellIndex, runeIndex);
-                can_purchase = false;
+                nothingBought = false;
             }
             else
             {
@@ -315,13 +315,13 @@ public class HubManager : GameManager
 
         if(ToolTip != null)
         {
-            if(can_purchase)
+            if(nothingBought)
             {
-                GameObject nameText1 = ToolTip.transform.GetChild(0).gameObject;
-                GameObject descText1 = ToolTip.transform.GetChild(1).gameObject;
+                GameObject toolTipTitle = ToolTip.transform.GetChild(0).gameObject;
+                GameObject toolTipDescription = ToolTip.transform.GetChild(1).gameObject;
 
-                nameText1.GetComponentInChildren<TextMeshProUGUI>().text = "";
-                descText1.GetComponentInChildren<TextMeshProUGUI>().text = notEnoughPages;
+                toolTipTitle.GetComponentInChildren<TextMeshProUGUI>().text = "";
+                toolTipDescription.GetComponentInChildren<TextMeshProUGUI>().text = notEnoughPages;
                 ToolTip.SetActive(true);
 
                 // Child 2 of the tooltip is turned on only for this shortage message.
@@ -335,7 +335,7 @@ public class HubManager : GameManager
 
     public void AcceptMinionPurchaseMenu(int minionIndex, int runeIndex)
     {
-       bool can_purchase = true;
+       bool nothingBought = true;
         string notEnoughPages = "";
         // Minions come in pairs per element: 0-1 Dark, 2-3 Poison, 4-5 Ice, 6-7 Fire and 8-9
         // Lightning. Each unlock costs a flat 25 pages.
@@ -346,7 +346,7 @@ public class HubManager : GameManager
                 GlobalData.Instance.numberOfCurrentDarkPages = GlobalData.Instance.numberOfCurrentDarkPages-25;
                 DarkPages.GetComponentInChildren<TextMeshProUGUI>().text = GlobalData.Instance.numberOfCurrentDarkPages.ToString();
                 UnlockMinionStuff(minionIndex, runeIndex);
-                can_purchase = false;
+                nothingBought = false;
             }
             else
             {
@@ -361,7 +361,7 @@ public class HubManager : GameManager
                 GlobalData.Instance.numberOfCurrentPoisonPages = GlobalData.Instance.numberOfCurrentPoisonPages-25;
                 PoisonPages.GetComponentInChildren<TextMeshProUGUI>().text = GlobalData.Instance.numberOfCurrentPoisonPages.ToString();
                 UnlockMinionStuff(minionIndex, runeIndex);
-                can_purchase = false;
+                nothingBought = false;
             }
             else
             {
@@ -376,7 +376,7 @@ public class HubManager : GameManager
                 GlobalData.Instance.numberOfCurrentIcePages = GlobalData.Instance.numberOfCurrentIcePages-25;
                 IcePages.GetComponentInChildren<TextMeshProUGUI>().text = GlobalData.Instance.numberOfCurrentIcePages.ToString();
                 UnlockMinionStuff(minionIndex, runeIndex);
-                can_purchase = false;
+                nothingBought = false;
             }
             else
             {
@@ -391,7 +391,7 @@ public class HubManager : GameManager
                 GlobalData.Instance.numberOfCurrentFirePages = GlobalData.Instance.numberOfCurrentFirePages-25;
                 FirePages.GetComponentInChildren<TextMeshProUGUI>().text = GlobalData.Instance.numberOfCurrentFirePages.ToString();
                 UnlockMinionStuff(minionIndex, runeIndex);
-                can_purchase = false;
+                nothingBought = false;
             }
             else
             {
@@ -406,7 +406,7 @@ public class HubManager : GameManager
                 GlobalData.Instance.numberOfCurrentLightningPages = GlobalData.Instance.numberOfCurrentLightningPages-25;
                 LightningPages.GetComponentInChildren<TextMeshProUGUI>().text = GlobalData.Instance.numberOfCurrentLightningPages.ToString();
                 UnlockMinionStuff(minionIndex, runeIndex);
-                can_purchase = false;
+                nothingBought = false;
             }
             else
             {
@@ -416,13 +416,13 @@ public class HubManager : GameManager
 
         if(ToolTip != null)
         {
-            if(can_purchase)
+            if(nothingBought)
             {
-                GameObject nameText1 = ToolTip.transform.GetChild(0).gameObject;
-                GameObject descText1 = ToolTip.transform.GetChild(1).gameObject;
+                GameObject toolTipTitle = ToolTip.transform.GetChild(0).gameObject;
+                GameObject toolTipDescription = ToolTip.transform.GetChild(1).gameObject;
 
-                nameText1.GetComponentInChildren<TextMeshProUGUI>().text = "";
-                descText1.GetComponentInChildren<TextMeshProUGUI>().text = notEnoughPages;
+                toolTipTitle.GetComponentInChildren<TextMeshProUGUI>().text = "";
+                toolTipDescription.GetComponentInChildren<TextMeshProUGUI>().text = notEnoughPages;
                 ToolTip.SetActive(true);
 
                 ToolTip.transform.GetChild(2).gameObject.SetActive(true);
@@ -711,16 +711,16 @@ public class HubManager : GameManager
         AttackImage.GetComponent<UnityEngine.UI.Image>().sprite = BookImages[GlobalData.Instance.UpgradedAttackPowerLevels%5]; 
         DamageImage.GetComponent<UnityEngine.UI.Image>().sprite = BookImages[GlobalData.Instance.UpgradedDamageLevels%5]; 
         MinionDamageImage.GetComponent<UnityEngine.UI.Image>().sprite = BookImages[GlobalData.Instance.UpgradedMinionDamageLevels%5]; 
-        DarkAttackImage.GetComponent<UnityEngine.UI.Image>().sprite = BookImages[0]; 
-        PoisonAttackImage.GetComponent<UnityEngine.UI.Image>().sprite = BookImages[1]; 
-        IceAttackImage.GetComponent<UnityEngine.UI.Image>().sprite = BookImages[2]; 
-        FireAttackImage.GetComponent<UnityEngine.UI.Image>().sprite = BookImages[3]; 
-        LightningAttackImage.GetComponent<UnityEngine.UI.Image>().sprite = BookImages[4]; 
+        DarkAttackImage.GetComponent<UnityEngine.UI.Image>().sprite = BookImages[(int)BookImageIndex.DarkBook]; 
+        PoisonAttackImage.GetComponent<UnityEngine.UI.Image>().sprite = BookImages[(int)BookImageIndex.PoisonBook]; 
+        IceAttackImage.GetComponent<UnityEngine.UI.Image>().sprite = BookImages[(int)BookImageIndex.IceBook]; 
+        FireAttackImage.GetComponent<UnityEngine.UI.Image>().sprite = BookImages[(int)BookImageIndex.FireBook]; 
+        LightningAttackImage.GetComponent<UnityEngine.UI.Image>().sprite = BookImages[(int)BookImageIndex.LightningBook]; 
     }
 
     public void HoverOverMinionInfo(int index)
     {
-        SummonInfo s = new SummonInfo();
+        SummonInfo summonInfo = new SummonInfo();
         // When the cursor is past x=500, the tooltip is moved 300 units left so that it stays on
         // screen.
         if (Input.mousePosition.x > 500f)
@@ -730,8 +730,8 @@ public class HubManager : GameManager
         string name;
         // The skill name depends on the minion currently selected in GameManager. The description
         // depends only on the hovered index.
-        name = s.getSkillName(GameManager.Instance.minionIndex, index);
-        string description = s.getDescription(index);
+        name = summonInfo.getSkillName(GameManager.Instance.minionIndex, index);
+        string description = summonInfo.getDescription(index);
         ShowToolTip(name, description);
     }
 
@@ -753,29 +753,29 @@ public class HubManager : GameManager
         HardButton.GetComponent<UnityEngine.UI.Image>().color = Color.white;
 
         GlobalData.Instance.DifficultyLevel = level;
-        if(level == 1)
+        if(level == (int)Difficulty.easy)
         {
             EasyButton.GetComponent<UnityEngine.UI.Image>().color = Color.yellow;
-            if(SceneIndex == 3){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyForestScore.ToString();}
-            else if(SceneIndex == 6){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyDungeonScore.ToString();}
-            else if(SceneIndex == 9){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyLabratoryScore.ToString();}
-            else if(SceneIndex == 12){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyBurntCastleScore.ToString();}
+            if(SceneIndex == (int)SceneCodes.Forest){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyForestScore.ToString();}
+            else if(SceneIndex == (int)SceneCodes.Dungeon){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyDungeonScore.ToString();}
+            else if(SceneIndex == (int)SceneCodes.Labratory){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyLabratoryScore.ToString();}
+            else if(SceneIndex == (int)SceneCodes.BurntCastle){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyBurntCastleScore.ToString();}
         }
-        else if(level == 2)
+        else if(level == (int)Difficulty.normal)
         {
             NormalButton.GetComponent<UnityEngine.UI.Image>().color = Color.yellow;
-            if(SceneIndex == 3){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalForestScore.ToString();}
-            else if(SceneIndex == 6){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalDungeonScore.ToString();}
-            else if(SceneIndex == 9){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalLabratoryScore.ToString();}
-            else if(SceneIndex == 12){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalBurntCastleScore.ToString();}
+            if(SceneIndex == (int)SceneCodes.Forest){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalForestScore.ToString();}
+            else if(SceneIndex == (int)SceneCodes.Dungeon){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalDungeonScore.ToString();}
+            else if(SceneIndex == (int)SceneCodes.Labratory){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalLabratoryScore.ToString();}
+            else if(SceneIndex == (int)SceneCodes.BurntCastle){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalBurntCastleScore.ToString();}
         }
-        else if(level == 3)
+        else if(level == (int)Difficulty.hard)
         {
             HardButton.GetComponent<UnityEngine.UI.Image>().color = Color.yellow;
-            if(SceneIndex == 3){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardForestScore.ToString();}
-            else if(SceneIndex == 6){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardDungeonScore.ToString();}
-            else if(SceneIndex == 9){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardLabratoryScore.ToString();}
-            else if(SceneIndex == 12){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardBurntCastleScore.ToString();}
+            if(SceneIndex == (int)SceneCodes.Forest){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardForestScore.ToString();}
+            else if(SceneIndex == (int)SceneCodes.Dungeon){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardDungeonScore.ToString();}
+            else if(SceneIndex == (int)SceneCodes.Labratory){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardLabratoryScore.ToString();}
+            else if(SceneIndex == (int)SceneCodes.BurntCastle){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardBurntCastleScore.ToString();}
         }
     }
 
@@ -786,42 +786,42 @@ public class HubManager : GameManager
         LabratoryButton.GetComponent<UnityEngine.UI.Image>().color = Color.white;
         BurntCastleButton.GetComponent<UnityEngine.UI.Image>().color = Color.white;
 
-        // Map buttons map to scene indices: 1 Dungeon to 6, 2 Forest to 3, 3 Laboratory to 9 and 4
-        // Burnt Castle to 12. SelectDifficulty reads these same scene numbers.
-        if(mapIndex == 1){SceneIndex = 6;}
-        else if(mapIndex == 2){SceneIndex = 3;}
-        else if(mapIndex == 3){SceneIndex = 9;}
-        else if(mapIndex == 4){SceneIndex = 12;}
+        // Each map button picks that map's first round scene. SelectDifficulty reads these same
+        // scene numbers.
+        if(mapIndex == (int)Maps.Dungeon){SceneIndex = (int)SceneCodes.Dungeon;}
+        else if(mapIndex == (int)Maps.Forest){SceneIndex = (int)SceneCodes.Forest;}
+        else if(mapIndex == (int)Maps.Labratory){SceneIndex = (int)SceneCodes.Labratory;}
+        else if(mapIndex == (int)Maps.BurntCastle){SceneIndex = (int)SceneCodes.BurntCastle;}
         
         // The high score is shown for the difficulty already stored. If no difficulty from 1 to 3
         // is set, the text is left unchanged.
-        if(mapIndex == 1)
+        if(mapIndex == (int)Maps.Dungeon)
         {
             DungeonButton.GetComponent<UnityEngine.UI.Image>().color = Color.yellow;
-            if(GlobalData.Instance.DifficultyLevel == 1){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyDungeonScore.ToString();}
-            else if(GlobalData.Instance.DifficultyLevel == 2){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalDungeonScore.ToString();}
-            else if(GlobalData.Instance.DifficultyLevel == 3){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardDungeonScore.ToString();}
+            if(GlobalData.Instance.DifficultyLevel == (int)Difficulty.easy){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyDungeonScore.ToString();}
+            else if(GlobalData.Instance.DifficultyLevel == (int)Difficulty.normal){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalDungeonScore.ToString();}
+            else if(GlobalData.Instance.DifficultyLevel == (int)Difficulty.hard){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardDungeonScore.ToString();}
         }
-        else if(mapIndex == 2)
+        else if(mapIndex == (int)Maps.Forest)
         {
             ForestButton.GetComponent<UnityEngine.UI.Image>().color = Color.yellow;
-            if(GlobalData.Instance.DifficultyLevel == 1){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyForestScore.ToString();}
-            else if(GlobalData.Instance.DifficultyLevel == 2){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalForestScore.ToString();}
-            else if(GlobalData.Instance.DifficultyLevel == 3){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardForestScore.ToString();}
+            if(GlobalData.Instance.DifficultyLevel == (int)Difficulty.easy){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyForestScore.ToString();}
+            else if(GlobalData.Instance.DifficultyLevel == (int)Difficulty.normal){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalForestScore.ToString();}
+            else if(GlobalData.Instance.DifficultyLevel == (int)Difficulty.hard){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardForestScore.ToString();}
         }
-        else if(mapIndex == 3)
+        else if(mapIndex == (int)Maps.Labratory)
         {
             LabratoryButton.GetComponent<UnityEngine.UI.Image>().color = Color.yellow;
-            if(GlobalData.Instance.DifficultyLevel == 1){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyLabratoryScore.ToString();}
-            else if(GlobalData.Instance.DifficultyLevel == 2){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalLabratoryScore.ToString();}
-            else if(GlobalData.Instance.DifficultyLevel == 3){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardLabratoryScore.ToString();}
+            if(GlobalData.Instance.DifficultyLevel == (int)Difficulty.easy){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyLabratoryScore.ToString();}
+            else if(GlobalData.Instance.DifficultyLevel == (int)Difficulty.normal){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalLabratoryScore.ToString();}
+            else if(GlobalData.Instance.DifficultyLevel == (int)Difficulty.hard){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardLabratoryScore.ToString();}
         }
-        else if(mapIndex == 4)
+        else if(mapIndex == (int)Maps.BurntCastle)
         {
             BurntCastleButton.GetComponent<UnityEngine.UI.Image>().color = Color.yellow;
-            if(GlobalData.Instance.DifficultyLevel == 1){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyBurntCastleScore.ToString();}
-            else if(GlobalData.Instance.DifficultyLevel == 2){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalBurntCastleScore.ToString();}
-            else if(GlobalData.Instance.DifficultyLevel == 3){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardBurntCastleScore.ToString();}
+            if(GlobalData.Instance.DifficultyLevel == (int)Difficulty.easy){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxEasyBurntCastleScore.ToString();}
+            else if(GlobalData.Instance.DifficultyLevel == (int)Difficulty.normal){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxNormalBurntCastleScore.ToString();}
+            else if(GlobalData.Instance.DifficultyLevel == (int)Difficulty.hard){HighScoreText.GetComponent<TextMeshProUGUI>().text = "High Score: " + GlobalData.Instance.MaxHardBurntCastleScore.ToString();}
         }
 
 

@@ -331,26 +331,26 @@ public class LootSetup : MonoBehaviour
         {
             // Children are read from the tooltip itself rather than the serialized TitleText and
             // InfoText fields that ShowLoot uses.
-            GameObject InfoTextText = toolTip.transform.GetChild(1).gameObject;
-            GameObject TitleTextText = toolTip.transform.GetChild(0).gameObject;
+            GameObject toolTipDescription = toolTip.transform.GetChild(1).gameObject;
+            GameObject toolTipTitle = toolTip.transform.GetChild(0).gameObject;
             if (Rarity == 3)
             {
-                TitleTextText.GetComponentInChildren<TextMeshProUGUI>().text = "Rare";
+                toolTipTitle.GetComponentInChildren<TextMeshProUGUI>().text = "Rare";
                 // This call can switch an owned dual-element rune to Damage, so it must run before
                 // the purchase.
-                InfoTextText.GetComponentInChildren<TextMeshProUGUI>().text = getRareEffectText((int)rareeffectIndex);
+                toolTipDescription.GetComponentInChildren<TextMeshProUGUI>().text = getRareEffectText((int)rareeffectIndex);
                 MoneyTextText.GetComponentInChildren<TextMeshProUGUI>().text = "50 Money";
             }
             else if (Rarity == 2)
             {
-                TitleTextText.GetComponentInChildren<TextMeshProUGUI>().text = "Uncommon";
-                InfoTextText.GetComponentInChildren<TextMeshProUGUI>().text = getUncommonEffectText((int)uncommoneffectIndex);
+                toolTipTitle.GetComponentInChildren<TextMeshProUGUI>().text = "Uncommon";
+                toolTipDescription.GetComponentInChildren<TextMeshProUGUI>().text = getUncommonEffectText((int)uncommoneffectIndex);
                 MoneyTextText.GetComponentInChildren<TextMeshProUGUI>().text = "25 Money";
             }
             else
             {
-                TitleTextText.GetComponentInChildren<TextMeshProUGUI>().text = "Common";
-                InfoTextText.GetComponentInChildren<TextMeshProUGUI>().text = CommonStrings[(int)commoneffectIndex];
+                toolTipTitle.GetComponentInChildren<TextMeshProUGUI>().text = "Common";
+                toolTipDescription.GetComponentInChildren<TextMeshProUGUI>().text = CommonStrings[(int)commoneffectIndex];
                 MoneyTextText.GetComponentInChildren<TextMeshProUGUI>().text = "10 Money";
             }
             ButtonText.GetComponentInChildren<TextMeshProUGUI>().text = "Purchase";
@@ -415,13 +415,13 @@ public class LootSetup : MonoBehaviour
     /// 50 to 85 uncommon and below 50 common. With Luck 10 the cut-offs move to above 75 and 35 to
     /// 75.
     /// </summary>
-    public void GetRarity(int rarity)
+    public void GetRarity(int roll)
     {
-        if(rarity > 85 - GlobalData.Instance.Luck)
+        if(roll > 85 - GlobalData.Instance.Luck)
         {
             Rarity = 3;
         }
-        else if(rarity <= 85 - GlobalData.Instance.Luck && rarity >= 50 - (GlobalData.Instance.Luck*1.5))
+        else if(roll <= 85 - GlobalData.Instance.Luck && roll >= 50 - (GlobalData.Instance.Luck*1.5))
         {
             Rarity = 2;
         }
@@ -547,11 +547,10 @@ public class LootSetup : MonoBehaviour
                 // check below.
                 rareeffectIndex = (RareEffectsIndex)switchElement();
             }
-            // Indices 35 to 41 are Vaporize through VampiricLightning; they are rerolled into the
-            // single-element runes at 20 to 34 (or Attack at 3), so GetEffect never leaves a rare
-            // chest on 35 to 41.
-            if ((int)rareeffectIndex >= 35
-                && (int)rareeffectIndex <= 41)
+            // Vaporize through VampiricLightning are rerolled into the single-element runes from
+            // BloodPower to Charge (or Attack), so GetEffect never leaves a rare chest on them.
+            if (rareeffectIndex >= RareEffectsIndex.Vaporize
+                && rareeffectIndex <= RareEffectsIndex.VampiricLightning)
             {
                 rareeffectIndex = (RareEffectsIndex)RareElementPool();
             }
@@ -1105,10 +1104,10 @@ public class LootSetup : MonoBehaviour
         {
             return RareStrings[index] + "\n" + UniqueRareText[(int)RareEffectsText.Charge];
         }
-        // Indices 35 to 41 are the dual-element runes. If the player already owns one, the chest
+        // Vaporize through VampiricLightning are the dual-element runes. If the player already owns one, the chest
         // is switched to Damage here, so this text call changes what RareStats later grants, not
         // just what is shown.
-        if(index == 35)
+        if (index == (int)RareEffectsIndex.Vaporize)
         {
             if (GlobalData.Instance.VaporizeRune >= 1)
             {
@@ -1123,7 +1122,7 @@ public class LootSetup : MonoBehaviour
                 return RareStrings[index] + "\n\n" + UniqueRareText[(int)RareEffectsText.Vaporize];
             }
         }
-        if (index == 36)
+        if (index == (int)RareEffectsIndex.IceyHot)
         {
             if (GlobalData.Instance.IceyHotRune >= 1)
             {
@@ -1137,7 +1136,7 @@ public class LootSetup : MonoBehaviour
             }
         }
             
-        if (index == 37)
+        if (index == (int)RareEffectsIndex.FrostFever)
         {
             if (GlobalData.Instance.FrostFeverRune >= 1)
             {
@@ -1151,7 +1150,7 @@ public class LootSetup : MonoBehaviour
             }
         }
             
-        if (index == 38)
+        if (index == (int)RareEffectsIndex.BoilingBlood)
         {
             if (GlobalData.Instance.BoilingBloodRune >= 1)
             {
@@ -1166,7 +1165,7 @@ public class LootSetup : MonoBehaviour
                 
         }
             
-        if (index == 39)
+        if (index == (int)RareEffectsIndex.SuperConductive)
         {
             if (GlobalData.Instance.SuperConductiveRune >= 1)
             {
@@ -1181,7 +1180,7 @@ public class LootSetup : MonoBehaviour
                 
         }
             
-        if (index == 40)
+        if (index == (int)RareEffectsIndex.ShadowFlame)
         {
             if (GlobalData.Instance.ShadowFlameRune >= 1)
             {
@@ -1195,7 +1194,7 @@ public class LootSetup : MonoBehaviour
             }
         }
             
-        if (index == 41)
+        if (index == (int)RareEffectsIndex.VampiricLightning)
         {
             if (GlobalData.Instance.VampiricLightningRune >= 1)
             {
@@ -1268,10 +1267,10 @@ public class LootSetup : MonoBehaviour
     /// </summary>
     public int switchElement()
     {
-        int damageType = Random.Range(0, 100);
-        // 3 is Attack in every effect enum, which is what a roll outside all element bands
-        // returns.
-        int type = 3;
+        int roll = Random.Range(0, 100);
+        // Attack is the same value in every effect enum, and a roll outside all element bands
+        // returns it.
+        int type = (int)CommonEffectsIndex.Attack;
         bool dark = false;
         bool poison = false;
         bool ice = false;
@@ -1291,23 +1290,23 @@ public class LootSetup : MonoBehaviour
 
         // At most one band matches because they are contiguous and non-overlapping; bands that run
         // past 99 are simply cut short, so the last elements lose odds when the weights sum high.
-        if (0<= damageType && damageType < dw)
+        if (0<= roll && roll < dw)
         {
             dark = true;
         } 
-        if(dw <= damageType && damageType < pw + dw)
+        if(dw <= roll && roll < pw + dw)
         {
             poison = true;
         }
-        if(pw + dw <= damageType && damageType < pw + dw + iw)
+        if(pw + dw <= roll && roll < pw + dw + iw)
         {
             ice = true;
         }
-        if(pw + dw + iw <= damageType && damageType < pw + dw + iw + fw)
+        if(pw + dw + iw <= roll && roll < pw + dw + iw + fw)
         {
             fire = true;
         }
-        if(pw + dw + iw + fw <= damageType && damageType < pw + dw + iw + fw + lw)
+        if(pw + dw + iw + fw <= roll && roll < pw + dw + iw + fw + lw)
         {
             lightning = true;
         }
@@ -1342,10 +1341,9 @@ public class LootSetup : MonoBehaviour
     /// </summary>
     public int UncommonElementPool()
     {
-        int damageType = Random.Range(0, 100);
-        // 3 is Attack in UncommonEffectsIndex, so a roll outside the element bands turns a rune
-        // into a plain Attack +2.
-        int type = 3;
+        int roll = Random.Range(0, 100);
+        // A roll outside the element bands turns a rune into a plain Attack +2.
+        int type = (int)UncommonEffectsIndex.Attack;
         bool dark = false;
         bool poison = false;
         bool ice = false;
@@ -1358,23 +1356,23 @@ public class LootSetup : MonoBehaviour
         int fw = 4 + (GlobalData.Instance.FireWeight * 13);
         int lw = 4 + (GlobalData.Instance.LightningWeight * 13);
 
-        if (0 <= damageType && damageType < dw)
+        if (0 <= roll && roll < dw)
         {
             dark = true;
         }
-        if (dw <= damageType && damageType < pw + dw)
+        if (dw <= roll && roll < pw + dw)
         {
             poison = true;
         }
-        if (pw + dw <= damageType && damageType < pw + dw + iw)
+        if (pw + dw <= roll && roll < pw + dw + iw)
         {
             ice = true;
         }
-        if (pw + dw + iw <= damageType && damageType < pw + dw + iw + fw)
+        if (pw + dw + iw <= roll && roll < pw + dw + iw + fw)
         {
             fire = true;
         }
-        if (pw + dw + iw + fw <= damageType && damageType < pw + dw + iw + fw + lw)
+        if (pw + dw + iw + fw <= roll && roll < pw + dw + iw + fw + lw)
         {
             lightning = true;
         }
@@ -1408,10 +1406,9 @@ public class LootSetup : MonoBehaviour
     /// </summary>
     public int RareElementPool()
     {
-        int damageType = Random.Range(0, 100);
-        // 3 is Attack in RareEffectsIndex, so a roll outside the element bands turns a rare rune
-        // into Attack +4.
-        int type = 3;
+        int roll = Random.Range(0, 100);
+        // A roll outside the element bands turns a rare rune into Attack +4.
+        int type = (int)RareEffectsIndex.Attack;
         bool dark = false;
         bool poison = false;
         bool ice = false;
@@ -1425,23 +1422,23 @@ public class LootSetup : MonoBehaviour
         int lw = 4 + (GlobalData.Instance.LightningWeight * 13);
 
 
-        if (0 <= damageType && damageType < dw)
+        if (0 <= roll && roll < dw)
         {
             dark = true;
         }
-        if (dw <= damageType && damageType < pw + dw)
+        if (dw <= roll && roll < pw + dw)
         {
             poison = true;
         }
-        if (pw + dw <= damageType && damageType < pw + dw + iw)
+        if (pw + dw <= roll && roll < pw + dw + iw)
         {
             ice = true;
         }
-        if (pw + dw + iw <= damageType && damageType < pw + dw + iw + fw)
+        if (pw + dw + iw <= roll && roll < pw + dw + iw + fw)
         {
             fire = true;
         }
-        if (pw + dw + iw + fw <= damageType && damageType < pw + dw + iw + fw + lw)
+        if (pw + dw + iw + fw <= roll && roll < pw + dw + iw + fw + lw)
         {
             lightning = true;
         }

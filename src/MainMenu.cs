@@ -65,8 +65,8 @@ public class MainMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Wipes every progression field in GlobalData back to a fresh-game state and then loads scene
-    /// 2. Any new field added to GlobalData that should not carry over into a new game must also be
+    /// Wipes every progression field in GlobalData back to a fresh-game state and then loads the
+    /// mission select scene. Any new field added to GlobalData that should not carry over into a new game must also be
     /// reset here, or it survives from the previous save.
     /// </summary>
     public void NewGameButton()
@@ -82,9 +82,9 @@ public class MainMenu : MonoBehaviour
         GlobalData.Instance.SelectedSpellindex4 = -1;
 
         // currentScene is set again just before the load below; both assignments write the same
-        // value, 2.
-        GlobalData.Instance.currentScene = 2;
-        GlobalData.Instance.DifficultyLevel = 0;
+        // value, the mission select scene.
+        GlobalData.Instance.currentScene = (int)GameManager.SceneCodes.MissionSelect;
+        GlobalData.Instance.DifficultyLevel = (int)GameManager.Difficulty.notSelected;
         GlobalData.Instance.currentWave = 0;
         // The wafer cap drops to 0 here, and Pickups clamps the collected count to this cap, so
         // wafers picked up do nothing until something raises it again.
@@ -297,10 +297,10 @@ public class MainMenu : MonoBehaviour
         GlobalData.Instance.ShadowFlameRune = 0;
         GlobalData.Instance.VampiricLightningRune = 0;
 
-        GlobalData.Instance.currentScene = 2;
+        GlobalData.Instance.currentScene = (int)GameManager.SceneCodes.MissionSelect;
         // The scene index must match the build settings; it is written to currentScene just above,
         // before the load, so the new scene can read it.
-        SceneManager.LoadScene(2);
+        SceneManager.LoadScene((int)GameManager.SceneCodes.MissionSelect);
     }
 
     public void ShowMainMenu()

@@ -148,9 +148,9 @@ public class MinionHandler : MonoBehaviour
         {
             // Summoning happens on the first frame after the cooldown ends; SetMinionCooldown
             // below starts the next cycle. GetObject returns null if no prefab has this name.
-            Pets pets = Singleton<GameManager>.Instance.Pool.GetObject(SummonTypeName).GetComponent<Pets>();
-            pets.Spawn();
-            Singleton<GameManager>.Instance.SummonsList.AddLast(pets);
+            Pets pet = Singleton<GameManager>.Instance.Pool.GetObject(SummonTypeName).GetComponent<Pets>();
+            pet.Spawn();
+            Singleton<GameManager>.Instance.SummonsList.AddLast(pet);
             if (SummonTypeName.Contains("Warrior"))
             {
                 Singleton<GameManager>.Instance.GetComponent<CombatManager>().NumberOfMinions1++;
@@ -206,10 +206,10 @@ public class MinionHandler : MonoBehaviour
         {
             while (GlobalData.Instance.WarriorMinionCount > Singleton<GameManager>.Instance.GetComponent<CombatManager>().NumberOfMinions1)
             {
-                Pets pets = Singleton<GameManager>.Instance.Pool.GetObject(SummonTypeName).GetComponent<Pets>();
+                Pets pet = Singleton<GameManager>.Instance.Pool.GetObject(SummonTypeName).GetComponent<Pets>();
 
-                pets.Spawn();
-                Singleton<GameManager>.Instance.SummonsList.AddLast(pets);
+                pet.Spawn();
+                Singleton<GameManager>.Instance.SummonsList.AddLast(pet);
                 Singleton<GameManager>.Instance.GetComponent<CombatManager>().NumberOfMinions1++;
             }
 
@@ -220,10 +220,10 @@ public class MinionHandler : MonoBehaviour
             while (GlobalData.Instance.ArcherMinionCount > Singleton<GameManager>.Instance.GetComponent<CombatManager>().NumberOfMinions2)
             {
 
-                Pets pets = Singleton<GameManager>.Instance.Pool.GetObject(SummonTypeName).GetComponent<Pets>();
+                Pets pet = Singleton<GameManager>.Instance.Pool.GetObject(SummonTypeName).GetComponent<Pets>();
 
-                pets.Spawn();
-                Singleton<GameManager>.Instance.SummonsList.AddLast(pets);
+                pet.Spawn();
+                Singleton<GameManager>.Instance.SummonsList.AddLast(pet);
                 Singleton<GameManager>.Instance.GetComponent<CombatManager>().NumberOfMinions2++;
             }
             CountText.GetComponentInChildren<TextMeshProUGUI>().text = Singleton<GameManager>.Instance.GetComponent<CombatManager>().NumberOfMinions2.ToString();
@@ -232,10 +232,10 @@ public class MinionHandler : MonoBehaviour
         {
             while (GlobalData.Instance.MageMinionCount > Singleton<GameManager>.Instance.GetComponent<CombatManager>().NumberOfMinions3)
             {
-                Pets pets = Singleton<GameManager>.Instance.Pool.GetObject(SummonTypeName).GetComponent<Pets>();
+                Pets pet = Singleton<GameManager>.Instance.Pool.GetObject(SummonTypeName).GetComponent<Pets>();
 
-                pets.Spawn();
-                Singleton<GameManager>.Instance.SummonsList.AddLast(pets);
+                pet.Spawn();
+                Singleton<GameManager>.Instance.SummonsList.AddLast(pet);
                 Singleton<GameManager>.Instance.GetComponent<CombatManager>().NumberOfMinions3++;
             }
             CountText.GetComponentInChildren<TextMeshProUGUI>().text = Singleton<GameManager>.Instance.GetComponent<CombatManager>().NumberOfMinions3.ToString();

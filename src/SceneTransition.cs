@@ -116,13 +116,13 @@ public class SceneTransition : MonoBehaviour
         // sceneNum on this component.
         if ((GlobalData.Instance.currentWave+1) == 10)
         {
-            sceneNum = 4;
+            sceneNum = (int)GameManager.SceneCodes.SpiderQueen;
         }
 
         // This must run before currentScene is overwritten below, because UpdateHighScore picks
         // the area from currentScene. When the wave rule switched the destination to 4, no best
         // score is recorded.
-        if (sceneNum == 2)
+        if (sceneNum == (int)GameManager.SceneCodes.MissionSelect)
         {
             UpdateHighScore();
         }
@@ -138,24 +138,24 @@ public class SceneTransition : MonoBehaviour
     /// </summary>
     public void UpdateHighScore()
     {
-        if (GlobalData.Instance.currentScene == 3 || GlobalData.Instance.currentScene == 4)
+        if (GlobalData.Instance.currentScene == (int)GameManager.SceneCodes.Forest || GlobalData.Instance.currentScene == (int)GameManager.SceneCodes.SpiderQueen)
         {
             //If on forest level.
-            if (GlobalData.Instance.DifficultyLevel == 1)
+            if (GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.easy)
             {
                 if (GlobalData.Instance.CurrentScore > GlobalData.Instance.MaxEasyForestScore)
                 {
                     GlobalData.Instance.MaxEasyForestScore = GlobalData.Instance.CurrentScore;
                 }
             }
-            else if (GlobalData.Instance.DifficultyLevel == 2)
+            else if (GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.normal)
             {
                 if (GlobalData.Instance.CurrentScore > GlobalData.Instance.MaxNormalForestScore)
                 {
                     GlobalData.Instance.MaxNormalForestScore = GlobalData.Instance.CurrentScore;
                 }
             }
-            else if (GlobalData.Instance.DifficultyLevel == 3)
+            else if (GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.hard)
             {
                 if (GlobalData.Instance.CurrentScore > GlobalData.Instance.MaxHardForestScore)
                 {
@@ -164,24 +164,24 @@ public class SceneTransition : MonoBehaviour
             }
         }
 
-        if (GlobalData.Instance.currentScene == 6 || GlobalData.Instance.currentScene == 7)
+        if (GlobalData.Instance.currentScene == (int)GameManager.SceneCodes.Dungeon || GlobalData.Instance.currentScene == (int)GameManager.SceneCodes.SkeletonKing)
         {
             //If on dungeon level.
-            if (GlobalData.Instance.DifficultyLevel == 1)
+            if (GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.easy)
             {
                 if (GlobalData.Instance.CurrentScore > GlobalData.Instance.MaxEasyDungeonScore)
                 {
                     GlobalData.Instance.MaxEasyDungeonScore = GlobalData.Instance.CurrentScore;
                 }
             }
-            else if (GlobalData.Instance.DifficultyLevel == 2)
+            else if (GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.normal)
             {
                 if (GlobalData.Instance.CurrentScore > GlobalData.Instance.MaxNormalDungeonScore)
                 {
                     GlobalData.Instance.MaxNormalDungeonScore = GlobalData.Instance.CurrentScore;
                 }
             }
-            else if (GlobalData.Instance.DifficultyLevel == 3)
+            else if (GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.hard)
             {
                 if (GlobalData.Instance.CurrentScore > GlobalData.Instance.MaxHardDungeonScore)
                 {
@@ -190,24 +190,24 @@ public class SceneTransition : MonoBehaviour
             }
         }
 
-        if (GlobalData.Instance.currentScene == 9 || GlobalData.Instance.currentScene == 10)
+        if (GlobalData.Instance.currentScene == (int)GameManager.SceneCodes.Labratory || GlobalData.Instance.currentScene == (int)GameManager.SceneCodes.MadScientist)
         {
             //If on labratory level.
-            if (GlobalData.Instance.DifficultyLevel == 1)
+            if (GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.easy)
             {
                 if (GlobalData.Instance.CurrentScore > GlobalData.Instance.MaxEasyLabratoryScore)
                 {
                     GlobalData.Instance.MaxEasyLabratoryScore = GlobalData.Instance.CurrentScore;
                 }
             }
-            else if (GlobalData.Instance.DifficultyLevel == 2)
+            else if (GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.normal)
             {
                 if (GlobalData.Instance.CurrentScore > GlobalData.Instance.MaxNormalLabratoryScore)
                 {
                     GlobalData.Instance.MaxNormalLabratoryScore = GlobalData.Instance.CurrentScore;
                 }
             }
-            else if (GlobalData.Instance.DifficultyLevel == 3)
+            else if (GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.hard)
             {
                 if (GlobalData.Instance.CurrentScore > GlobalData.Instance.MaxHardLabratoryScore)
                 {
@@ -216,24 +216,24 @@ public class SceneTransition : MonoBehaviour
             }
         }
 
-        if (GlobalData.Instance.currentScene == 12 || GlobalData.Instance.currentScene == 13)
+        if (GlobalData.Instance.currentScene == (int)GameManager.SceneCodes.BurntCastle || GlobalData.Instance.currentScene == (int)GameManager.SceneCodes.DragonLord)
         {
             //If on burnt castle level.
-            if (GlobalData.Instance.DifficultyLevel == 1)
+            if (GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.easy)
             {
                 if (GlobalData.Instance.CurrentScore > GlobalData.Instance.MaxEasyBurntCastleScore)
                 {
                     GlobalData.Instance.MaxEasyBurntCastleScore = GlobalData.Instance.CurrentScore;
                 }
             }
-            else if (GlobalData.Instance.DifficultyLevel == 2)
+            else if (GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.normal)
             {
                 if (GlobalData.Instance.CurrentScore > GlobalData.Instance.MaxNormalBurntCastleScore)
                 {
                     GlobalData.Instance.MaxNormalBurntCastleScore = GlobalData.Instance.CurrentScore;
                 }
             }
-            else if (GlobalData.Instance.DifficultyLevel == 3)
+            else if (GlobalData.Instance.DifficultyLevel == (int)GameManager.Difficulty.hard)
             {
                 if (GlobalData.Instance.CurrentScore > GlobalData.Instance.MaxHardBurntCastleScore)
                 {

@@ -18,7 +18,7 @@ public class ScrollList : MonoBehaviour
 
     public void AddItem(string itemString)
     {
-        GameObject newText = Object.Instantiate(this.TextPrefab) as GameObject;
+        GameObject newText = Object.Instantiate(this.TextPrefab);
         newText.GetComponentInChildren<TextMeshProUGUI>().text = itemString;
         // Passing false keeps the prefab's local layout under the panel instead of preserving its
         // world position.
@@ -27,7 +27,7 @@ public class ScrollList : MonoBehaviour
 
     public void AddItem(Sprite image, string itemString, int index)
     {
-        GameObject newLine = Object.Instantiate(this.LinePrefab, this.contentPanel) as GameObject;
+        GameObject newLine = Object.Instantiate(this.LinePrefab, this.contentPanel);
         newLine.GetComponent<ScrollListItem>().Initialize(itemString, image, index);
     }
 

@@ -127,7 +127,7 @@ public class ShopManager : GameManager
         // Stays true unless a purchase goes through, so the tooltip below appears only when
         // nothing was bought. With a spellIndex outside 0 to 14 no branch runs, so the tooltip
         // still shows, with an empty message.
-        bool enoughPages = true;
+        bool nothingBought = true;
         string errMsg = "";
 
         // Spells come in groups of three per element: 0 to 2 Dark, 3 to 5 Poison, 6 to 8 Ice, 9 to
@@ -143,7 +143,7 @@ public class ShopManager : GameManager
                 // The label is refreshed at once, since Update only redraws the money text.
                 DarkPages.GetComponentInChildren<TextMeshProUGUI>().text = GlobalData.Instance.numberOfCurrentDarkPages.ToString();
                 this.UnlockRune(spellIndex, runeIndex);
-                enoughPages = false;
+                nothingBought = false;
             }
             else errMsg = "Not enough Dark Pages!";
         }
@@ -154,7 +154,7 @@ public class ShopManager : GameManager
                 GlobalData.Instance.numberOfCurrentPoisonPages -= 25;
                 PoisonPages.GetComponentInChildren<TextMeshProUGUI>().text = GlobalData.Instance.numberOfCurrentPoisonPages.ToString();
                 this.UnlockRune(spellIndex, runeIndex);
-                enoughPages = false;
+                nothingBought = false;
             }
             else errMsg = "Not enough Poison Pages!";
         }
@@ -165,7 +165,7 @@ public class ShopManager : GameManager
                 GlobalData.Instance.numberOfCurrentIcePages -= 25;
                 IcePages.GetComponentInChildren<TextMeshProUGUI>().text = GlobalData.Instance.numberOfCurrentIcePages.ToString();
                 this.UnlockRune(spellIndex, runeIndex);
-                enoughPages = false;
+                nothingBought = false;
             }
             else errMsg = "Not enough Ice Pages!";
         }
@@ -176,7 +176,7 @@ public class ShopManager : GameManager
                 GlobalData.Instance.numberOfCurrentFirePages -= 25;
                 FirePages.GetComponentInChildren<TextMeshProUGUI>().text = GlobalData.Instance.numberOfCurrentFirePages.ToString();
                 this.UnlockRune(spellIndex, runeIndex);
-                enoughPages = false;
+                nothingBought = false;
             }
             else errMsg = "Not enough Fire Pages!";
         }
@@ -187,21 +187,21 @@ public class ShopManager : GameManager
                 GlobalData.Instance.numberOfCurrentLightningPages -= 25;
                 LightningPages.GetComponentInChildren<TextMeshProUGUI>().text = GlobalData.Instance.numberOfCurrentLightningPages.ToString();
                 this.UnlockRune(spellIndex, runeIndex);
-                enoughPages = false;
+                nothingBought = false;
             }
             else errMsg = "Not enough Lightning Pages!";
         }
 
-        // Child order of the tooltip matters: child 0 holds the description, which is cleared,
-        // child 1 the error text, and child 2 is switched on along with the tooltip.
+        // Child order of the tooltip matters: child 0 holds the title, which is cleared, child 1
+        // the error text, and child 2 is switched on along with the tooltip.
         if(ToolTip != null)
         {
-            if (enoughPages)
+            if (nothingBought)
             {
-                GameObject noDescGO = ToolTip.transform.GetChild(0).gameObject;
-                GameObject errorMsgGo = ToolTip.transform.GetChild(1).gameObject;
-                noDescGO.GetComponentInChildren<TextMeshProUGUI>().text = "";
-                errorMsgGo.GetComponentInChildren<TextMeshProUGUI>().text = errMsg;
+                GameObject toolTipTitle = ToolTip.transform.GetChild(0).gameObject;
+                GameObject toolTipDescription = ToolTip.transform.GetChild(1).gameObject;
+                toolTipTitle.GetComponentInChildren<TextMeshProUGUI>().text = "";
+                toolTipDescription.GetComponentInChildren<TextMeshProUGUI>().text = errMsg;
                 ToolTip.SetActive(true);
                 ToolTip.transform.GetChild(2).gameObject.SetActive(true);
             }
