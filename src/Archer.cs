@@ -138,7 +138,7 @@ public class Archer : Pets
 
     public override void UpdateDamageStat(int damage)
     {
-        Singleton<GameManager>.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, 24);
+        Singleton<GameManager>.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, (int)StatManager.DamageType.Archer);
     }
 
     public override GameManager.CommonEffectsIndex getDamageType() { return GameManager.CommonEffectsIndex.ArcherDamage; }

@@ -24,8 +24,7 @@ public class Arrow : Projectile
         {
             return;
         }
-        var Monster = enemy.GetComponent<Enemies>();
-        Monster.TakeDamage(damage, GameManager.CommonEffectsIndex.ArcherDamage);
+        enemy.TakeDamage(damage, GameManager.CommonEffectsIndex.ArcherDamage);
         ReleaseProjectile();
     }
 }

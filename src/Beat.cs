@@ -127,9 +127,9 @@ public class Beat : Pets
             if (Vector2.Distance(transform.position, MainTarget.transform.position) < attackRange)
             {
 
-                int de = DealDamage(0);
+                int damage = DealDamage((int)GameManager.DamageType.Dark);
 
-                MainTarget.TakeDamageMinion(de, getDamageType());
+                MainTarget.TakeDamageMinion(damage, getDamageType());
 
 
                 CanAttack = false;
@@ -163,8 +163,7 @@ public class Beat : Pets
 
     public override void UpdateDamageStat(int damage)
     {
-        // 36 is this pet's statistics slot.
-        Singleton<GameManager>.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, 36);
+        Singleton<GameManager>.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, (int)StatManager.DamageType.Beat);
     }
 
 }

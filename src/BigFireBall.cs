@@ -84,7 +84,7 @@ public class BigFireBall : Projectile
             heatCore.damage = damage;
             // The heat core is anchored at the hit enemy. That enemy is added directly so it is
             // ticked without waiting for a trigger enter.
-            heatCore.InitializeLocation(enemy.transform.position, Singleton<GameManager>.Instance.Player, 2);
+            heatCore.InitializeLocation(enemy.transform.position, Singleton<GameManager>.Instance.Player, (int)DamageType.Fire);
             heatCore.SetScale();
             heatCore.AddEnemy(enemy);
         }
@@ -94,7 +94,7 @@ public class BigFireBall : Projectile
             explosion.damage = damage;
             // An explosion carries the fireball's full damage; Explosion halves it when it hits.
             explosion.SetScale();
-            explosion.InitializeLocation(transform.position, Singleton<GameManager>.Instance.Player, 2);
+            explosion.InitializeLocation(transform.position, Singleton<GameManager>.Instance.Player, (int)DamageType.Fire);
         }
         
     }

@@ -28,8 +28,7 @@ public class Cat1 : Pets
 
     public override void UpdateDamageStat(int damage)
     {
-        // 22 is the statistics slot this pet's damage is added to; other pets use their own slots.
-        Singleton<GameManager>.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, 22);
+        Singleton<GameManager>.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, (int)StatManager.DamageType.Luna);
     }
 
 
@@ -158,9 +157,9 @@ public class Cat1 : Pets
 
             if (Vector2.Distance(transform.position, MainTarget.transform.position) < attackRange)
             {
-                int de = DealDamage(0);
+                int damage = DealDamage((int)GameManager.DamageType.Dark);
 
-                MainTarget.TakeDamageMinion(de, getDamageType());
+                MainTarget.TakeDamageMinion(damage, getDamageType());
 
                 // The cooldown restarts only on a hit; with no target in range CanAttack stays
                 // true and the next valid target is hit immediately.

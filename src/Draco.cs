@@ -52,7 +52,7 @@ public class Draco : Pets
     public override void Skill1()
     {
         base.Skill1();
-        bool flag = false;
+        bool chargeStarted = false;
         if (CanUseSkill1)
         {
             EnemyList = Singleton<GameManager>.Instance.EnemiesList;
@@ -74,7 +74,7 @@ public class Draco : Pets
                         animator.SetBool("AttackRight", true);
                         animator.SetBool("AttackLeft", false);
                     }
-                    flag = true;
+                    chargeStarted = true;
                     charge = true;
                     Vector3 dir = enemy.transform.position - transform.position;
                     Vector3 newLocation = enemy.transform.position + dir * 1.25f;
@@ -90,7 +90,7 @@ public class Draco : Pets
             }
             // Cooldown is spent only when a charge starts; with no enemy in the band the skill
             // stays ready and retries every frame.
-            if (flag)
+            if (chargeStarted)
             {
                 CanUseSkill1 = false;
             }
@@ -105,7 +105,7 @@ public class Draco : Pets
     public override void Skill2()
     {
         base.Skill2();
-        bool flag = false;
+        bool breathed = false;
         if (CanUseSkill2)
         {
 
@@ -116,12 +116,11 @@ public class Draco : Pets
 
                 if (Vector2.Distance(transform.position, enemy.transform.position) <= FireBreathRange)
                 {
-                    flag = true;
-                    string name = "FireBreath";
-                    GameObject obj = Singleton<GameManager>.Instance.Pool.GetObject(name);
+                    breathed = true;
+                    GameObject obj = Singleton<GameManager>.Instance.Pool.GetObject("FireBreath");
                     FireBreath firebreath = obj.GetComponent<FireBreath>();
 
-                    firebreath.damage = DealDamage(2);
+                    firebreath.damage = DealDamage((int)GameManager.DamageType.Fire);
 
 
 
@@ -136,7 +135,7 @@ public class Draco : Pets
                 }
 
             }
-            if (flag)
+            if (breathed)
             {
                 CanUseSkill2 = false;
             }
@@ -221,13 +220,13 @@ public class Draco : Pets
                 if (distance <= aggroRange * GlobalData.Instance.ProjectileSize && !ChargeList.Contains(enemy))
                 {
                     ChargeList.Add(enemy);
-                    int de = DealDamage(2);
-                    enemy.TakeDamageMinion(de, GameManager.CommonEffectsIndex.DragonDamage);
+                    int damage = DealDamage((int)GameManager.DamageType.Fire);
+                    enemy.TakeDamageMinion(damage, GameManager.CommonEffectsIndex.DragonDamage);
                     if (GlobalData.Instance.VaporizeRune > 0 && enemy.CheckForDebuff("Vaporize"))
                     {
                         // Vaporized enemies take an extra 20% of the hit as debuff damage, e.g. 2
                         // from a 12 hit.
-                        enemy.CheckForDebuffDamage("Vaporize", (int)(de * 0.2f));
+                        enemy.CheckForDebuffDamage("Vaporize", (int)(damage * 0.2f));
                     }
                 }
             }
@@ -251,13 +250,12 @@ public class Draco : Pets
 
                 if (GlobalData.Instance.DragonPassive2Unlocked)
                 {
-                    string name2 = "HeatCore";
-                    GameObject go = Singleton<GameManager>.Instance.Pool.GetObject(name2);
+                    GameObject go = Singleton<GameManager>.Instance.Pool.GetObject("HeatCore");
                     HeatCore halo = go.GetComponent<HeatCore>();
                     // The HeatCore left at the end of a charge deals half charge damage (integer
                     // division).
-                    halo.damage = DealDamage(2) / 2;
-                    halo.InitializeHalogiLocation(transform.position, Singleton<GameManager>.Instance.Player, 2);
+                    halo.damage = DealDamage((int)GameManager.DamageType.Fire) / 2;
+                    halo.InitializeHalogiLocation(transform.position, Singleton<GameManager>.Instance.Player, (int)Projectile.DamageType.Fire);
 
                     halo.SetScale();
                 }
@@ -454,14 +452,13 @@ public class Draco : Pets
             {
                 if (Vector2.Distance(transform.position, MainTarget.transform.position) < FireballRange)
                 {
-                    string name = "BigFireBall";
-                    GameObject obj = Singleton<GameManager>.Instance.Pool.GetObject(name);
+                    GameObject obj = Singleton<GameManager>.Instance.Pool.GetObject("BigFireBall");
                     BigFireBall fireball = obj.GetComponent<BigFireBall>();
                     fireball.Initialize(MainTarget);
                     obj.transform.position = transform.position;
                     // Damage is set after Initialize but in the same frame, before the fireball
                     // can move or hit.
-                    fireball.damage = DealDamage(2);
+                    fireball.damage = DealDamage((int)GameManager.DamageType.Fire);
                     FireballCount = 0;
                     CanAttack = false;
                     if (Right)
@@ -494,12 +491,12 @@ public class Draco : Pets
                     }
 
 
-                    int de = DealDamage(2);
+                    int damage = DealDamage((int)GameManager.DamageType.Fire);
 
-                    MainTarget.TakeDamageMinion(de, GameManager.CommonEffectsIndex.DragonDamage);
+                    MainTarget.TakeDamageMinion(damage, GameManager.CommonEffectsIndex.DragonDamage);
                     if (GlobalData.Instance.VaporizeRune > 0 && MainTarget.CheckForDebuff("Vaporize"))
                     {
-                        MainTarget.CheckForDebuffDamage("Vaporize", (int)(de * 0.2f));
+                        MainTarget.CheckForDebuffDamage("Vaporize", (int)(damage * 0.2f));
                     }
 
 
@@ -530,7 +527,7 @@ public class Draco : Pets
 
     public override void UpdateDamageStat(int damage)
     {
-        Singleton<GameManager>.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, 34);
+        Singleton<GameManager>.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, (int)StatManager.DamageType.Dragon);
     }
     /// <summary>
     /// Counts over the stored EnemyList, which Skill1 and the chain charge refresh and Update does

@@ -23,13 +23,10 @@ public class Frosty : Pets
         frozenHeartAvailable = true;
     }
 
-    /// <summary>
-    /// 31 is the stat slot that Frosty's damage is recorded under.
-    /// </summary>
     public override void UpdateDamageStat(int damage)
     {
         GameObject statManager = GameManager.Instance.StatManager;
-        statManager.GetComponent<StatManager>().AddDamage(damage, 31); //Frosty
+        statManager.GetComponent<StatManager>().AddDamage(damage, (int)StatManager.DamageType.Frosty);
     }
 
     /// <summary>
@@ -41,10 +38,10 @@ public class Frosty : Pets
         float totalDamage;
         if (GlobalData.Instance.FrostyPassive4Unlocked) //increases 5 percent max health
         {
-            totalDamage = DealDamage(3) + GameManager.Instance.Player.MaxHealth * 5 * 1f / 100;
+            totalDamage = DealDamage((int)GameManager.DamageType.Ice) + GameManager.Instance.Player.MaxHealth * 5 * 1f / 100;
         } else
         {
-            totalDamage = DealDamage(3);
+            totalDamage = DealDamage((int)GameManager.DamageType.Ice);
         }
 
         return (float)totalDamage;
@@ -65,7 +62,7 @@ public class Frosty : Pets
             {
                 if (Vector2.Distance(transform.position, enemy.transform.position) <= FrostNovaRange * GlobalData.Instance.ProjectileSize)
                 {
-                    // Damage is recomputed for each enemy, so any change inside DealDamage(3) can
+                    // Damage is recomputed for each enemy, so any change inside DealDamage(Ice) can
                     // vary from target to target.
                     float totalDamage = GetDamage();
                     FrozenDebuff frozen = new FrozenDebuff(enemy, 5f * GlobalData.Instance.Duration);

@@ -57,7 +57,7 @@ public class Ghost : Pets
         if (Vector2.Distance(transform.position, MainTarget.transform.position) < attackRange)
         {
 
-            MainTarget.TakeDamageMinion(DealDamage(0), GameManager.CommonEffectsIndex.GhostDamage);
+            MainTarget.TakeDamageMinion(DealDamage((int)GameManager.DamageType.Dark), GameManager.CommonEffectsIndex.GhostDamage);
             CanAttack = false;
 
 

@@ -17,8 +17,7 @@ public class Gooey : Pets
     public override void UpdateDamageStat(int damage)
     {
         GameObject statManager = GameManager.Instance.StatManager;
-        // 29 is the stat slot that Gooey's damage is recorded under.
-        statManager.GetComponent<StatManager>().AddDamage(damage, 29); //gooey
+        statManager.GetComponent<StatManager>().AddDamage(damage, (int)StatManager.DamageType.Gooey);
     }
 
     public override void Skill1()
@@ -29,7 +28,7 @@ public class Gooey : Pets
             PoisonPool pool = GameManager.Instance.Pool.GetObject("PoisonPool").GetComponent<PoisonPool>();
             // Pool damage comes from the player's damage calculation plus 1, so it is at least 1
             // above that result.
-            pool.damage = GameManager.Instance.Player.GetDamageCalculation(1, 2) + 1;
+            pool.damage = GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Poison, 2) + 1;
             pool.transform.position = transform.position; //no randomness
             pool.SetScale();
             pool.InitializePoisonPool();
@@ -111,11 +110,11 @@ public class Gooey : Pets
             // and then truncated.
             if (GlobalData.Instance.GooeyPassive1Unlocked)
             {
-                dealDmg = (int)(DealDamage(1) * (0.1f * GameManager.Instance.GetComponent<CombatManager>().NumberOfPoisonPool + 1f));
+                dealDmg = (int)(DealDamage((int)GameManager.DamageType.Poison) * (0.1f * GameManager.Instance.GetComponent<CombatManager>().NumberOfPoisonPool + 1f));
             }
             else
             {
-                dealDmg = DealDamage(1);
+                dealDmg = DealDamage((int)GameManager.DamageType.Poison);
             }
             MainTarget.TakeDamageMinion(dealDmg, GameManager.CommonEffectsIndex.GooeyDamage);
 
@@ -143,7 +142,7 @@ public class Gooey : Pets
         //just puddle
         Debug.Log("blabla activated ");
         PoisonPool pool = GameManager.Instance.Pool.GetObject("PoisonPool").GetComponent<PoisonPool>();
-        pool.damage = GameManager.Instance.Player.GetDamageCalculation(1, 2) + 1;
+        pool.damage = GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Poison, 2) + 1;
         pool.transform.position = MainTarget.transform.position; //no randomness
         pool.SetScale();
         pool.InitializePoisonPool();

@@ -62,7 +62,7 @@ public class Grim : Pets
     {
         Debug.Log("damage " + damage);
         GameObject statManager = GameManager.Instance.StatManager;
-        statManager.GetComponent<StatManager>().AddDamage(damage, 27);
+        statManager.GetComponent<StatManager>().AddDamage(damage, (int)StatManager.DamageType.Grim);
     }
 
     public override void Skill1()
@@ -126,7 +126,7 @@ public class Grim : Pets
                 animator.SetBool("AttackLeft", false);
             }
 
-            dealDmg = DealDamage(0);
+            dealDmg = DealDamage((int)GameManager.DamageType.Dark);
             MainTarget.TakeDamageMinion(dealDmg, GameManager.CommonEffectsIndex.GrimDamage);
 
             // Overkill: a 40 hit on a target with 25 health leaves 15. A negative result means the

@@ -45,7 +45,7 @@ public class Halogi : Pets
     public override void UpdateDamageStat(int damage)
     {
         GameObject statManager = GameManager.Instance.StatManager;
-        statManager.GetComponent<StatManager>().AddDamage(damage, 33); //halogi
+        statManager.GetComponent<StatManager>().AddDamage(damage, (int)StatManager.DamageType.Halogi);
     }
 
     public override void Skill1()
@@ -60,7 +60,7 @@ public class Halogi : Pets
                 if (Vector2.Distance(transform.position, enemy.transform.position) <= SlamRange * GlobalData.Instance.ProjectileSize)
                 {
                     // Integer halving: a DealDamage result of 15 gives 7.
-                    float totalDamage = DealDamage(2) / 2;
+                    float totalDamage = DealDamage((int)GameManager.DamageType.Fire) / 2;
                     hit = true;
                     enemy.TakeDamageMinion(totalDamage, GameManager.CommonEffectsIndex.HalogiDamage);
 
@@ -86,9 +86,9 @@ public class Halogi : Pets
                 if (GlobalData.Instance.HalogiPassive4Unlocked == true)
                 {
                     HeatCore core = GameManager.Instance.Pool.GetObject("HeatCore").GetComponent<HeatCore>();
-                    core.damage = DealDamage(2) / 2; //same as ball
+                    core.damage = DealDamage((int)GameManager.DamageType.Fire) / 2; //same as ball
 
-                    core.InitializeHalogiLocation(this.transform.position, GameManager.Instance.Player, 2);
+                    core.InitializeHalogiLocation(this.transform.position, GameManager.Instance.Player, (int)Projectile.DamageType.Fire);
                     core.SetScale();
                 }
                 CanUseSkill1 = false;
@@ -167,7 +167,7 @@ public class Halogi : Pets
 
         if (MainTarget != null && Vector2.Distance(transform.position, MainTarget.transform.position) < attackRange)
         {
-            int totalDamage = DealDamage(2);
+            int totalDamage = DealDamage((int)GameManager.DamageType.Fire);
 
             if (GlobalData.Instance.HalogiPassive3Unlocked)
             {
@@ -233,16 +233,16 @@ public class Halogi : Pets
                 {
                     // Passive2 adds 50% per stored strength: with strength 2 the tick does half
                     // damage × 2.
-                    totalDamage = (DealDamage(2) / 2) * (1f + flameAuraStrength * 0.5f);
+                    totalDamage = (DealDamage((int)GameManager.DamageType.Fire) / 2) * (1f + flameAuraStrength * 0.5f);
                 }
                 else
                 {
-                    totalDamage = (DealDamage(2) / 2);
+                    totalDamage = (DealDamage((int)GameManager.DamageType.Fire) / 2);
                 }
             }
             else
             {
-                totalDamage = (DealDamage(2) / 2);
+                totalDamage = (DealDamage((int)GameManager.DamageType.Fire) / 2);
             }
             enemy.TakeDamageMinion(totalDamage, GameManager.CommonEffectsIndex.HalogiDamage);
 

@@ -114,13 +114,13 @@ public class Leopald : Pets
                     if (GlobalData.Instance.LeopaldPassive2Unlocked)
                     {
                         // Passive 2 gives full damage; without it the hit is halved, e.g. 30 from
-                        // DealDamage(4) becomes 15 by integer division.
-                        int damage = DealDamage(4);
+                        // DealDamage(Lightning) becomes 15 by integer division.
+                        int damage = DealDamage((int)GameManager.DamageType.Lightning);
                         Enemy.TakeDamageMinion(damage, GameManager.CommonEffectsIndex.LeopaldDamage);
                     }
                     else
                     {
-                        int damage = DealDamage(4) / 2;
+                        int damage = DealDamage((int)GameManager.DamageType.Lightning) / 2;
                         Enemy.TakeDamageMinion(damage, GameManager.CommonEffectsIndex.LeopaldDamage);
                     }
                     continue;
@@ -135,7 +135,7 @@ public class Leopald : Pets
                     // Later slams hit a shocked enemy for full damage if passive 2 is unlocked.
                     if (Enemy.CheckForDebuff("Shock") == false)
                     {
-                        int damage = DealDamage(4) / 2;
+                        int damage = DealDamage((int)GameManager.DamageType.Lightning) / 2;
                         SlammedSomething = true;
                         Enemy.TakeDamageMinion(damage, GameManager.CommonEffectsIndex.LeopaldDamage);
                         UnityEngine.Debug.Log("there should be no shock debuff on him");
@@ -148,12 +148,12 @@ public class Leopald : Pets
                     {
                         if (GlobalData.Instance.LeopaldPassive2Unlocked)
                         {
-                            int damage = DealDamage(4);
+                            int damage = DealDamage((int)GameManager.DamageType.Lightning);
                             Enemy.TakeDamageMinion(damage, GameManager.CommonEffectsIndex.LeopaldDamage);
                         }
                         else
                         {
-                            int damage = DealDamage(4) / 2;
+                            int damage = DealDamage((int)GameManager.DamageType.Lightning) / 2;
                             Enemy.TakeDamageMinion(damage, GameManager.CommonEffectsIndex.LeopaldDamage);
                         }
                     }
@@ -205,13 +205,13 @@ public class Leopald : Pets
                 foreach (Enemies Enemy in EnemyList)
                 {
                     // On arrival every enemy within the scaled slam radius is stunned. The damage
-                    // actually dealt comes from StunTarget at full DealDamage(4); the local damage
+                    // actually dealt comes from StunTarget at full DealDamage(Lightning); the local damage
                     // values here are unused.
                     if (Vector2.Distance(this.transform.position, Enemy.transform.position) <= (this.SlamRange * GlobalData.Instance.ProjectileSize))
                     {
                         if (Enemy.CheckForDebuff("Shock") == false)
                         {
-                            int damage = DealDamage(4) / 2;
+                            int damage = DealDamage((int)GameManager.DamageType.Lightning) / 2;
                             StunTarget(Enemy);
 
                             Debuff shock = new ShockDebuff(Enemy, 4f * (1 + GlobalData.Instance.Duration));
@@ -221,12 +221,12 @@ public class Leopald : Pets
                         {
                             if (GlobalData.Instance.LeopaldPassive2Unlocked)
                             {
-                                int damage = DealDamage(4);
+                                int damage = DealDamage((int)GameManager.DamageType.Lightning);
                                 StunTarget(Enemy);
                             }
                             else
                             {
-                                int damage = DealDamage(4) / 2;
+                                int damage = DealDamage((int)GameManager.DamageType.Lightning) / 2;
                                 StunTarget(Enemy);
                             }
                         }
@@ -363,7 +363,7 @@ public class Leopald : Pets
             // a second time.
             if (GlobalData.Instance.LeopaldPassive1Unlocked)
             {
-                damage = DealDamage(4);
+                damage = DealDamage((int)GameManager.DamageType.Lightning);
                 MainTarget.TakeDamageMinion(damage, GameManager.CommonEffectsIndex.LeopaldDamage);
                 shockApplied = true;
 
@@ -384,7 +384,7 @@ public class Leopald : Pets
             }
             if (!shockApplied)
             {
-                damage = DealDamage(4);
+                damage = DealDamage((int)GameManager.DamageType.Lightning);
                 MainTarget.TakeDamageMinion(damage, GameManager.CommonEffectsIndex.LeopaldDamage);
             }
             CanAttack = false;
@@ -407,13 +407,13 @@ public class Leopald : Pets
             enemy.stun = true;
             StunList.Add(enemy);
         }
-        int damage = DealDamage(4);
+        int damage = DealDamage((int)GameManager.DamageType.Lightning);
         enemy.TakeDamageMinion(damage, GameManager.CommonEffectsIndex.LeopaldDamage);
     }
 
     public void PlayerShockDamage(Enemies enemy)
     {
-        int damage = DealDamage(4) / 2;
+        int damage = DealDamage((int)GameManager.DamageType.Lightning) / 2;
         enemy.TakeDamageMinion(damage, GameManager.CommonEffectsIndex.LeopaldDamage);
     }
 
@@ -423,7 +423,7 @@ public class Leopald : Pets
     /// </summary>
     public override void UpdateDamageStat(int damage)
     {
-        GameManager.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, 35);
+        GameManager.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, (int)StatManager.DamageType.Leopald);
 
     }
 }

@@ -83,7 +83,7 @@ public class LightningRod : Summons
         {
             Singleton<GameManager>.Instance.SoundManager.GetComponent<SoundManager>().PlaySFX("ElectricShock");
 
-            target.TakeDamage(DealDamage(4, Damage), GameManager.CommonEffectsIndex.lightningRodDamage);
+            target.TakeDamage(DealDamage((int)GameManager.DamageType.Lightning, Damage), GameManager.CommonEffectsIndex.lightningRodDamage);
             Debuff shock = new ShockDebuff(target, 4f * (1f + GlobalData.Instance.Duration));
             target.GetComponent<Enemies>().AddDebuff(shock);
 

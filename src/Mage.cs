@@ -146,15 +146,14 @@ public class Mage : Pets
 
 
 
-        string name = "ShadowBall";
-        GameObject ball = Singleton<GameManager>.Instance.Pool.GetObject(name);
-        Projectile ball2 = ball.GetComponent<Projectile>();
+        GameObject ball = Singleton<GameManager>.Instance.Pool.GetObject("ShadowBall");
+        Projectile shadowBall = ball.GetComponent<Projectile>();
         // The ball's damage is a flat 3 plus MinionDamage and ignores the mage's own Damage and
         // rune scaling.
-        ball2.damage = 3 + (int)GlobalData.Instance.MinionDamage;
+        shadowBall.damage = 3 + (int)GlobalData.Instance.MinionDamage;
         // Launched half a unit above the mage's position.
         ball.transform.position = transform.position + new Vector3(0, .5f, 0);
-        ball2.Enemy = MainTarget;
+        shadowBall.Enemy = MainTarget;
 
 
 
@@ -162,7 +161,7 @@ public class Mage : Pets
 
     public override void UpdateDamageStat(int damage)
     {
-        Singleton<GameManager>.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, 25);
+        Singleton<GameManager>.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, (int)StatManager.DamageType.Mage);
     }
 
 

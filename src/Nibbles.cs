@@ -20,7 +20,7 @@ public class Nibbles : Pets
 
     public override void UpdateDamageStat(int damage)
     {
-        GameManager.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, 28);
+        GameManager.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, (int)StatManager.DamageType.Nibbles);
 
     }
 
@@ -96,7 +96,7 @@ public class Nibbles : Pets
         if (MainTarget != null && Vector2.Distance(this.transform.position, MainTarget.transform.position) < attackRange)
         {
 
-            int damage = DealDamage(0);
+            int damage = DealDamage((int)GameManager.DamageType.Dark);
 
             // Shadow Scar chance is Random.Range(0,100) <= rune * 10. The integer range is 0–99
             // inclusive, so rune 1 gives 11 of 100 outcomes, and rune 10 or more always succeeds.

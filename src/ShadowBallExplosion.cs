@@ -37,7 +37,7 @@ public class ShadowBallExplosion : Projectile
 
         enemy.GetComponent<Enemies>().TakeDamage(this.damage, GameManager.CommonEffectsIndex.MageDamage);
 
-        Singleton<GameManager>.Instance.StatManager.GetComponent<StatManager>().AddDamage(this.damage, 25);
+        Singleton<GameManager>.Instance.StatManager.GetComponent<StatManager>().AddDamage(this.damage, (int)StatManager.DamageType.Mage);
         // Released after its first hit, so a burst never damages a second enemy.
         this.ReleaseProjectile();
     }

@@ -83,7 +83,7 @@ public class Summons : MonoBehaviour
 
         if (MainTarget != null && MainTarget.Alive && CheckIfTargetInAttackRange())
         {
-            MainTarget.TakeDamageMinion(DealDamage(0), getDamageType());
+            MainTarget.TakeDamageMinion(DealDamage((int)GameManager.DamageType.Dark), getDamageType());
             CanAttack = false;
 
             if (!MainTarget.Alive)

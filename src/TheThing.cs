@@ -97,7 +97,7 @@ public class TheThing : Pets
             {
                 if (Vector2.Distance(transform.position, enemy.transform.position) <= 2 * attackRange * GlobalData.Instance.ProjectileSize)
                 {
-                    Strike(enemy, DealDamage(1));
+                    Strike(enemy, DealDamage((int)GameManager.DamageType.Poison));
                     CanUseSkill2 = false;
                 }
             }
@@ -110,7 +110,7 @@ public class TheThing : Pets
     /// </summary>
     public void Retaliation(Enemies enemy)
     {
-        Strike(enemy, DealDamage(1) / 2);
+        Strike(enemy, DealDamage((int)GameManager.DamageType.Poison) / 2);
     }
 
     /// <summary>
@@ -124,7 +124,7 @@ public class TheThing : Pets
             if (!InReach.Contains(enemy) && Vector2.Distance(transform.position, enemy.transform.position) < attackRange)
             {
                 InReach.Add(enemy);
-                Strike(enemy, DealDamage(1));
+                Strike(enemy, DealDamage((int)GameManager.DamageType.Poison));
             }
         }
     }
