@@ -85,7 +85,7 @@ public class Chain : Projectile
 
             // Adding 1 keeps the pull damage above zero when the player's base damage calculation
             // returns 0.
-            float damage = (GameManager.Instance.Player.GetDamageCalculation(0, 2) + 1) * GameManager.Instance.Player.GetDamageMultiplyer();
+            float damage = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Dark, 2) + 1) * GameManager.Instance.Player.GetDamageMultiplyer();
             Enemy.TakeDamage(damage, GameManager.CommonEffectsIndex.ChainDamage);
         }
     }

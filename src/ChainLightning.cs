@@ -11,34 +11,34 @@ public class ChainLightning : Projectile
     /// </summary>
     public void SpawnChainLightning(List<Enemies> target_list, Enemies target, int damage)
     {
-        List<Enemies> target_temp = new List<Enemies>();
+        List<Enemies> newTargets = new List<Enemies>();
 
-        bool new_target;
+        bool isNew;
         foreach (Enemies i in GameManager.Instance.EnemiesList)
         {
-            new_target = true;
+            isNew = true;
             foreach (Enemies t in target_list)
             {
                 if (i == t)
                 {
-                    new_target = false;
+                    isNew = false;
                     break;
                 }
             }
 
-            if (new_target && Vector2.Distance(target.transform.position, i.transform.position) < 5 * GlobalData.Instance.ProjectileSize)
+            if (isNew && Vector2.Distance(target.transform.position, i.transform.position) < 5 * GlobalData.Instance.ProjectileSize)
             {
                 // inside range, time to hit
-                target_temp.Add(i);
+                newTargets.Add(i);
             }
         }
         List<Enemies> tempTargetList = new List<Enemies>();
         tempTargetList.AddRange(target_list);
         // Later jumps exclude all enemies hit at this level, so sibling branches do not hit each
         // other.
-        tempTargetList.AddRange(target_temp);
+        tempTargetList.AddRange(newTargets);
 
-        foreach (Enemies i in target_temp)
+        foreach (Enemies i in newTargets)
         {
             ChainLightning tempLightning = GameManager.Instance.Pool.GetObject("ChainLightningParent").GetComponent<ChainLightning>();
             i.TakeDamage(damage, GameManager.CommonEffectsIndex.lightningBoltDamage);

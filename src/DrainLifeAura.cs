@@ -77,7 +77,7 @@ public class DrainLifeAura : Projectile
         foreach (Enemies enemy in new HashSet<Enemies>(EnemiesList))
         {
             enemy.TakeDamage(damage, this);
-            GameManager.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, 1);
+            GameManager.Instance.StatManager.GetComponent<StatManager>().AddDamage(damage, (int)StatManager.DamageType.DrainLife);
             if (GlobalData.Instance.ShadowScarRune > 0)
             {
                 if (!enemy.CheckForDebuff("ShadowScar"))

@@ -20,7 +20,7 @@ public class DrainLifeSpell : Spells
         Rune1Unlocked = GlobalData.Instance.DrainLifeRune1Unlocked;
         Rune2Unlocked = GlobalData.Instance.DrainLifeRune2Unlocked;
         Rune3Unlocked = GlobalData.Instance.DrainLifeRune3Unlocked;
-        Damage1 = (GameManager.Instance.Player.GetDamageCalculation(0, 1) + 2) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage1 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Dark, 1) + 2) * GameManager.Instance.Player.GetDamageMultiplyer();
         Damage = Damage1;
         if (GlobalData.Instance.DrainLifeRune1)
         {

@@ -19,10 +19,10 @@ public class FrostArmorSpell : Spells
         duration = 4 * GlobalData.Instance.Duration;
         // Base damage for the aura variant. For example a calculation of 5 and a multiplier of 2
         // gives (5 + 1) * 2 = 12.
-        Damage1 = (GameManager.Instance.Player.GetDamageCalculation(3, 2) + 1) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage1 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Ice, 2) + 1) * GameManager.Instance.Player.GetDamageMultiplyer();
         // Shard variant adds 5% of max health, truncated to int before the multiplier. For example
         // 100 max health adds 5.
-        Damage2 = (GameManager.Instance.Player.GetDamageCalculation(3, 1) + 2 + (int)(GameManager.Instance.Player.MaxHealth * .05f)) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage2 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Ice, 1) + 2 + (int)(GameManager.Instance.Player.MaxHealth * .05f)) * GameManager.Instance.Player.GetDamageMultiplyer();
         Rune1Unlocked = GlobalData.Instance.FrostArmorRune1Unlocked;
         Rune2Unlocked = GlobalData.Instance.FrostArmorRune2Unlocked;
         Rune3Unlocked = GlobalData.Instance.FrostArmorRune3Unlocked;
@@ -105,7 +105,7 @@ public class FrostArmorSpell : Spells
 
 
 
-        FinalDamage = (int)((float)Damage * GetDamageMultiplyer() * damageMuliplyer);
+        FinalDamage = (int)(Damage * GetDamageMultiplyer() * damageMuliplyer);
         if (GlobalData.Instance.FrostArmorRune1)
         {
             Buff Buff1 = new FrozenCoreBuff(GameManager.Instance.Player, duration);
@@ -198,7 +198,7 @@ public class FrostArmorSpell : Spells
         {
             // Each Blood Power level divides by an extra 0.15. For example level 2 gives 6 /
             // 1.3 = 4.6, truncated to 4.
-            Cost = (int)((float)Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f)));
+            Cost = (int)(Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f)));
 
         }
 
@@ -209,13 +209,13 @@ public class FrostArmorSpell : Spells
             {
                 // Amplification stacks raise the cost by 10% per stack per rune level. For example
                 // 2 stacks at level 1 give 4 * 1.2 = 4.8, truncated to 4.
-                Cost = (int)((float)Cost * (1 + (stack * GlobalData.Instance.AmplificationRune * .1f)));
+                Cost = (int)(Cost * (1 + (stack * GlobalData.Instance.AmplificationRune * .1f)));
 
             }
         }
         if (GlobalData.Instance.IceyHotRune > 0 && GameManager.Instance.Player.IceyHotHeatStacks > 0)
         {
-            Cost = (int)((float)Cost * (1 + (GameManager.Instance.Player.IceyHotHeatStacks * .05f)));
+            Cost = (int)(Cost * (1 + (GameManager.Instance.Player.IceyHotHeatStacks * .05f)));
         }
         return Cost;
     }
@@ -238,7 +238,7 @@ public class FrostArmorSpell : Spells
         }
         if (GlobalData.Instance.BloodPowerRune > 0)
         {
-            float NewCost = (float)Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f));
+            float NewCost = Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f));
             int OldCost = Cost;
             Cost = (int)NewCost;
             // Health pays the part of the cost that Blood Power removed. If health cannot cover
@@ -257,13 +257,13 @@ public class FrostArmorSpell : Spells
             int stack = GameManager.Instance.Player.getBuffStacks("Amplification");
             if (stack > 0)
             {
-                Cost = (int)((float)Cost * (1 + (stack * GlobalData.Instance.AmplificationRune * .1f)));
+                Cost = (int)(Cost * (1 + (stack * GlobalData.Instance.AmplificationRune * .1f)));
 
             }
         }
         if (GlobalData.Instance.IceyHotRune > 0 && GameManager.Instance.Player.IceyHotHeatStacks > 0)
         {
-            Cost = (int)((float)Cost * (1 + (GameManager.Instance.Player.IceyHotHeatStacks * .05f)));
+            Cost = (int)(Cost * (1 + (GameManager.Instance.Player.IceyHotHeatStacks * .05f)));
         }
         return Cost;
     }

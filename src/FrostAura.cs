@@ -89,7 +89,7 @@ public class FrostAura : Projectile
         foreach (Enemies item in EnemiesList)
         {
             
-            item.TakeDamage((float)(damage), this);
+            item.TakeDamage(damage, this);
             entCount++;
             int randomChance = UnityEngine.Random.Range(0, 100);
             // Values 34..99 chill (66%) and 0..33 freeze (34%).

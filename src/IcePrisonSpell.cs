@@ -16,7 +16,7 @@ public class IcePrisonSpell : Spells
         
         ManaCost = 4;
         SpellCooldown = 2 *GlobalData.Instance.AttackSpeed;
-        Damage1 = (GameManager.Instance.Player.GetDamageCalculation(3, 1) + 3) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage1 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Ice, 1) + 3) * GameManager.Instance.Player.GetDamageMultiplyer();
         
         Damage = Damage1;
         // Rune 3 raises the cost to 10 and doubles the cooldown before the power bonuses are
@@ -81,18 +81,18 @@ public class IcePrisonSpell : Spells
             GameManager.Instance.Player.MasterofIce = true;
         }
 
-        FinalDamage = (int)((float)Damage * GetDamageMultiplyer() * damageMuliplyer); 
-        Enemies cEnemies;
+        FinalDamage = (int)(Damage * GetDamageMultiplyer() * damageMuliplyer); 
+        Enemies enemy;
 
         // Clicks may land on a hitbox child, which points to its monster; otherwise the target
         // itself must carry Enemies.
         if (target.name.Contains("HitBox"))
         {
-            cEnemies = target.GetComponent<HitBoxDetection>().monster;
+            enemy = target.GetComponent<HitBoxDetection>().monster;
         }
         else
         {
-            cEnemies = target.GetComponent<Enemies>();
+            enemy = target.GetComponent<Enemies>();
         }
 
         // The area variant spawns a pooled prison below the enemy's position, scaled by projectile
@@ -102,22 +102,22 @@ public class IcePrisonSpell : Spells
             IcePrison  icePrison = GameManager.Instance.Pool.GetObject("IcePrison").GetComponent<IcePrison>();
             icePrison.damage = FinalDamage;
             icePrison.SetScale();
-            icePrison.transform.position = cEnemies.transform.position + new Vector3(0, -2.5f * GlobalData.Instance.ProjectileSize);
+            icePrison.transform.position = enemy.transform.position + new Vector3(0, -2.5f * GlobalData.Instance.ProjectileSize);
 
             // Charged like every other cast, so the cost matches GetManaCost.
             return ChargeManaCost();
         }
 
         // The freeze lasts 5 s times the global duration multiplier.
-        FrozenDebuff frozen = new FrozenDebuff(cEnemies, 5f * GlobalData.Instance.Duration);
+        FrozenDebuff frozen = new FrozenDebuff(enemy, 5f * GlobalData.Instance.Duration);
         if (GlobalData.Instance.IcePrisonRune2)
         {
            // The explode flag is set before the debuff and damage are applied, so a kill from this
            // hit can already trigger it.
-           cEnemies.iceprisonExplode = true;
+           enemy.iceprisonExplode = true;
         }
-        cEnemies.GetComponent<Enemies>().AddDebuff(frozen);
-        cEnemies.TakeDamage(FinalDamage, GameManager.CommonEffectsIndex.icePrisonDamage);
+        enemy.GetComponent<Enemies>().AddDebuff(frozen);
+        enemy.TakeDamage(FinalDamage, GameManager.CommonEffectsIndex.icePrisonDamage);
 
 
         return ChargeManaCost();
@@ -146,7 +146,7 @@ public class IcePrisonSpell : Spells
         }
         if (GlobalData.Instance.BloodPowerRune > 0)
         {
-            Cost = (int)((float)Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f)));
+            Cost = (int)(Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f)));
 
         }
 
@@ -155,13 +155,13 @@ public class IcePrisonSpell : Spells
             int stack = GameManager.Instance.Player.getBuffStacks("Amplification");
             if (stack > 0)
             {
-                Cost = (int)((float)Cost * (1 + (stack * GlobalData.Instance.AmplificationRune * .1f)));
+                Cost = (int)(Cost * (1 + (stack * GlobalData.Instance.AmplificationRune * .1f)));
 
             }
         }
         if (GlobalData.Instance.IceyHotRune > 0 && GameManager.Instance.Player.IceyHotHeatStacks > 0)
         {
-            Cost = (int)((float)Cost * (1 + (GameManager.Instance.Player.IceyHotHeatStacks * .05f)));
+            Cost = (int)(Cost * (1 + (GameManager.Instance.Player.IceyHotHeatStacks * .05f)));
         }
         return Cost;
     }
@@ -182,7 +182,7 @@ public class IcePrisonSpell : Spells
         }
         if (GlobalData.Instance.BloodPowerRune > 0)
         {
-            float NewCost = (float)Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f));
+            float NewCost = Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f));
             int OldCost = Cost;
             Cost = (int)NewCost;
             // If health does not exceed the health part, health is set to 1 rather than reduced.
@@ -200,13 +200,13 @@ public class IcePrisonSpell : Spells
             int stack = GameManager.Instance.Player.getBuffStacks("Amplification");
             if (stack > 0)
             {
-                Cost = (int)((float)Cost * (1 + (stack * GlobalData.Instance.AmplificationRune * .1f)));
+                Cost = (int)(Cost * (1 + (stack * GlobalData.Instance.AmplificationRune * .1f)));
 
             }
         }
         if (GlobalData.Instance.IceyHotRune > 0 && GameManager.Instance.Player.IceyHotHeatStacks > 0)
         {
-            Cost = (int)((float)Cost * (1 + (GameManager.Instance.Player.IceyHotHeatStacks * .05f)));
+            Cost = (int)(Cost * (1 + (GameManager.Instance.Player.IceyHotHeatStacks * .05f)));
         }
         return Cost;
     }

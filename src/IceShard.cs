@@ -40,19 +40,19 @@ public class IceShard : Projectile
     /// </summary>
     public void Initialize(Vector3 loc, int index)
     {
-        var locaitonX = loc.x;
+        var locationX = loc.x;
         var locationY = loc.y;
 
         switch (index)
         {
-            case 0: location = new Vector3(locaitonX, locationY + 9, 0); break;
-            case 1: location = new Vector3(locaitonX + 9, locationY, 0); break;
-            case 2: location = new Vector3(locaitonX + 10.5f, locationY + 9, 0); break;
-            case 3: location = new Vector3(locaitonX, locationY - 9, 0); break;
-            case 4: location = new Vector3(locaitonX - 9, locationY, 0); break;
-            case 5: location = new Vector3(locaitonX - 10.5f, locationY - 10.5f, 0); break;
-            case 6: location = new Vector3(locaitonX - 9, locationY + 10.5f, 0); break;
-            case 7: location = new Vector3(locaitonX + 9, locationY - 10.5f, 0); break;
+            case 0: location = new Vector3(locationX, locationY + 9, 0); break;
+            case 1: location = new Vector3(locationX + 9, locationY, 0); break;
+            case 2: location = new Vector3(locationX + 10.5f, locationY + 9, 0); break;
+            case 3: location = new Vector3(locationX, locationY - 9, 0); break;
+            case 4: location = new Vector3(locationX - 9, locationY, 0); break;
+            case 5: location = new Vector3(locationX - 10.5f, locationY - 10.5f, 0); break;
+            case 6: location = new Vector3(locationX - 9, locationY + 10.5f, 0); break;
+            case 7: location = new Vector3(locationX + 9, locationY - 10.5f, 0); break;
         }
         FrostArmorDamage = false;
         IcePrisonDamage = false;
@@ -148,8 +148,8 @@ public class IceShard : Projectile
             // below, once a hit.
             if (!enemy.CheckForDebuffStacks("Chill", 1))
             {
-                var debuffThing = new ChillDebuff(enemy, 3f * GlobalData.Instance.Duration, 1);
-                enemy.GetComponent<Enemies>().AddDebuff(debuffThing);
+                var chill = new ChillDebuff(enemy, 3f * GlobalData.Instance.Duration, 1);
+                enemy.GetComponent<Enemies>().AddDebuff(chill);
 
                 if (GlobalData.Instance.VaporizeRune > 0 && !enemy.CheckForDebuff("Vaporize") && enemy.CheckForDebuff("Burn"))
                 {

@@ -18,7 +18,7 @@ public class IceShardSpell : Spells
         Rune1Unlocked = GlobalData.Instance.IceShardRune1Unlocked;
         Rune2Unlocked = GlobalData.Instance.IceShardRune2Unlocked;
         Rune3Unlocked = GlobalData.Instance.IceShardRune3Unlocked;
-        Damage1 = (GameManager.Instance.Player.GetDamageCalculation(3, 4) + 1) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage1 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Ice, 4) + 1) * GameManager.Instance.Player.GetDamageMultiplyer();
         if (GlobalData.Instance.IceShardRune1) 
         {
             // The Hail Storm rune lowers the base cost to 1 before the power surcharge is added.
@@ -78,7 +78,7 @@ public class IceShardSpell : Spells
             }
             if (GlobalData.Instance.BloodPowerRune > 0)
             {
-                float NewCost = (float)Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f));
+                float NewCost = Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f));
                 int OldCost = Cost;
                 Cost = (int)NewCost;
                 if (GameManager.Instance.Player.Health > OldCost - (int)NewCost)
@@ -95,13 +95,13 @@ public class IceShardSpell : Spells
                 int stack = GameManager.Instance.Player.getBuffStacks("Amplification");
                 if (stack > 0)
                 {
-                    Cost = (int)((float)Cost * (1 + (stack * GlobalData.Instance.AmplificationRune * .1f)));
+                    Cost = (int)(Cost * (1 + (stack * GlobalData.Instance.AmplificationRune * .1f)));
 
                 }
             }
             if (GlobalData.Instance.IceyHotRune > 0 && GameManager.Instance.Player.IceyHotHeatStacks > 0)
             {
-                Cost = (int)((float)Cost * (1 + (GameManager.Instance.Player.IceyHotHeatStacks * .05f)));
+                Cost = (int)(Cost * (1 + (GameManager.Instance.Player.IceyHotHeatStacks * .05f)));
             }
             return Cost;
         }
@@ -131,7 +131,7 @@ public class IceShardSpell : Spells
             GameManager.Instance.Player.MasterofIce = true;
         }
 
-        FinalDamage = (int)((float)Damage * GetDamageMultiplyer() * damageMuliplyer);
+        FinalDamage = (int)(Damage * GetDamageMultiplyer() * damageMuliplyer);
         IceShard iceShard1 = GameManager.Instance.Pool.GetObject("IceShard").GetComponent<IceShard>();
         iceShard1.damage = FinalDamage;
         if (GlobalData.Instance.IceShardRune1) 
@@ -189,7 +189,7 @@ public class IceShardSpell : Spells
         }
         if (GlobalData.Instance.BloodPowerRune > 0)
         {
-            float NewCost = (float)Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f));
+            float NewCost = Cost / (1 + (GlobalData.Instance.BloodPowerRune * .15f));
             int OldCost = Cost;
             Cost = (int)NewCost;
             if (GameManager.Instance.Player.Health > OldCost - (int)NewCost)
@@ -206,13 +206,13 @@ public class IceShardSpell : Spells
             int stack = GameManager.Instance.Player.getBuffStacks("Amplification");
             if(stack > 0)
             {
-                Cost = (int)((float)Cost * (1 + (stack * GlobalData.Instance.AmplificationRune *.1f)));
+                Cost = (int)(Cost * (1 + (stack * GlobalData.Instance.AmplificationRune *.1f)));
                 
             }
         }
         if (GlobalData.Instance.IceyHotRune > 0 && GameManager.Instance.Player.IceyHotHeatStacks > 0)
         {
-            Cost = (int)((float)Cost * (1 + (GameManager.Instance.Player.IceyHotHeatStacks * .05f)));
+            Cost = (int)(Cost * (1 + (GameManager.Instance.Player.IceyHotHeatStacks * .05f)));
         }
         return Cost;
     }

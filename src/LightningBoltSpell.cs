@@ -22,9 +22,9 @@ public class LightningBoltSpell : Spells
         Rune3Unlocked = GlobalData.Instance.LightningBoltRune3Unlocked;
         // Damage1 is the base bolt, Damage2 is the rune 1 bolt (doubled), and Damage3 is the rune
         // 2 bolt. Damage keeps whichever one was selected last by the rune checks below.
-        Damage1 = (GameManager.Instance.Player.GetDamageCalculation(4, 1) + 10) * GameManager.Instance.Player.GetDamageMultiplyer();
-        Damage2 = (GameManager.Instance.Player.GetDamageCalculation(4, 1) + 12) * GameManager.Instance.Player.GetDamageMultiplyer()*2;
-        Damage3 = (GameManager.Instance.Player.GetDamageCalculation(4, 1) + 6) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage1 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Lightning, 1) + 10) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage2 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Lightning, 1) + 12) * GameManager.Instance.Player.GetDamageMultiplyer()*2;
+        Damage3 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Lightning, 1) + 6) * GameManager.Instance.Player.GetDamageMultiplyer();
         Damage = Damage1;
         // These checks are independent ifs, so a later active rune overwrites ManaCost,
         // SpellCooldown and Damage set by an earlier one. Rune 3 keeps the Damage chosen before
@@ -177,7 +177,7 @@ public class LightningBoltSpell : Spells
                 secondaryTarget1.GetComponent<Enemies>().TakeDamage(this.FinalDamage, GameManager.CommonEffectsIndex.lightningBoltDamage);
                 _ShockDebuff = new ShockDebuff(secondaryTarget1, 4 * (1 + GlobalData.Instance.Duration));
                 secondaryTarget1.GetComponent<Enemies>().AddDebuff(_ShockDebuff);
-                GameManager.Instance.StatManager.GetComponent<StatManager>().AddDamage(FinalDamage, 12);
+                GameManager.Instance.StatManager.GetComponent<StatManager>().AddDamage(FinalDamage, (int)StatManager.DamageType.LightningBolt);
                 lightningBolt.transform.position = secondaryTarget1.transform.position;
             }
 

@@ -20,8 +20,8 @@ public class LightningRodSpell : Spells
         Rune1Unlocked = GlobalData.Instance.LightningRodRune1Unlocked;
         Rune2Unlocked = GlobalData.Instance.LightningRodRune2Unlocked;
         Rune3Unlocked = GlobalData.Instance.LightningRodRune3Unlocked;
-        Damage1 = (GameManager.Instance.Player.GetDamageCalculation(4, 1) + 4) * GameManager.Instance.Player.GetDamageMultiplyer();
-        Damage2 = (GameManager.Instance.Player.GetDamageCalculation(4, 1) + 3) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage1 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Lightning, 1) + 4) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage2 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Lightning, 1) + 3) * GameManager.Instance.Player.GetDamageMultiplyer();
         Damage = Damage1;
         // As with the other spells, these are independent ifs, so rune 3's cost and cooldown
         // override those set by runes 1 and 2.
@@ -107,18 +107,18 @@ public class LightningRodSpell : Spells
             // AddLast.
             if (GameManager.Instance.Player.lightningrodcount >= 3)
             {
-                Summons Remove = null;
+                Summons rodToRelease = null;
                 foreach (Summons summon in GameManager.Instance.SummonsList)
                 {
                     if (summon.name == "LightningRod")
                     {
-                        Remove = summon;
+                        rodToRelease = summon;
                         break;
                     }
                 }
-                if (Remove != null)
+                if (rodToRelease != null)
                 {
-                    Remove.releaseObject();
+                    rodToRelease.releaseObject();
                 }
             }
         }
@@ -128,17 +128,17 @@ public class LightningRodSpell : Spells
             // last rod named LightningRod in the list.
             if (GameManager.Instance.Player.lightningrodcount >= 1)
             {
-                Summons Remove = null;
+                Summons rodToRelease = null;
                 foreach (Summons summon in GameManager.Instance.SummonsList)
                 {
                     if (summon.name == "LightningRod")
                     {
-                        Remove = summon;
+                        rodToRelease = summon;
                     }
                 }
-                if (Remove != null)
+                if (rodToRelease != null)
                 {
-                    Remove.releaseObject();
+                    rodToRelease.releaseObject();
                 }
             }
         }

@@ -23,7 +23,7 @@ public class RayOfFrostSpell : Spells
         Rune3Unlocked = GlobalData.Instance.RayOfFrostRune3Unlocked;
         // The value is computed once, when the spell object is built. Changes to player stats
         // after construction are not reflected here until a new instance is created.
-        Damage = GameManager.Instance.Player.GetDamageCalculation(3, 8) + 1;
+        Damage = GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Ice, 8) + 1;
     }
     public override void ShowToolTip()
     {
@@ -82,19 +82,19 @@ public class RayOfFrostSpell : Spells
             // When a monster is hit, the beam ends at its position instead of at the cursor.
             DetonationLocation = hit.transform.position;
         }
-        RayOfFrost iceThing = GameManager.Instance.Pool.GetObject("RayOfFrost").GetComponent<RayOfFrost>();
-        iceThing.damage = this.Damage;
-        iceThing.Initialize(DetonationLocation, GameManager.Instance.Player, 4);
+        RayOfFrost rayOfFrost = GameManager.Instance.Pool.GetObject("RayOfFrost").GetComponent<RayOfFrost>();
+        rayOfFrost.damage = this.Damage;
+        rayOfFrost.Initialize(DetonationLocation, GameManager.Instance.Player, (int)Projectile.DamageType.Lightning);
         // The sprite is stretched along its Y axis to span the gap. For example, a distance of 3
         // gives a Y scale of 15 and a fixed width of 4.
         Vector3 tempScale = new Vector3(4, 5 * Mathf.Abs(Vector2.Distance(GameManager.Instance.Player.transform.position, DetonationLocation)), 1);
-        iceThing.transform.localScale = tempScale;
+        rayOfFrost.transform.localScale = tempScale;
         Vector3 position = new Vector3((GameManager.Instance.Player.transform.position.x + DetonationLocation.x) / 2, (GameManager.Instance.Player.transform.position.y + DetonationLocation.y) / 2, 0);
-        iceThing.transform.position = PlayerAim.GetMouseWorldPosition();
+        rayOfFrost.transform.position = PlayerAim.GetMouseWorldPosition();
         // The beam is centred at the midpoint between the player and its end point, so the
         // stretched sprite covers the whole span. This assignment replaces the mouse position set
         // on the line above.
-        iceThing.transform.position = position;
+        rayOfFrost.transform.position = position;
         return ManaCost;
     }
 }

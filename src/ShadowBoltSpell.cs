@@ -22,7 +22,7 @@ public class ShadowBoltSpell : Spells
         Rune1Unlocked = GlobalData.Instance.ShadowBoltRune1Unlocked;
         Rune2Unlocked = GlobalData.Instance.ShadowBoltRune2Unlocked;
         Rune3Unlocked = GlobalData.Instance.ShadowBoltRune3Unlocked;
-        Damage1 = (GameManager.Instance.Player.GetDamageCalculation(0, 1) + 3) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage1 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Dark, 1) + 3) * GameManager.Instance.Player.GetDamageMultiplyer();
         Damage = Damage1;
         if (GlobalData.Instance.ShadowBoltRune1)
         {

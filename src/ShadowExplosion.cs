@@ -38,9 +38,9 @@ public class ShadowExplosion:Projectile
             return;
         }
         // Each enemy touched gets its own pooled Chain, aimed at where that enemy stands.
-        Chain c=Singleton<GameManager>.Instance.Pool.GetObject("Chain").GetComponent<Chain>();
-        c.Enemy = enemy;
-        c.hitArea = enemy.transform.position;
+        Chain chain=Singleton<GameManager>.Instance.Pool.GetObject("Chain").GetComponent<Chain>();
+        chain.Enemy = enemy;
+        chain.hitArea = enemy.transform.position;
 
     }
 
