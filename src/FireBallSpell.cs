@@ -21,9 +21,9 @@ public class FireBallSpell : Spells
 
         // Damage1 is the base fireball, Damage2 the split-ball damage using level 2 of the
         // calculation, Damage3 the meteor damage.
-        Damage1 = (GameManager.Instance.Player.GetDamageCalculation(2, 1) + 8) * GameManager.Instance.Player.GetDamageMultiplyer();
-        Damage2 = (GameManager.Instance.Player.GetDamageCalculation(2, 2) + 6) * GameManager.Instance.Player.GetDamageMultiplyer();
-        Damage3 = (GameManager.Instance.Player.GetDamageCalculation(2, 1) + 10) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage1 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Fire, 1) + 8) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage2 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Fire, 2) + 6) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage3 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Fire, 1) + 10) * GameManager.Instance.Player.GetDamageMultiplyer();
         Damage = Damage1;
 
         // These checks run in order and each overwrites the last, so with several runes active the
@@ -140,19 +140,19 @@ public class FireBallSpell : Spells
             Debug.Log("we have a 1 rune");
             bigFireBall.transform.position = GameManager.Instance.playerAim.aimWeaponEndPointTransform.position;
             bigFireBall.Initialize(PlayerAim.GetMouseWorldPosition(),GameManager.Instance.Player);
-          BigFireBall bb = GameManager.Instance.Pool.GetObject("BigFireBall").GetComponent<BigFireBall>();
-                bb.damage = FinalDamage;
-            bb.transform.position = GameManager.Instance.playerAim.aimWeaponEndPointTransform.position;
+          BigFireBall leftFireBall = GameManager.Instance.Pool.GetObject("BigFireBall").GetComponent<BigFireBall>();
+                leftFireBall.damage = FinalDamage;
+            leftFireBall.transform.position = GameManager.Instance.playerAim.aimWeaponEndPointTransform.position;
             // The side balls aim along the player-to-mouse vector rotated by plus and minus 30
             // degrees about Z, offset back to world space from the player.
             Vector3 additive = Quaternion.Euler(0, 0, 30f) * (PlayerAim.GetMouseWorldPosition() - GameManager.Instance.Player.transform.position);
-            bb.Initialize(additive + GameManager.Instance.Player.transform.position, GameManager.Instance.Player);
+            leftFireBall.Initialize(additive + GameManager.Instance.Player.transform.position, GameManager.Instance.Player);
 
-            BigFireBall bbb = GameManager.Instance.Pool.GetObject("BigFireBall").GetComponent<BigFireBall>();
-                bbb.damage = FinalDamage;
-            bbb.transform.position = GameManager.Instance.playerAim.aimWeaponEndPointTransform.position; 
+            BigFireBall rightFireBall = GameManager.Instance.Pool.GetObject("BigFireBall").GetComponent<BigFireBall>();
+                rightFireBall.damage = FinalDamage;
+            rightFireBall.transform.position = GameManager.Instance.playerAim.aimWeaponEndPointTransform.position; 
             additive =  Quaternion.Euler(0, 0, -30f) * (PlayerAim.GetMouseWorldPosition() - GameManager.Instance.Player.transform.position);
-            bbb.Initialize(additive + GameManager.Instance.Player.transform.position,GameManager.Instance.Player);
+            rightFireBall.Initialize(additive + GameManager.Instance.Player.transform.position,GameManager.Instance.Player);
         }
         else if (GlobalData.Instance.FireballRune2)
         {

@@ -40,6 +40,6 @@ public class FireBreathold : Projectile
     public override int GetDamageCalculation()
     {
         // Four times the player's damage for damage type 2, read at hit time.
-        return this.Player.GetDamageCalculation((int)2) * 4;
+        return this.Player.GetDamageCalculation((int)Player.DamageType.Fire) * 4;
     }
 }

@@ -101,7 +101,7 @@ public class FireWheel : Projectile
             return;
         }
         // Damage uses the damage field directly.
-        enemy.TakeDamage((float)damage, GameManager.CommonEffectsIndex.fireWheelDamage);
+        enemy.TakeDamage(damage, GameManager.CommonEffectsIndex.fireWheelDamage);
         
         if (!enemy.CheckForDebuffDamage("Burn", dmg))
         {
@@ -151,7 +151,7 @@ public class FireWheel : Projectile
         {
             Explosion fireball = Singleton<GameManager>.Instance.Pool.GetObject("Explosion").GetComponent<Explosion>();
             fireball.damage = damage;
-            fireball.InitializeLocation(transform.position, Singleton<GameManager>.Instance.Player, 2);
+            fireball.InitializeLocation(transform.position, Singleton<GameManager>.Instance.Player, (int)DamageType.Fire);
             ReleaseProjectile();
         }
         

@@ -20,9 +20,9 @@ public class FireWheelSpell : Spells
         Rune2Unlocked = GlobalData.Instance.FireWheelRune2Unlocked;
         Rune3Unlocked = GlobalData.Instance.FireWheelRune3Unlocked;
 
-        Damage1 = (GameManager.Instance.Player.GetDamageCalculation(2, 1) + 4) * GameManager.Instance.Player.GetDamageMultiplyer();
-        Damage2 = (GameManager.Instance.Player.GetDamageCalculation(2, 2) + 3) * GameManager.Instance.Player.GetDamageMultiplyer();
-        Damage3 = (GameManager.Instance.Player.GetDamageCalculation(2, 1) + 5) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage1 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Fire, 1) + 4) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage2 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Fire, 2) + 3) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage3 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Fire, 1) + 5) * GameManager.Instance.Player.GetDamageMultiplyer();
         Damage = Damage1;
 
         // Later runes override earlier ones; note rune 2 resets Damage to Damage1 and rune 3 sets

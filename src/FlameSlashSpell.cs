@@ -13,7 +13,7 @@ public class FlameSlashSpell : Spells
         RuneName3 = "Flame Dash";
         SpellCooldown = 4f * GlobalData.Instance.AttackSpeed;
         ManaCost = 2;
-        Damage1 = (GameManager.Instance.Player.GetDamageCalculation(2, 2) + 5) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage1 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Fire, 2) + 5) * GameManager.Instance.Player.GetDamageMultiplyer();
         Rune1Unlocked = GlobalData.Instance.FlameSlashRune1Unlocked;
         Rune2Unlocked = GlobalData.Instance.FlameSlashRune2Unlocked;
         Rune3Unlocked = GlobalData.Instance.FlameSlashRune3Unlocked;

@@ -60,7 +60,7 @@ public class PoisonBall : Projectile
                 UnityEngine.GameObject poisonPoolObject = Singleton<GameManager>.Instance.Pool.GetObject("PoisonPool");
                 PoisonPool Pool = poisonPoolObject.GetComponent<PoisonPool>();
                 // Pool damage is the player's calculation with arguments 1 and 2, plus a flat 1.
-                Pool.damage = Singleton<GameManager>.Instance.Player.GetDamageCalculation(1, 2) + 1;
+                Pool.damage = Singleton<GameManager>.Instance.Player.GetDamageCalculation((int)Player.DamageType.Poison, 2) + 1;
                 Pool.transform.position = this.transform.position;
                 // Scale is set before InitializePoisonPool, and both run after the position is
                 // set, so the pool starts at the ball's position.

@@ -24,7 +24,7 @@ public class PoisonMist : Projectile
     {
         // Mist damage is twice the player's base calculation, and it deals no direct hit damage,
         // only debuffs.
-        return this.Player.GetDamageCalculation(1) * 2;
+        return this.Player.GetDamageCalculation((int)Player.DamageType.Poison) * 2;
     }
     protected override void OnTriggerEnter2D(UnityEngine.Collider2D collision)
     {

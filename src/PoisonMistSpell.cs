@@ -19,7 +19,7 @@ public class PoisonMistSpell : Spells
         Rune1Unlocked = GlobalData.Instance.PoisonMistRune1Unlocked;
         Rune2Unlocked = GlobalData.Instance.PoisonMistRune2Unlocked;
         Rune3Unlocked = GlobalData.Instance.PoisonMistRune3Unlocked;
-        Damage1 = (GameManager.Instance.Player.GetDamageCalculation(1, 1) + 2) * GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage1 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Poison, 1) + 2) * GameManager.Instance.Player.GetDamageMultiplyer();
         Damage = Damage1;
         // This is an else-if chain, unlike the other spells, so only the first active rune among
         // 1, 2 and 3 changes the cost and cooldown.
@@ -86,16 +86,16 @@ public class PoisonMistSpell : Spells
         FinalDamage = (int)(Damage * GetDamageMultiplyer());
         if (GlobalData.Instance.PoisonMistRune2)
         {
-            PoisonTornado tmp = GameManager.Instance.Pool.GetObject("PoisonTornado").GetComponent<PoisonTornado>();
-            tmp.damage = FinalDamage;
-            tmp.transform.position = MousePosition;
-            tmp.Initialize(MousePosition);
+            PoisonTornado tornado = GameManager.Instance.Pool.GetObject("PoisonTornado").GetComponent<PoisonTornado>();
+            tornado.damage = FinalDamage;
+            tornado.transform.position = MousePosition;
+            tornado.Initialize(MousePosition);
         }
         else
         {
-            PoisonMist tmp = GameManager.Instance.Pool.GetObject("PoisonMist").GetComponent<PoisonMist>();
-            tmp.damage = this.FinalDamage;
-            tmp.InitializeLocation(MousePosition);
+            PoisonMist mist = GameManager.Instance.Pool.GetObject("PoisonMist").GetComponent<PoisonMist>();
+            mist.damage = this.FinalDamage;
+            mist.InitializeLocation(MousePosition);
         }
         // This is checked separately from the tornado branch, so rune 3 adds to whatever main
         // cloud or tornado was already cast.
@@ -104,18 +104,18 @@ public class PoisonMistSpell : Spells
 
             // The offsets range from -60 to 59, and multiplying by 0.1 places each extra cloud up
             // to about 6 units from the player on each axis.
-            int rando = UnityEngine.Random.Range(-60, 60);
-            int rando2 = UnityEngine.Random.Range(-60, 60);
-            PoisonMist tmp = GameManager.Instance.Pool.GetObject("PoisonMist").GetComponent<PoisonMist>();
-            tmp.damage = this.FinalDamage;
+            int offsetX = UnityEngine.Random.Range(-60, 60);
+            int offsetY = UnityEngine.Random.Range(-60, 60);
+            PoisonMist extraMist1 = GameManager.Instance.Pool.GetObject("PoisonMist").GetComponent<PoisonMist>();
+            extraMist1.damage = this.FinalDamage;
             // This InitializeLocation overload places these clouds on the point itself, unlike the
             // main cloud, which sits below its point.
-            tmp.InitializeLocation(GameManager.Instance.Player.transform.position + new Vector3(rando * 0.1f, rando2 * 0.1f, 0), GameManager.Instance.Player);
-            rando = UnityEngine.Random.Range(-60, 60);
-            rando2 = UnityEngine.Random.Range(-60, 60);
-            PoisonMist tmp1 = GameManager.Instance.Pool.GetObject("PoisonMist").GetComponent<PoisonMist>();
-            tmp1.damage = this.FinalDamage;
-            tmp1.InitializeLocation(GameManager.Instance.Player.transform.position + new Vector3(rando * 0.1f, rando2 * 0.1f, 0), GameManager.Instance.Player);
+            extraMist1.InitializeLocation(GameManager.Instance.Player.transform.position + new Vector3(offsetX * 0.1f, offsetY * 0.1f, 0), GameManager.Instance.Player);
+            offsetX = UnityEngine.Random.Range(-60, 60);
+            offsetY = UnityEngine.Random.Range(-60, 60);
+            PoisonMist extraMist2 = GameManager.Instance.Pool.GetObject("PoisonMist").GetComponent<PoisonMist>();
+            extraMist2.damage = this.FinalDamage;
+            extraMist2.InitializeLocation(GameManager.Instance.Player.transform.position + new Vector3(offsetX * 0.1f, offsetY * 0.1f, 0), GameManager.Instance.Player);
         }
 
         return ChargeManaCost();

@@ -26,8 +26,8 @@ public class PoisonNovaSpell : Spells
 
         // Damage1 is the base shot; Damage2 adds 8 instead of 3, so with a damage calculation of 4
         // and a multiplier of 1.5 they come to 10.5 and 18.
-        Damage1 = (GameManager.Instance.Player.GetDamageCalculation(1, 2) + 3) *  GameManager.Instance.Player.GetDamageMultiplyer();
-        Damage2 = (GameManager.Instance.Player.GetDamageCalculation(1, 2) + 8) *  GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage1 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Poison, 2) + 3) *  GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage2 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Poison, 2) + 8) *  GameManager.Instance.Player.GetDamageMultiplyer();
 
           // Damage1 is the default and only the first rune overrides it; the second and third
           // runes keep base damage and change only cost and cooldown.
@@ -195,7 +195,7 @@ public class PoisonNovaSpell : Spells
           GameManager.Instance.Player.GetComponent<Player>().AddBuff(b);
           PoisonPool p8 = GameManager.Instance.Pool.GetObject("PoisonPool").GetComponent<PoisonPool>();
           // The pool uses raw calculated damage plus 1, without either damage multiplier.
-          p8.damage = GameManager.Instance.Player.GetDamageCalculation(1, 2) + 1;
+          p8.damage = GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Poison, 2) + 1;
           p8.transform.position = GameManager.Instance.Player.transform.position; 
           p8.SetScale();
           p8.InitializePoisonPool();

@@ -22,10 +22,10 @@ public class PoisonOoozeSpell : Spells
         Rune3Unlocked = GlobalData.Instance.PoisonOozeRune3Unlocked;
         // The four damage tiers differ in flat bonus and minion argument; Damage2 alone passes 1
         // to the minion calculation, the others pass 2.
-        Damage1 = (GameManager.Instance.Player.GetDamageCalculation(1, 2) + 4 + GameManager.Instance.Player.GetDamageMinionCalculation(2)) *  GameManager.Instance.Player.GetDamageMultiplyer();
-        Damage2 = (GameManager.Instance.Player.GetDamageCalculation(1, 2) + 8 + GameManager.Instance.Player.GetDamageMinionCalculation(1)) *  GameManager.Instance.Player.GetDamageMultiplyer();
-        Damage3 = (GameManager.Instance.Player.GetDamageCalculation(1, 2) + 3 + GameManager.Instance.Player.GetDamageMinionCalculation(2)) *  GameManager.Instance.Player.GetDamageMultiplyer();
-        Damage4 = (GameManager.Instance.Player.GetDamageCalculation(1, 2) + 2 + GameManager.Instance.Player.GetDamageMinionCalculation(2)) *  GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage1 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Poison, 2) + 4 + GameManager.Instance.Player.GetDamageMinionCalculation(2)) *  GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage2 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Poison, 2) + 8 + GameManager.Instance.Player.GetDamageMinionCalculation(1)) *  GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage3 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Poison, 2) + 3 + GameManager.Instance.Player.GetDamageMinionCalculation(2)) *  GameManager.Instance.Player.GetDamageMultiplyer();
+        Damage4 = (GameManager.Instance.Player.GetDamageCalculation((int)Player.DamageType.Poison, 2) + 2 + GameManager.Instance.Player.GetDamageMinionCalculation(2)) *  GameManager.Instance.Player.GetDamageMultiplyer();
 
         // Else-if chain: the first set rune flag wins, and with none set the base Damage1 is used.
         if(GlobalData.Instance.PoisonOozeRune1)
@@ -110,15 +110,15 @@ public class PoisonOoozeSpell : Spells
 
       // With the oozling rune no target is read, since each oozling picks its own; otherwise
       // target must not be null.
-      Enemies en = null;
+      Enemies enemy = null;
 
       if(!GlobalData.Instance.PoisonOozeRune2){
         // Hitbox children carry a reference to their monster, so the enemy is resolved through it
         // rather than from the hit object.
         if(target.name.Contains("HitBox")) {
-            en = target.GetComponent<HitBoxDetection>().monster;
+            enemy = target.GetComponent<HitBoxDetection>().monster;
         } else {
-            en = target.GetComponent<Enemies>();
+            enemy = target.GetComponent<Enemies>();
         }
       }
 
@@ -127,36 +127,36 @@ public class PoisonOoozeSpell : Spells
           GiantOoze p = GameManager.Instance.Pool.GetObject("GiantOoze").GetComponent<GiantOoze>();
           p.damage = FinalDamage;
           p.transform.position = GameManager.Instance.playerAim.aimWeaponEndPointTransform.position; 
-          p.Initialize(en, GameManager.Instance.Player);
+          p.Initialize(enemy, GameManager.Instance.Player);
         }
         else if (GlobalData.Instance.PoisonOozeRune2)
         {
 
           // Range(-100,100) on ints excludes 100, so each offset spans -1.00 to 0.99 units around
           // the weapon end point.
-          int r = UnityEngine.Random.Range(-100,100);
-          int r1 = UnityEngine.Random.Range(-100,100);
+          int offsetX = UnityEngine.Random.Range(-100,100);
+          int offsetY = UnityEngine.Random.Range(-100,100);
           Oozlings p = GameManager.Instance.Pool.GetObject("SmallOoze").GetComponent<Oozlings>();
           p.damage = FinalDamage;
-          p.transform.position = GameManager.Instance.playerAim.aimWeaponEndPointTransform.position + new Vector3(r *0.01f,r1*0.01f,0);; 
-          en = selectRandomEnemy();
-          p.Initialize(en, GameManager.Instance.Player);
+          p.transform.position = GameManager.Instance.playerAim.aimWeaponEndPointTransform.position + new Vector3(offsetX *0.01f,offsetY*0.01f,0);; 
+          enemy = selectRandomEnemy();
+          p.Initialize(enemy, GameManager.Instance.Player);
 
-          r = UnityEngine.Random.Range(-100,100);
-          r1 = UnityEngine.Random.Range(-100,100);
+          offsetX = UnityEngine.Random.Range(-100,100);
+          offsetY = UnityEngine.Random.Range(-100,100);
           Oozlings p1 = GameManager.Instance.Pool.GetObject("SmallOoze").GetComponent<Oozlings>();
           p1.damage = FinalDamage;
-          p1.transform.position = GameManager.Instance.playerAim.aimWeaponEndPointTransform.position + new Vector3(r *0.01f,r1*0.01f,0);
-          en = selectRandomEnemy();
-          p1.Initialize(en, GameManager.Instance.Player);
+          p1.transform.position = GameManager.Instance.playerAim.aimWeaponEndPointTransform.position + new Vector3(offsetX *0.01f,offsetY*0.01f,0);
+          enemy = selectRandomEnemy();
+          p1.Initialize(enemy, GameManager.Instance.Player);
 
-           r = UnityEngine.Random.Range(-100,100);
-           r1 = UnityEngine.Random.Range(-100,100);
+           offsetX = UnityEngine.Random.Range(-100,100);
+           offsetY = UnityEngine.Random.Range(-100,100);
           Oozlings p2 = GameManager.Instance.Pool.GetObject("SmallOoze").GetComponent<Oozlings>();
           p2.damage = FinalDamage;
-          p2.transform.position = GameManager.Instance.playerAim.aimWeaponEndPointTransform.position + new Vector3(r *0.01f,r1*0.01f,0);
-          en = selectRandomEnemy();
-          p2.Initialize(en, GameManager.Instance.Player);
+          p2.transform.position = GameManager.Instance.playerAim.aimWeaponEndPointTransform.position + new Vector3(offsetX *0.01f,offsetY*0.01f,0);
+          enemy = selectRandomEnemy();
+          p2.Initialize(enemy, GameManager.Instance.Player);
         }
         else if (GlobalData.Instance.PoisonOozeRune3)
         {
@@ -164,7 +164,7 @@ public class PoisonOoozeSpell : Spells
           OozeSpitter p = GameManager.Instance.Pool.GetObject("OozeSpitter").GetComponent<OozeSpitter>();
           // The spitter is initialized before its damage and position are set, the reverse of the
           // other branches.
-          p.Initialize(en, GameManager.Instance.Player);
+          p.Initialize(enemy, GameManager.Instance.Player);
           p.Damage = FinalDamage;
           p.transform.position = GameManager.Instance.playerAim.aimWeaponEndPointTransform.position; 
 
@@ -172,7 +172,7 @@ public class PoisonOoozeSpell : Spells
           PoisonOoze p = GameManager.Instance.Pool.GetObject("PoisonOoze").GetComponent<PoisonOoze>();
           p.damage = FinalDamage;
           p.transform.position = GameManager.Instance.playerAim.aimWeaponEndPointTransform.position; 
-          p.Initialize(en, GameManager.Instance.Player);
+          p.Initialize(enemy, GameManager.Instance.Player);
 
         }
 
@@ -186,13 +186,13 @@ public class PoisonOoozeSpell : Spells
     /// </summary>
     public Enemies selectRandomEnemy()
 {
-    Enemies en;
+    Enemies enemy;
     do{
-    int r = UnityEngine.Random.Range(0, GameManager.Instance.EnemiesList.Count);
-    en = GameManager.Instance.EnemiesList[r];
-    }while(!en.Alive);
+    int index = UnityEngine.Random.Range(0, GameManager.Instance.EnemiesList.Count);
+    enemy = GameManager.Instance.EnemiesList[index];
+    }while(!enemy.Alive);
 
-    return en;
+    return enemy;
 
 }
 
